@@ -112,7 +112,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <param name="appearance"></param>
         /// <param name="zoomFactor"></param>
         /// <returns></returns>
-        public override Control GetEditorControl(Control parent, Appearance appearance, float zoomFactor)
+        public override Control GetEditorControl(Control parent, FarPoint.Win.Spread.Appearance appearance, float zoomFactor)
         {
             if (mctl == null)
             {
@@ -134,7 +134,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <param name="e"></param>
         /// <param name="selectAll"></param>
         /// <param name="autoClipboard"></param>
-        public override void StartEditing(EventArgs e, bool selectAll, bool autoClipboard)
+        public override void StartEditing(System.EventArgs e, bool selectAll, bool autoClipboard)
         {
             // The click handler is attached at the start of every edit and removed on stop or
             // cancel, so it is attached once per edit session.
@@ -162,7 +162,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         }
 
 
-        void mctl_MyLinkClickedHandler(object obj, EventArgs e)
+        void mctl_MyLinkClickedHandler(object obj, System.EventArgs e)
         {           
             // Switching the active sheet first makes the later ActiveCell and ShowCell calls refer
             // to the target sheet.

@@ -223,8 +223,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         }
         public CellNoteStyle NoteStyle
         {
-            get => mKDSRange.NoteStyle;
-            set { mKDSRange.NoteStyle = value; }
+            get => (CellNoteStyle)mKDSRange.NoteStyle;
+            set { mKDSRange.NoteStyle = (NoteStyle)value; }
         }
         public Size NoteIndicatorSize
         {

@@ -1746,11 +1746,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			get
 			{
-				return this.KDSCtrl.RangeDragFillMode;
+				return (DragFillMode)this.KDSCtrl.RangeDragFillMode;
 			}
 			set
 			{
-				this.KDSCtrl.RangeDragFillMode = value;
+				this.KDSCtrl.RangeDragFillMode = (FarPoint.Win.Spread.DragFillMode)value;
 			}
 		}
 
@@ -4190,7 +4190,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		/// </summary>
 		/// <param name="fillDirection">The fill direction.</param>
 		/// <param name="dataOnly">if set to <c>true</c> [data only].</param>
-		public void PerformFillRangeUndoAction(FillDirection fillDirection, bool dataOnly)
+		public void PerformFillRangeUndoAction(FillDirection fillDirection, bool dataOnly = false)
 		{
 			CellRangeFillUndoAction action = new CellRangeFillUndoAction(this.ActiveSheet, fillDirection, dataOnly);
 			this.KDSCtrl.UndoManager.PerformUndoAction(action);

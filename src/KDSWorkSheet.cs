@@ -180,11 +180,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         {
             get
             {
-                return mKDSSheet.OperationMode;
+                return (KDSEnums.KDOperationMode)mKDSSheet.OperationMode;
             }
             set
             {
-                mKDSSheet.OperationMode = value;
+                mKDSSheet.OperationMode = (OperationMode)value;
             }
         }
 
@@ -192,22 +192,22 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         {
             get
             {
-                return mKDSSheet.SelectionUnit;
+                return (KDSEnums.KDSelectionUnit)mKDSSheet.SelectionUnit;
             }
             set
             {
-                mKDSSheet.SelectionUnit = value;
+                mKDSSheet.SelectionUnit = (SelectionUnit)value;
             }
         }
         public KDSEnums.KDSelectionPolicy SelectionPolicy
         {
             get
             {
-                return mKDSSheet.SelectionPolicy;
+                return (KDSEnums.KDSelectionPolicy)mKDSSheet.SelectionPolicy;
             }
             set
             {
-                mKDSSheet.SelectionPolicy = value;
+                mKDSSheet.SelectionPolicy = (SelectionPolicy)value;
             }
 
         }

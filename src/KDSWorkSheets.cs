@@ -186,7 +186,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             Add(before, null, null, count, null, "");
         }
 
-        public void Add(KDSWorkSheet before, KDSWorkSheet insertSheet, KDSWorkSheet after, int count, object type, string sheetName = "")
+        public void Add(KDSWorkSheet before, KDSWorkSheet insertSheet, KDSWorkSheet after, int count = 1, object type = null, string sheetName = "")
         {
             // Giving both an anchor before and after is ambiguous, so the call does nothing.
             if (before != null && after != null)

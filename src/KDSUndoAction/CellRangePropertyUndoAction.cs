@@ -25,7 +25,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         private void InitFields()
         {
             this.activeSheetView = this.activeSheet.KDSSheet;
-            Kingdee.BOS.KDSReportEntity.KDRange kdrange = this.activeSheet.KDSWorkBook.Selection;
+            KDRange kdrange = this.activeSheet.KDSWorkBook.Selection;
             this.activeRow = this.activeSheet.KDSWorkBook.ActiveCell.RowIndex;
             this.activeCol = this.activeSheet.KDSWorkBook.ActiveCell.ColumnIndex;
             this.startRow = kdrange.RowIndex;

@@ -1,0 +1,34 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Printing;
+using System.Drawing.Text;
+using System.Globalization;
+using System.IO;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
+using System.Xml;
+using FarPoint.Win;
+using FarPoint.Win.Spread.CellType;
+using FarPoint.Win.Spread.Model;
+using FarPoint.Win.Spread.UndoRedo;
+using FarPoint.Win.Spread.DrawingSpace;
+using FarPoint.CalcEngine;
+using FarPoint.Excel;
+
+namespace FarPoint.Win.Spread
+{
+    public class DragFillBlockCompletedEventArgs
+    {
+        public int ColumnBegin { get; set; }
+        public int ColumnEnd { get; set; }
+        public bool DataOnly { get; set; }
+        public FillDirection Direction { get; set; }
+        public int NumberToCopy { get; set; }
+        public int RowBegin { get; set; }
+        public int RowEnd { get; set; }
+    }
+}

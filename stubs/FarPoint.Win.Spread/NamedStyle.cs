@@ -1,0 +1,35 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Printing;
+using System.Drawing.Text;
+using System.Globalization;
+using System.IO;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
+using System.Xml;
+using FarPoint.Win;
+using FarPoint.Win.Spread.CellType;
+using FarPoint.Win.Spread.Model;
+using FarPoint.Win.Spread.UndoRedo;
+using FarPoint.Win.Spread.DrawingSpace;
+using FarPoint.CalcEngine;
+using FarPoint.Excel;
+
+namespace FarPoint.Win.Spread
+{
+    public class NamedStyle
+    {
+        public NamedStyle() { }
+        public Color BackColor { get; set; }
+        public ICellType CellType { get; set; }
+        public Font Font { get; set; }
+        public Color ForeColor { get; set; }
+        public bool Locked { get; set; }
+        public string Name { get; set; }
+        public bool Deserialize(XmlNodeReader xmltextReader) { throw new NotImplementedException(); }
+    }
+}
