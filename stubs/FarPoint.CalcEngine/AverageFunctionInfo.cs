@@ -1,29 +1,18 @@
-using System;
-using System.Collections;
+// Stand-in for the grid's formula engine: the built-in AVERAGE function.
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.Excel;
+using System.Linq;
 
 namespace FarPoint.CalcEngine
 {
-    public class AverageFunctionInfo
+    public class AverageFunctionInfo : FunctionInfo
     {
-        public AverageFunctionInfo() { }
-        public object Evaluate(object[] args) { throw new NotImplementedException(); }
+        public override string Name => "AVERAGE";
+        public override int MinArgs => 1;
+
+        public override object Evaluate(object[] args)
+        {
+            var numbers = new List<double>();
+            return (object)CollectNumbers(args, numbers) ?? (numbers.Count == 0 ? CalcError.DivideByZero : (object)numbers.Average());
+        }
     }
 }

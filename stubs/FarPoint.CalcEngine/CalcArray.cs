@@ -1,30 +1,21 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.Excel;
-
+// Stand-in for the grid's formula engine: an array constant such as {1,2;3,4}.
 namespace FarPoint.CalcEngine
 {
-    public class CalcArray
+    public sealed class CalcArray
     {
-        public int ColumnCount { get; set; }
-        public int RowCount { get; set; }
-        public object GetValue(int row, int column) { throw new NotImplementedException(); }
+        private readonly object[,] values;
+
+        internal CalcArray(object[,] values)
+        {
+            this.values = values;
+        }
+
+        public int RowCount => values.GetLength(0);
+        public int ColumnCount => values.GetLength(1);
+
+        public object GetValue(int row, int column)
+        {
+            return values[row, column];
+        }
     }
 }

@@ -1,27 +1,23 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.Excel;
-
+// Stand-in for the grid's formula engine: an error value a formula gives.
 namespace FarPoint.CalcEngine
 {
-    public class CalcError
+    public sealed class CalcError
     {
+        public static readonly CalcError DivideByZero = new CalcError("#DIV/0!");
+        public static readonly CalcError Value = new CalcError("#VALUE!");
+        public static readonly CalcError Reference = new CalcError("#REF!");
+        public static readonly CalcError Name = new CalcError("#NAME?");
+
+        private readonly string text;
+
+        private CalcError(string text)
+        {
+            this.text = text;
+        }
+
+        public override string ToString()
+        {
+            return text;
+        }
     }
 }

@@ -1,33 +1,35 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.Excel;
-
+// Stand-in for the grid's formula engine: a range passed to a function, read through its sheet.
 namespace FarPoint.CalcEngine
 {
-    public class CalcReference
+    public sealed class CalcReference
     {
-        public int Column { get; set; }
-        public int ColumnCount { get; set; }
-        public int Row { get; set; }
-        public int RowCount { get; set; }
-        public object GetValue(int row, int column) { throw new NotImplementedException(); }
-        public bool IsSubtotal(int row, int column) { throw new NotImplementedException(); }
+        private readonly ICalcSource source;
+
+        internal CalcReference(ICalcSource source, int row, int column, int rowCount, int columnCount)
+        {
+            this.source = source;
+            Row = row;
+            Column = column;
+            RowCount = rowCount;
+            ColumnCount = columnCount;
+        }
+
+        public int Row { get; }
+        public int Column { get; }
+        public int RowCount { get; }
+        public int ColumnCount { get; }
+
+        /// <summary>
+        /// Row and column are the sheet's, not offsets within the range.
+        /// </summary>
+        public object GetValue(int row, int column)
+        {
+            return source.GetValue(row, column);
+        }
+
+        public bool IsSubtotal(int row, int column)
+        {
+            return source.IsSubtotal(row, column);
+        }
     }
 }
