@@ -33,7 +33,7 @@ namespace Kingdee.BOS.Resource
 {
     public static class ResManager
     {
-        public static string LoadKDString(string text, string resourceId, SubSystemType subSystem) { throw new NotImplementedException(); }
-        public static string LoadKDString(string text, string resourceId, SubSystemType subSystem, object[] args) { throw new NotImplementedException(); }
+        public static string LoadKDString(string text, string resourceId, SubSystemType subSystem) { return text; }
+        public static string LoadKDString(string text, string resourceId, SubSystemType subSystem, object[] args) { return text; }
     }
 }

@@ -1,33 +1,51 @@
-using System;
+// Stand-in for the FarPoint grid's drawing objects: the shapes over a sheet, such as its shown notes.
 using System.Collections;
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
+using System.Text.RegularExpressions;
 
 namespace FarPoint.Win.Spread.DrawingSpace
 {
     public class PSObject
     {
-        public PSObjectCollection ContainedObjects { get; set; }
-        public int Height { get; set; }
-        public ArrayList StateNotifyList { get; set; }
+        public string Name { get; internal set; }
+        public int Width { get; set; } = 120;
+        public int Height { get; set; } = 80;
         public bool Visible { get; set; }
-        public int Width { get; set; }
-        public void Focus(bool flag) { }
+        public bool Focused { get; private set; }
+        public ArrayList StateNotifyList { get; } = new ArrayList();
+        public PSObjectCollection ContainedObjects { get; internal set; }
+
+        public void Focus(bool flag)
+        {
+            Focused = flag;
+        }
+    }
+
+    /// <summary>
+    /// The note boxes of a sheet, named "n{row}_{column}"; a cell's box exists while the cell has a note.
+    /// </summary>
+    public class PSObjectCollection
+    {
+        private readonly SheetView sheet;
+        private readonly Dictionary<string, PSObject> notes = new Dictionary<string, PSObject>();
+
+        internal PSObjectCollection(SheetView sheet)
+        {
+            this.sheet = sheet;
+        }
+
+        public object Find(string name)
+        {
+            Match m = Regex.Match(name ?? "", @"^n(\d+)_(\d+)$");
+            if (!m.Success || sheet.GetNote(int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value)) == "")
+            {
+                return null;
+            }
+            if (!notes.TryGetValue(name, out PSObject note))
+            {
+                notes[name] = note = new PSObject { Name = name };
+            }
+            return note;
+        }
     }
 }

@@ -1,29 +1,27 @@
-using System;
-using System.Collections;
+// Stand-in for the FarPoint grid's style model: the style each cell sets itself.
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
+using System.Linq;
 
 namespace FarPoint.Win.Spread.Model
 {
-    public class DefaultSheetStyleModel
+    public interface ISheetStyleModel
     {
-        public DefaultSheetStyleModel() { }
-        public void Clear(int row, int column, int rowCount, int columnCount) { }
+    }
+
+    public class DefaultSheetStyleModel : ISheetStyleModel
+    {
+        internal Dictionary<(int, int), StyleInfo> cells = new Dictionary<(int, int), StyleInfo>();
+
+        /// <summary>
+        /// Drops the cells' own styles, so they fall back to their row, column and the sheet's default.
+        /// </summary>
+        public void Clear(int row, int column, int rowCount, int columnCount)
+        {
+            CellRange range = new CellRange(row, column, rowCount, columnCount);
+            foreach (var key in cells.Keys.Where(k => range.Contains(k.Item1, k.Item2)).ToList())
+            {
+                cells.Remove(key);
+            }
+        }
     }
 }

@@ -1,31 +1,27 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
-
+// Stand-in for the FarPoint grid's undo actions: a change that can be done, undone and done again.
 namespace FarPoint.Win.Spread.UndoRedo
 {
     public class UndoAction
     {
-        public UndoAction() { }
-        public virtual bool PerformUndoAction(object sender) { throw new NotImplementedException(); }
-        protected virtual bool SaveUndoState() { throw new NotImplementedException(); }
-        public virtual bool Undo(object sender) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Does the change (again); false when it changed nothing. The sender is the grid.
+        /// </summary>
+        public virtual bool PerformUndoAction(object sender)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Keeps what the change will overwrite; false when it can't.
+        /// </summary>
+        protected virtual bool SaveUndoState()
+        {
+            return false;
+        }
+
+        public virtual bool Undo(object sender)
+        {
+            return false;
+        }
     }
 }

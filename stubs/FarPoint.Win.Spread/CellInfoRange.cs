@@ -1,28 +1,103 @@
-using System;
-using System.Collections;
+// Stand-in for the FarPoint grid's clipboard contents: a copy of a block of cells (data, styles, merged cells) to paste elsewhere.
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread.CellType;
+using System.Linq;
 using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
 
 namespace FarPoint.Win.Spread
 {
+    public enum ClipboardCopyOptions
+    {
+        All
+    }
+
+    [System.Flags]
+    public enum ClipboardPasteOptions
+    {
+        Values = 1,
+        Formulas = 2,
+        Formatting = 4,
+        All = Values | Formulas | Formatting
+    }
+
+    public class RowClipInfoRange
+    {
+    }
+
+    public class ColumnClipInfoRange
+    {
+    }
+
     public class CellInfoRange
     {
-        public static CellInfoRange FromCellRange(SheetView sheet, CellRange range, out RowClipInfoRange rowInfo, out ColumnClipInfoRange columnInfo) { throw new NotImplementedException(); }
+        internal int rowCount;
+        internal int columnCount;
+        private readonly Dictionary<(int, int), DefaultSheetDataModel.Item> data = new Dictionary<(int, int), DefaultSheetDataModel.Item>();
+        private readonly Dictionary<(int, int), StyleInfo> styles = new Dictionary<(int, int), StyleInfo>();
+        private readonly List<CellRange> spans = new List<CellRange>();
+
+        internal static CellInfoRange Take(SheetView sheet, int row, int column, int rowCount, int columnCount)
+        {
+            var block = new CellInfoRange { rowCount = rowCount, columnCount = columnCount };
+            var range = new CellRange(row, column, rowCount, columnCount);
+            foreach (var pair in sheet.Data.items.Where(p => range.Contains(p.Key.Item1, p.Key.Item2)))
+            {
+                block.data[(pair.Key.Item1 - row, pair.Key.Item2 - column)] = pair.Value.Copy();
+            }
+            foreach (var pair in sheet.StyleModel.cells.Where(p => range.Contains(p.Key.Item1, p.Key.Item2)))
+            {
+                block.styles[(pair.Key.Item1 - row, pair.Key.Item2 - column)] = new StyleInfo(pair.Value);
+            }
+            block.spans.AddRange(sheet.spans.Where(range.Contains).Select(s => new CellRange(s.Row - row, s.Column - column, s.RowCount, s.ColumnCount)));
+            return block;
+        }
+
+        public static CellInfoRange FromCellRange(SheetView sheet, CellRange range, out RowClipInfoRange rowInfo, out ColumnClipInfoRange columnInfo)
+        {
+            rowInfo = new RowClipInfoRange();
+            columnInfo = new ColumnClipInfoRange();
+            return Take(sheet, range.Row, range.Column, range.RowCount, range.ColumnCount);
+        }
+
+        /// <summary>
+        /// Puts the block with its top left at the cell, empty cells included. Values: the values, no formulas;
+        /// Formulas: formulas with their values; Formatting: styles and merged cells; All: also notes and tags.
+        /// </summary>
+        internal void Paste(SheetView sheet, int row, int column, ClipboardPasteOptions options)
+        {
+            bool values = (options & ClipboardPasteOptions.Values) != 0, formulas = (options & ClipboardPasteOptions.Formulas) != 0;
+            bool formatting = (options & ClipboardPasteOptions.Formatting) != 0, all = options == ClipboardPasteOptions.All;
+            sheet.Each(0, 0, rowCount - 1, columnCount - 1, (r, c) =>
+            {
+                data.TryGetValue((r, c), out DefaultSheetDataModel.Item source);
+                DefaultSheetDataModel.Item target = sheet.Data.Get(row + r, column + c, true);
+                if (formulas || values)
+                {
+                    target.Value = source?.Value;
+                    target.Formula = formulas ? source?.Formula : null;
+                }
+                if (all)
+                {
+                    target.Note = source?.Note;
+                    target.Tag = source?.Tag;
+                }
+                if (target.IsEmpty)
+                {
+                    sheet.Data.items.Remove((row + r, column + c));
+                }
+                if (formatting)
+                {
+                    sheet.SetStyleInfo(row + r, column + c, styles.TryGetValue((r, c), out StyleInfo style) ? style : null);
+                }
+            });
+            if (formatting)
+            {
+                sheet.spans.RemoveAll(s => s.Intersects(row, column, rowCount, columnCount));
+                sheet.spans.AddRange(spans.Select(s => new CellRange(s.Row + row, s.Column + column, s.RowCount, s.ColumnCount)));
+            }
+            if (formulas || values)
+            {
+                sheet.Data.Updated(row, column, rowCount, columnCount);
+            }
+        }
     }
 }

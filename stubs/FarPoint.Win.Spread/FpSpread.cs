@@ -1,31 +1,99 @@
+// Stand-in for the FarPoint grid control: a workbook of sheets with tab strip, named styles, undo manager and the grid's events.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
 using System.IO;
-using System.Runtime.Serialization;
+using System.Linq;
 using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
 using FarPoint.Excel;
+using FarPoint.Win.Spread.DrawingSpace;
 
 namespace FarPoint.Win.Spread
 {
-    public class FpSpread : System.Windows.Forms.Control, ISupportInitialize
+    public class FpSpread : Control, ISupportInitialize
     {
-        public FpSpread() { }
-        public SheetView ActiveSheet { get; set; }
-        public int ActiveSheetIndex { get; set; }
+        /// <summary>
+        /// What the last copy or cut took, for every grid of the process.
+        /// </summary>
+        internal static CellInfoRange Clipboard;
+
+        internal int activeSheetIndex = -1;
+        private readonly Dictionary<CursorType, Cursor> cursors = new Dictionary<CursorType, Cursor>();
+        private readonly Dictionary<InputMapMode, InputMap> inputMaps = new Dictionary<InputMapMode, InputMap>();
+
+        public FpSpread()
+        {
+            Sheets = new SheetViewCollection(this);
+            UndoManager = new UndoManager(this);
+            TabStrip = new TabStrip(this);
+            VerticalScrollBar = new VScrollBar { ContextMenu = ScrollMenu("Top", "Bottom", "Page Up", "Page Down", "Scroll Up", "Scroll Down") };
+            HorizontalScrollBar = new HScrollBar { ContextMenu = ScrollMenu("Left Edge", "Right Edge", "Page Left", "Page Right", "Scroll Left", "Scroll Right") };
+        }
+
+        private static ContextMenu ScrollMenu(params string[] items)
+        {
+            return new ContextMenu(new[] { "Scroll Here", "-", items[0], items[1], "-", items[2], items[3], "-", items[4], items[5] }
+                .Select(text => new MenuItem(text)).ToArray());
+        }
+
+        public SheetViewCollection Sheets { get; }
+        public NamedStyleCollection NamedStyles { get; } = new NamedStyleCollection();
+        public UndoManager UndoManager { get; }
+        public TabStrip TabStrip { get; }
+        public Control VerticalScrollBar { get; }
+        public Control HorizontalScrollBar { get; }
+
+        public SheetView ActiveSheet
+        {
+            get => activeSheetIndex >= 0 && activeSheetIndex < Sheets.Count ? Sheets[activeSheetIndex] : null;
+            set
+            {
+                if (Sheets.IndexOf(value) >= 0)
+                {
+                    ActiveSheetIndex = Sheets.IndexOf(value);
+                }
+            }
+        }
+
+        public int ActiveSheetIndex
+        {
+            get => activeSheetIndex;
+            set
+            {
+                if (value != activeSheetIndex && value >= 0 && value < Sheets.Count)
+                {
+                    activeSheetIndex = value;
+                    ActiveSheetChanged?.Invoke(this, EventArgs.Empty);
+                }
+            }
+        }
+
+        internal void SheetInserted(int index)
+        {
+            if (activeSheetIndex < 0)
+            {
+                ActiveSheetIndex = 0;
+            }
+            else if (index <= activeSheetIndex)
+            {
+                activeSheetIndex++;
+            }
+        }
+
+        internal void SheetRemoved(int index)
+        {
+            if (index < activeSheetIndex || (index == activeSheetIndex && index == Sheets.Count && index > 0))
+            {
+                activeSheetIndex--;
+            }
+            if (index == activeSheetIndex || Sheets.Count == 0)
+            {
+                activeSheetIndex = Math.Min(activeSheetIndex, Sheets.Count - 1);
+                ActiveSheetChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
         public PSObject ActiveWindowlessObject { get; set; }
         public bool AllowColumnMove { get; set; }
         public bool AllowColumnMoveMultiple { get; set; }
@@ -39,55 +107,196 @@ namespace FarPoint.Win.Spread
         public bool AllowUserZoom { get; set; }
         public int BorderCollapse { get; set; }
         public bool DragFillDataOnly { get; set; }
-        public Control EditingControl { get; set; }
+        public Control EditingControl { get; internal set; }
         public bool EditMode { get; set; }
         public bool EditModeReplace { get; set; }
-        public Control HorizontalScrollBar { get; set; }
-        public int HorizontalScrollBarHeight { get; set; }
-        public ScrollBarPolicy HorizontalScrollBarPolicy { get; set; }
-        public object InterfaceRenderer { get; set; }
-        public NamedStyleCollection NamedStyles { get; set; }
+        public int HorizontalScrollBarHeight { get; set; } = SystemInformation.HorizontalScrollBarHeight;
+        public ScrollBarPolicy HorizontalScrollBarPolicy { get; set; } = ScrollBarPolicy.AsNeeded;
+        public int VerticalScrollBarWidth { get; set; } = SystemInformation.VerticalScrollBarWidth;
+        public ScrollBarPolicy VerticalScrollBarPolicy { get; set; } = ScrollBarPolicy.AsNeeded;
+        public object InterfaceRenderer { get; set; } = new EnhancedInterfaceRenderer();
+        public SpreadSkin Skin => new SpreadSkin { InterfaceRenderer = InterfaceRenderer };
         public DragFillMode RangeDragFillMode { get; set; }
-        public SheetViewCollection Sheets { get; set; }
-        public SpreadSkin Skin { get; set; }
         public ScaleMode SpreadScaleMode { get; set; }
-        public TabStrip TabStrip { get; set; }
         public bool TabStripInsertTab { get; set; }
         public TabStripPolicy TabStripPolicy { get; set; }
-        public double TabStripRatio { get; set; }
-        public UndoManager UndoManager { get; set; }
-        public Control VerticalScrollBar { get; set; }
-        public ScrollBarPolicy VerticalScrollBarPolicy { get; set; }
-        public int VerticalScrollBarWidth { get; set; }
+        public double TabStripRatio { get; set; } = 0.5;
         public VisualStyles VisualStyles { get; set; }
-        public int GetActiveColumnViewportIndex() { throw new NotImplementedException(); }
-        public int GetActiveRowViewportIndex() { throw new NotImplementedException(); }
-        public Rectangle GetColumnHeaderRectangle(int columnViewportIndex) { throw new NotImplementedException(); }
-        public int GetColumnViewportCount() { throw new NotImplementedException(); }
-        public Cursor GetCursor(CursorType type) { throw new NotImplementedException(); }
-        public InputMap GetInputMap(InputMapMode mode) { throw new NotImplementedException(); }
-        public Rectangle GetRowHeaderRectangle(int rowViewportIndex) { throw new NotImplementedException(); }
-        public int GetRowViewportCount() { throw new NotImplementedException(); }
-        public Rectangle GetSheetTabRectangle(int sheetIndex) { throw new NotImplementedException(); }
-        public Rectangle GetTabStripRectangle() { throw new NotImplementedException(); }
-        public int GetViewportBottomRow(int sheetIndex, int rowViewportIndex) { throw new NotImplementedException(); }
-        public int GetViewportRightColumn(int sheetIndex, int columnViewportIndex) { throw new NotImplementedException(); }
-        public void LoadFormulas(bool recalculate) { }
-        public void Open(Stream stream) { }
-        public void Open(string fileName) { }
-        public void OpenExcel(Stream stream, ExcelOpenFlags flags) { }
-        public void OpenExcel(string fileName, ExcelOpenFlags excelOpenFlags) { }
-        public void PrintSheet(SheetView sheet) { }
-        public void RemoveViewport(int rowViewportIndex, int columnViewportIndex) { }
-        public bool Save(string fileName, bool dataOnly) { throw new NotImplementedException(); }
-        public bool SaveExcel(Stream stream, ExcelSaveFlags flags) { throw new NotImplementedException(); }
-        public void SetCursor(CursorType type, Cursor cursor) { }
-        public void ShowActiveCell(VerticalPosition vPosition, HorizontalPosition hPosition) { }
-        public void ShowCell(int rowViewportIndex, int columnViewportIndex, int row, int column, VerticalPosition vPosition, HorizontalPosition hPosition) { }
-        public void StartCellEditing(EventArgs e, bool flag) { }
-        public bool StopCellEditing() { throw new NotImplementedException(); }
-        public void BeginInit() { }
-        public void EndInit() { }
+
+        public Cursor GetCursor(CursorType type) => cursors.TryGetValue(type, out Cursor cursor) ? cursor : Cursors.Default;
+
+        public void SetCursor(CursorType type, Cursor cursor) => cursors[type] = cursor;
+
+        public InputMap GetInputMap(InputMapMode mode)
+        {
+            if (!inputMaps.TryGetValue(mode, out InputMap map))
+            {
+                inputMaps[mode] = map = new InputMap();
+            }
+            return map;
+        }
+
+        public void LoadFormulas(bool recalculate)
+        {
+            if (recalculate && Sheets.Count > 0)
+            {
+                Sheets[0].RecalculateAll();
+            }
+        }
+
+        /// <summary>
+        /// Starts editing the active cell; the editor itself is the painting code's.
+        /// </summary>
+        public void StartCellEditing(EventArgs e, bool flag)
+        {
+            if (!EditMode)
+            {
+                EditMode = true;
+                EditModeOn?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public bool StopCellEditing()
+        {
+            if (EditMode)
+            {
+                EditMode = false;
+                EditModeOff?.Invoke(this, EventArgs.Empty);
+            }
+            return true;
+        }
+
+        private int ColumnHeaderHeight => ActiveSheet?.ColumnHeaderVisible == true ? (int)ActiveSheet.rowAxis.DefaultSize : 0;
+        private int RowHeaderWidth => ActiveSheet?.RowHeaderVisible == true ? (int)ActiveSheet.RowHeader.Columns[0].Width : 0;
+        private int BottomBar => Math.Max(HorizontalScrollBarPolicy == ScrollBarPolicy.Never ? 0 : HorizontalScrollBarHeight, TabStripPolicy == TabStripPolicy.Never ? 0 : HorizontalScrollBarHeight);
+        private int RightBar => VerticalScrollBarPolicy == ScrollBarPolicy.Never ? 0 : VerticalScrollBarWidth;
+
+        public int GetRowViewportCount() => 1;
+        public int GetColumnViewportCount() => 1;
+        public int GetActiveRowViewportIndex() => 0;
+        public int GetActiveColumnViewportIndex() => 0;
+
+        public void RemoveViewport(int rowViewportIndex, int columnViewportIndex)
+        {
+        }
+
+        public Rectangle GetColumnHeaderRectangle(int columnViewportIndex) => new Rectangle(RowHeaderWidth, 0, Math.Max(0, Width - RowHeaderWidth - RightBar), ColumnHeaderHeight);
+
+        public Rectangle GetRowHeaderRectangle(int rowViewportIndex) => new Rectangle(0, ColumnHeaderHeight, RowHeaderWidth, Math.Max(0, Height - ColumnHeaderHeight - BottomBar));
+
+        public Rectangle GetTabStripRectangle() => TabStripPolicy == TabStripPolicy.Never ? Rectangle.Empty
+            : new Rectangle(0, Height - BottomBar, (int)(Width * TabStripRatio), BottomBar);
+
+        /// <summary>
+        /// The sheet's tab in the tab strip, each tab as wide as its name; empty when the tab is not in view.
+        /// </summary>
+        public Rectangle GetSheetTabRectangle(int sheetIndex)
+        {
+            Rectangle strip = GetTabStripRectangle();
+            int x = strip.X;
+            for (int i = 0; i < Sheets.Count && x < strip.Right; i++)
+            {
+                int width = TextRenderer.MeasureText(Sheets[i].SheetName, Font).Width + 12;
+                if (i == sheetIndex)
+                {
+                    return new Rectangle(x, strip.Y, Math.Min(width, strip.Right - x), strip.Height);
+                }
+                x += Sheets[i].Visible ? width : 0;
+            }
+            return Rectangle.Empty;
+        }
+
+        /// <summary>
+        /// The last row shown (even in part) from the sheet's top row down, given the control's height.
+        /// </summary>
+        public int GetViewportBottomRow(int sheetIndex, int rowViewportIndex)
+        {
+            SheetView sheet = Sheets[sheetIndex];
+            return LastRow(sheet, sheet.TopRow + sheet.FrozenRowCount);
+        }
+
+        public int GetViewportRightColumn(int sheetIndex, int columnViewportIndex)
+        {
+            SheetView sheet = Sheets[sheetIndex];
+            return LastColumn(sheet, sheet.LeftColumn + sheet.FrozenColumnCount);
+        }
+
+        private int LastRow(SheetView sheet, int first) => Last(first, sheet.RowCount, Height - ColumnHeaderHeight - BottomBar, sheet.GetRowHeight, sheet.GetRowVisible, sheet.ZoomFactor);
+
+        private int LastColumn(SheetView sheet, int first) => Last(first, sheet.ColumnCount, Width - RowHeaderWidth - RightBar, sheet.GetColumnWidth, sheet.GetColumnVisible, sheet.ZoomFactor);
+
+        private static int Last(int first, int count, int room, Func<int, float> size, Func<int, bool> visible, float zoom)
+        {
+            int last = first;
+            for (float used = 0; last < count - 1; last++)
+            {
+                used += visible(last) ? size(last) * zoom : 0;
+                if (used >= room)
+                {
+                    break;
+                }
+            }
+            return Math.Min(last, Math.Max(count - 1, 0));
+        }
+
+        public void ShowActiveCell(VerticalPosition vPosition, HorizontalPosition hPosition)
+        {
+            if (ActiveSheet != null)
+            {
+                ShowCell(0, 0, ActiveSheet.ActiveCell.Row.Index, ActiveSheet.ActiveCell.Column.Index, vPosition, hPosition);
+            }
+        }
+
+        /// <summary>
+        /// Scrolls the active sheet so the cell shows at the given place (Nearest: scrolls only when it is out of view).
+        /// </summary>
+        public void ShowCell(int rowViewportIndex, int columnViewportIndex, int row, int column, VerticalPosition vPosition, HorizontalPosition hPosition)
+        {
+            SheetView sheet = ActiveSheet;
+            if (sheet == null)
+            {
+                return;
+            }
+            int rows = sheet.FrozenRowCount, columns = sheet.FrozenColumnCount;
+            sheet.TopRow = Scroll(sheet.TopRow, row - rows, first => LastRow(sheet, first + rows) - rows,
+                vPosition == VerticalPosition.Top ? 0 : vPosition == VerticalPosition.Center ? 1 : vPosition == VerticalPosition.Bottom ? 2 : -1);
+            sheet.LeftColumn = Scroll(sheet.LeftColumn, column - columns, first => LastColumn(sheet, first + columns) - columns,
+                hPosition == HorizontalPosition.Left ? 0 : hPosition == HorizontalPosition.Center ? 1 : hPosition == HorizontalPosition.Right ? 2 : -1);
+            Invalidate();
+        }
+
+        /// <summary>
+        /// The first scrolled line that shows the target at the start (0), middle (1), end (2) or anywhere (-1),
+        /// given the last line shown from a first one.
+        /// </summary>
+        private static int Scroll(int first, int target, Func<int, int> last, int place)
+        {
+            if (target < 0 || (place == -1 && target >= first && target <= last(first)))
+            {
+                return first;
+            }
+            if (place == 0 || (place == -1 && target < first))
+            {
+                return target;
+            }
+            if (place == 1)
+            {
+                return Math.Max(0, target - (last(target) - target) / 2);
+            }
+            for (first = target; first > 0 && last(first - 1) >= target; first--)
+            {
+            }
+            return first;
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         public event EventHandler ActiveSheetChanged;
         public event EventHandler<CellClickEventArgs> CellClick;
         public event EventHandler<CellClickEventArgs> CellDoubleClick;
@@ -107,5 +316,118 @@ namespace FarPoint.Win.Spread
         public event EventHandler<SelectionChangingEventArgs> SelectionChanging;
         public event EventHandler<SheetTabClickEventArgs> SheetTabClick;
         public event EventHandler<SheetTabDoubleClickEventArgs> SheetTabDoubleClick;
+
+        internal void OnCellClick(CellClickEventArgs e) => CellClick?.Invoke(this, e);
+        internal void OnCellDoubleClick(CellClickEventArgs e) => CellDoubleClick?.Invoke(this, e);
+        internal void OnChange(ChangeEventArgs e) => Change?.Invoke(this, e);
+        internal void OnClipboardChanging(EventArgs e) => ClipboardChanging?.Invoke(this, e);
+        internal void OnColumnDragMoveCompleted(DragMoveCompletedEventArgs e) => ColumnDragMoveCompleted?.Invoke(this, e);
+        internal void OnDragDropBlock(DragDropBlockEventArgs e) => DragDropBlock?.Invoke(this, e);
+        internal void OnDragFillBlock(DragFillBlockEventArgs e) => DragFillBlock?.Invoke(this, e);
+        internal void OnDragFillBlockCompleted(DragFillBlockCompletedEventArgs e) => DragFillBlockCompleted?.Invoke(this, e);
+        internal void OnEditModeStarting(EditModeStartingEventArgs e) => EditModeStarting?.Invoke(this, e);
+        internal void OnEnterCell(EnterCellEventArgs e) => EnterCell?.Invoke(this, e);
+        internal void OnLeaveCell(LeaveCellEventArgs e) => LeaveCell?.Invoke(this, e);
+        internal void OnRowDragMoveCompleted(DragMoveCompletedEventArgs e) => RowDragMoveCompleted?.Invoke(this, e);
+        internal void OnSelectionChanged(SelectionChangedEventArgs e) => SelectionChanged?.Invoke(this, e);
+        internal void OnSelectionChanging(SelectionChangingEventArgs e) => SelectionChanging?.Invoke(this, e);
+        internal void OnSheetTabClick(SheetTabClickEventArgs e) => SheetTabClick?.Invoke(this, e);
+        internal void OnSheetTabDoubleClick(SheetTabDoubleClickEventArgs e) => SheetTabDoubleClick?.Invoke(this, e);
+
+        public void Open(Stream stream) { }
+        public void Open(string fileName) { }
+        public void OpenExcel(Stream stream, ExcelOpenFlags flags) { }
+        public void OpenExcel(string fileName, ExcelOpenFlags excelOpenFlags) { }
+        public void PrintSheet(SheetView sheet) { }
+        public bool Save(string fileName, bool dataOnly) { throw new NotImplementedException(); }
+        public bool SaveExcel(Stream stream, ExcelSaveFlags flags) { throw new NotImplementedException(); }
+    }
+
+    /// <summary>
+    /// The strip of sheet tabs.
+    /// </summary>
+    public class TabStrip
+    {
+        private readonly FpSpread spread;
+
+        internal TabStrip(FpSpread spread)
+        {
+            this.spread = spread;
+        }
+
+        public SheetTab this[int index] => new SheetTab(spread.Sheets[index]);
+
+        public SheetTab ActiveSheetTab => spread.ActiveSheet == null ? null : new SheetTab(spread.ActiveSheet);
+
+        /// <summary>
+        /// Whether a double click on a tab lets the user rename the sheet.
+        /// </summary>
+        public bool Editable { get; set; }
+    }
+
+    public class SheetTab
+    {
+        private readonly SheetView sheet;
+
+        internal SheetTab(SheetView sheet)
+        {
+            this.sheet = sheet;
+        }
+
+        public Color BackColor
+        {
+            get => sheet.TabColor;
+            set => sheet.TabColor = value;
+        }
+    }
+
+    public class SpreadSkin
+    {
+        public object InterfaceRenderer { get; set; }
+    }
+
+    /// <summary>
+    /// The look of the grid's parts; the colours of the active sheet's tab.
+    /// </summary>
+    public class EnhancedInterfaceRenderer
+    {
+        public Color SheetTabLowerActiveColor { get; set; }
+        public Color SheetTabUpperActiveColor { get; set; }
+    }
+
+    public enum InputMapMode
+    {
+        WhenFocused,
+        WhenAncestorOfFocused
+    }
+
+    public class Keystroke
+    {
+        public Keystroke(Keys key, Keys modifiers)
+        {
+            Key = key;
+            Modifiers = modifiers;
+        }
+
+        public Keys Key { get; }
+        public Keys Modifiers { get; }
+    }
+
+    /// <summary>
+    /// Which grid action a key does.
+    /// </summary>
+    public class InputMap
+    {
+        private readonly Dictionary<Keys, SpreadActions> actions = new Dictionary<Keys, SpreadActions>();
+
+        public void Put(Keystroke keystroke, SpreadActions action)
+        {
+            actions[keystroke.Key | keystroke.Modifiers] = action;
+        }
+
+        /// <summary>
+        /// The action put for the key with its modifiers; None when there is none.
+        /// </summary>
+        internal SpreadActions Get(Keys keyData) => actions.TryGetValue(keyData, out SpreadActions action) ? action : SpreadActions.None;
     }
 }

@@ -1,31 +1,22 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
+// Stand-in for the FarPoint grid's string search: finds a pattern with the wildcards * (any run) and ? (one character).
+using System.Text.RegularExpressions;
 
 namespace FarPoint.Win.Spread
 {
     public class StringSearch
     {
-        public StringSearch() { }
         public bool MatchExact { get; set; }
         public string SearchPattern { get; set; }
-        public bool Find(string text, int start) { throw new NotImplementedException(); }
+
+        /// <summary>
+        /// Whether the text from start holds the pattern (is it all, with MatchExact); a ~ before *, ? or ~ takes
+        /// the character as it is.
+        /// </summary>
+        public bool Find(string text, int start)
+        {
+            string pattern = Regex.Replace(SearchPattern ?? "", @"~[*?~]|[*?]|[^*?~]+|~", m =>
+                m.Value == "*" ? ".*" : m.Value == "?" ? "." : Regex.Escape(m.Value.Length == 2 && m.Value[0] == '~' ? m.Value.Substring(1) : m.Value));
+            return Regex.IsMatch((text ?? "").Substring(System.Math.Min(start, (text ?? "").Length)), MatchExact ? "^" + pattern + "$" : pattern, RegexOptions.Singleline);
+        }
     }
 }

@@ -1,0 +1,202 @@
+// Stand-in for the FarPoint grid's own undo actions: paste, row and column resize, sheet rename and zoom.
+using System.Collections.Generic;
+using System.Linq;
+using FarPoint.Win.Spread.Model;
+
+namespace FarPoint.Win.Spread.UndoRedo
+{
+    /// <summary>
+    /// Pastes the grid's clipboard at the active sheet's selection (or active cell).
+    /// </summary>
+    public class ClipboardPasteUndoAction : UndoAction
+    {
+        private readonly ClipboardPasteOptions options;
+        private SheetView sheet;
+        private CellRange target;
+        private CellInfoRange before;
+
+        public ClipboardPasteUndoAction(ClipboardPasteOptions options)
+        {
+            this.options = options;
+        }
+
+        public override bool PerformUndoAction(object sender)
+        {
+            sheet = sender as SheetView ?? (sender as FpSpread)?.ActiveSheet;
+            CellInfoRange block = FpSpread.Clipboard;
+            if (sheet == null || block == null)
+            {
+                return false;
+            }
+            target = sheet.SelectedRange();
+            before = CellInfoRange.Take(sheet, target.Row, target.Column, block.rowCount, block.columnCount);
+            block.Paste(sheet, target.Row, target.Column, options);
+            return true;
+        }
+
+        public override bool Undo(object sender)
+        {
+            before?.Paste(sheet, target.Row, target.Column, ClipboardPasteOptions.All);
+            return before != null;
+        }
+    }
+
+    /// <summary>
+    /// Gives the rows or columns of the extents one size, and back.
+    /// </summary>
+    public abstract class ResizeUndoAction : UndoAction
+    {
+        private readonly SheetView sheet;
+        private readonly int[] indexes;
+        private readonly float size;
+        private readonly bool rows;
+        private float[] old;
+
+        internal ResizeUndoAction(SheetView sheet, IEnumerable<int> indexes, float size, bool rows)
+        {
+            this.sheet = sheet;
+            this.indexes = indexes.ToArray();
+            this.size = size;
+            this.rows = rows;
+        }
+
+        private float this[int index]
+        {
+            get => rows ? sheet.GetRowHeight(index) : sheet.GetColumnWidth(index);
+            set
+            {
+                if (rows)
+                {
+                    sheet.Rows[index].Height = value;
+                }
+                else
+                {
+                    sheet.Columns[index].Width = value;
+                }
+            }
+        }
+
+        public override bool PerformUndoAction(object sender)
+        {
+            old = indexes.Select(i => this[i]).ToArray();
+            foreach (int i in indexes)
+            {
+                this[i] = size;
+            }
+            return indexes.Length > 0;
+        }
+
+        public override bool Undo(object sender)
+        {
+            for (int i = 0; i < indexes.Length; i++)
+            {
+                this[indexes[i]] = old[i];
+            }
+            return true;
+        }
+    }
+
+    public class RowResizeUndoAction : ResizeUndoAction
+    {
+        public RowResizeUndoAction(SheetView sheetView, RowHeightChangeExtents[] extents, int height, bool flag)
+            : base(sheetView, extents.SelectMany(e => Enumerable.Range(e.FirstRow, e.LastRow - e.FirstRow + 1)), height, true)
+        {
+        }
+    }
+
+    public class ColumnResizeUndoAction : ResizeUndoAction
+    {
+        public ColumnResizeUndoAction(SheetView sheetView, ColumnWidthChangeExtents[] extents, int width, bool flag)
+            : base(sheetView, extents.SelectMany(e => Enumerable.Range(e.FirstColumn, e.LastColumn - e.FirstColumn + 1)), width, false)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Renames the sheet to the name given; undoing gives back the name it had (kept in oldName).
+    /// </summary>
+    public class SheetRenameUndoAction : UndoAction
+    {
+        private readonly SheetView sheetView;
+        private readonly string newName;
+        private string oldName;
+
+        public SheetRenameUndoAction(SheetView sheetView, string sheetName)
+        {
+            this.sheetView = sheetView;
+            newName = sheetName;
+            oldName = sheetView.SheetName;
+        }
+
+        public override bool PerformUndoAction(object sender)
+        {
+            oldName = sheetView.SheetName;
+            sheetView.SheetName = newName;
+            return oldName != newName;
+        }
+
+        public override bool Undo(object sender)
+        {
+            sheetView.SheetName = oldName;
+            return true;
+        }
+
+        public override string ToString()
+        {
+            return "Sheet Name";
+        }
+    }
+
+    public class ZoomUndoAction : UndoAction
+    {
+        private readonly SheetView sheetView;
+        private readonly float zoomFactor;
+        private float oldZoomFactor;
+
+        public ZoomUndoAction(SheetView sheetView, float zoomFactor)
+        {
+            this.sheetView = sheetView;
+            this.zoomFactor = zoomFactor;
+        }
+
+        public override bool PerformUndoAction(object sender)
+        {
+            oldZoomFactor = sheetView.ZoomFactor;
+            sheetView.ZoomFactor = zoomFactor;
+            return oldZoomFactor != zoomFactor;
+        }
+
+        public override bool Undo(object sender)
+        {
+            sheetView.ZoomFactor = oldZoomFactor;
+            return true;
+        }
+    }
+}
+
+namespace FarPoint.Win.Spread
+{
+    public class RowHeightChangeExtents
+    {
+        public RowHeightChangeExtents(int firstRow, int lastRow)
+        {
+            FirstRow = firstRow;
+            LastRow = lastRow;
+        }
+
+        public int FirstRow { get; }
+        public int LastRow { get; }
+    }
+
+    public class ColumnWidthChangeExtents
+    {
+        public ColumnWidthChangeExtents(int firstColumn, int lastColumn)
+        {
+            FirstColumn = firstColumn;
+            LastColumn = lastColumn;
+        }
+
+        public int FirstColumn { get; }
+        public int LastColumn { get; }
+    }
+}
