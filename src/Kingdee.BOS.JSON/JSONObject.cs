@@ -1,38 +1,22 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using Kingdee.BOS;
-using Kingdee.BOS.KDS.ServiceFacade.KDServiceClient.Rpt;
-using Kingdee.BOS.KDSReportCommon;
-using Kingdee.BOS.KDSReportCommon.BusinessEntity;
-using Kingdee.BOS.KDSReportCommon.Const;
-using Kingdee.BOS.KDSReportCommon.Enums;
-using Kingdee.BOS.KDSReportCommon.Util;
-using Kingdee.BOS.KDSReportEntity;
-using Kingdee.BOS.KDSReportEntity.BusinessClass;
-using Kingdee.BOS.KDSReportEntity.Entity;
-using Kingdee.BOS.KDSReportEntity.Expressions;
-using Kingdee.BOS.KDSReportEntity.Model;
-using Kingdee.BOS.KDSReportEntity.OuterFunc.CustomFunc;
-using Kingdee.BOS.KDSReportEntity.Util;
-using Kingdee.BOS.Log;
-using Kingdee.BOS.Resource;
-using Kingdee.BOS.Util;
 
 namespace Kingdee.BOS.JSON
 {
+    /// <summary>
+    /// A JSON object read by KDObjectConverter.
+    /// </summary>
     public class JSONObject : Dictionary<string, object>
     {
-        public bool TryGetValue(string key, string defaultValue, ref string value) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Gives the key's value as text, or the default when the key is missing (then returns false).
+        /// </summary>
+        public bool TryGetValue(string key, string defaultValue, ref string value)
+        {
+            object item;
+            bool found = TryGetValue(key, out item);
+            value = found ? Convert.ToString(item) : defaultValue;
+            return found;
+        }
     }
 }

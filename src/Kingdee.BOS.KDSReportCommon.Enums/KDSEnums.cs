@@ -1,190 +1,60 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using Kingdee.BOS;
-using Kingdee.BOS.JSON;
-using Kingdee.BOS.KDS.ServiceFacade.KDServiceClient.Rpt;
-using Kingdee.BOS.KDSReportCommon;
-using Kingdee.BOS.KDSReportCommon.BusinessEntity;
-using Kingdee.BOS.KDSReportCommon.Const;
-using Kingdee.BOS.KDSReportCommon.Util;
-using Kingdee.BOS.KDSReportEntity;
-using Kingdee.BOS.KDSReportEntity.BusinessClass;
-using Kingdee.BOS.KDSReportEntity.Entity;
-using Kingdee.BOS.KDSReportEntity.Expressions;
-using Kingdee.BOS.KDSReportEntity.Model;
-using Kingdee.BOS.KDSReportEntity.OuterFunc.CustomFunc;
-using Kingdee.BOS.KDSReportEntity.Util;
-using Kingdee.BOS.Log;
-using Kingdee.BOS.Resource;
-using Kingdee.BOS.Util;
-
 namespace Kingdee.BOS.KDSReportCommon.Enums
 {
+    /// <summary>
+    /// Holder of the report enums. KDOperationMode, KDSelectionUnit and KDSelectionPolicy are cast to and from
+    /// the grid's OperationMode, SelectionUnit and SelectionPolicy, so they keep the grid's order.
+    /// </summary>
     public static class KDSEnums
     {
-        public enum CalculationMode
-        {
-            Automatic,
-            Manual
-        }
+        public enum CalculationMode { Automatic, Manual }
 
-        public enum KDBatchFillDirection
-        {
-            ByRow
-        }
+        public enum KDBatchFillDirection { ByRow, ByColumn }
 
-        public enum KDFillDirection
-        {
-            Down,
-            KDDirectionDown,
-            KDDirectionLeft,
-            KDDirectionRight,
-            KDDirectionUp,
-            Left,
-            Right,
-            Up
-        }
+        public enum KDFillDirection { Up, Down, Left, Right, KDDirectionUp, KDDirectionDown, KDDirectionLeft, KDDirectionRight }
 
-        public enum KDOperationMode
-        {
-            None
-        }
+        public enum KDOperationMode { Normal, ReadOnly, RowMode, SingleSelect, MultiSelect, ExtendedSelect }
 
-        public enum KDScrollBarPolicy
-        {
-            AlwaysShowScrollBar,
-            NeverShowScrollBar,
-            ScrollBarIfNeeded
-        }
+        public enum KDScrollBarPolicy { ScrollBarIfNeeded, AlwaysShowScrollBar, NeverShowScrollBar }
 
-        public enum KDSearchFoundFlags
-        {
-            Cell_Formula,
-            Cell_Note,
-            Cell_Tag,
-            None,
-            Value
-        }
+        [System.Flags]
+        public enum KDSearchFoundFlags { None = 0, Value = 1, Cell_Formula = 2, Cell_Note = 4, Cell_Tag = 8 }
 
-        public enum KDSelectionPolicy
-        {
-            None
-        }
+        public enum KDSelectionPolicy { Single, Range, MultiRange }
 
-        public enum KDSelectionUnit
-        {
-            None
-        }
+        public enum KDSelectionUnit { Cell, Row, Column }
 
-        public enum SelectionMergedStatus
-        {
-            AssociatedMerged,
-            NoMerged,
-            UnionMerged
-        }
+        public enum SelectionMergedStatus { NoMerged, UnionMerged, AssociatedMerged }
 
-        public enum enuCycle
-        {
-            OBJECT_NULL = 0
-        }
+        /// <summary>
+        /// Stored as its number in the sheet name "FCycleID".
+        /// </summary>
+        public enum enuCycle { OBJECT_NULL = 0 }
 
-        public enum enuDirection
-        {
-            enuDown,
-            enuLeft,
-            enuRight,
-            enuUp
-        }
+        public enum enuDirection { enuUp, enuDown, enuLeft, enuRight }
 
-        public enum enuHAlign
-        {
-            Center,
-            General,
-            H_AVAGE,
-            H_CENTER,
-            H_LEFT,
-            H_RIGHT,
-            Left,
-            Right
-        }
+        public enum enuHAlign { General, Left, Center, Right, H_LEFT, H_CENTER, H_RIGHT, H_AVAGE }
 
         public enum enuPasteType
         {
-            All,
-            AllUsingSourceTheme,
-            FormatBrush,
-            Formats,
-            Formulas,
-            FormulasAndNumberFormats,
-            FormulasValueAndNumberFormats,
-            PasteAll,
-            PasteFormat,
-            PasteFormatAndFormula,
-            PasteFormula,
-            PasteValue,
-            Values,
-            ValuesAndNumberFormats
+            All, AllUsingSourceTheme, Formulas, Values, Formats, FormulasAndNumberFormats, ValuesAndNumberFormats,
+            FormulasValueAndNumberFormats, FormatBrush, PasteAll, PasteValue, PasteFormat, PasteFormula, PasteFormatAndFormula
         }
 
-        public enum enuSheetType
-        {
-            KDS_SHEETTYPE_EFFORT = 0
-        }
+        /// <summary>
+        /// Stored as its number in the sheet name "FSheetType".
+        /// </summary>
+        public enum enuSheetType { KDS_SHEETTYPE_EFFORT = 0 }
 
-        public enum enuVAlign
-        {
-            Bottom,
-            Center,
-            Top,
-            V_BOTTOM,
-            V_CENTER,
-            V_TOP
-        }
+        public enum enuVAlign { Top, Center, Bottom, V_TOP, V_CENTER, V_BOTTOM }
 
-        public enum enumSheetDisplayModel
-        {
-            AllView,
-            DesignView,
-            DisplayOut,
-            Formula,
-            Item,
-            NoteModel
-        }
+        public enum enumSheetDisplayModel { AllView, DesignView, DisplayOut, Formula, Item, NoteModel }
 
         public enum enumXlBorderSideStyle
         {
-            Dashed,
-            Dotted,
-            Double,
-            Hairline,
-            Medium,
-            MediumDashDot,
-            MediumDashDotDot,
-            MediumDashed,
-            None,
-            SlantDashDot,
-            Thick,
-            Thin
+            None, Thin, Hairline, Dotted, Dashed, Medium, MediumDashed, MediumDashDot, MediumDashDotDot, SlantDashDot, Thick, Double
         }
 
-        public enum enumXlCharacterSet
-        {
-            AscII,
-            DoubleByte,
-            Outlook,
-            Unicode
-        }
+        public enum enumXlCharacterSet { Unicode, AscII, DoubleByte, Outlook }
 
         public enum enumXlCurrencyNegativeFormat
         {
@@ -218,61 +88,21 @@ namespace Kingdee.BOS.KDSReportCommon.Enums
 
         public enum enumXlDateTimeFormat
         {
-            xlCustomDateTimeFormat,
-            xlGeneralDateTimeFormat,
-            xlGregorianDateFormat,
-            xlLongTimeFormate,
-            xlNormalDateFormat,
-            xlTimeFormate
+            xlGeneralDateTimeFormat, xlNormalDateFormat, xlGregorianDateFormat, xlTimeFormate, xlLongTimeFormate, xlCustomDateTimeFormat
         }
 
-        public enum enumXlHorizontalPosition
-        {
-            xlHPCenter,
-            xlHPLeft,
-            xlHPNearest,
-            xlHPRight
-        }
+        public enum enumXlHorizontalPosition { xlHPLeft, xlHPCenter, xlHPRight, xlHPNearest }
 
-        public enum enumXlKDBaseFormatType
-        {
-            Account,
-            Chn,
-            Currency,
-            Date,
-            General,
-            Mask,
-            Multilingual,
-            Number,
-            Percent,
-            ScientCount,
-            Txt
-        }
+        public enum enumXlKDBaseFormatType { General, Number, Currency, Percent, Date, Txt, Mask, ScientCount, Chn, Account, Multilingual }
 
         public enum enumXlNumNegativeFormat
         {
-            enumXlNumNegativeFormat0,
-            enumXlNumNegativeFormat1,
-            enumXlNumNegativeFormat2,
-            enumXlNumNegativeFormat3,
-            enumXlNumNegativeFormat4,
-            enumXlNumNegativeFormat5
+            enumXlNumNegativeFormat0, enumXlNumNegativeFormat1, enumXlNumNegativeFormat2,
+            enumXlNumNegativeFormat3, enumXlNumNegativeFormat4, enumXlNumNegativeFormat5
         }
 
-        public enum enumXlPercentNegativeFormat
-        {
-            Format1,
-            Format2,
-            Format3,
-            None
-        }
+        public enum enumXlPercentNegativeFormat { None, Format1, Format2, Format3 }
 
-        public enum enumXlVerticalPosition
-        {
-            xlVPBottom,
-            xlVPCenter,
-            xlVPNearest,
-            xlVPTop
-        }
+        public enum enumXlVerticalPosition { xlVPTop, xlVPCenter, xlVPBottom, xlVPNearest }
     }
 }

@@ -1,39 +1,32 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
 using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using Kingdee.BOS;
-using Kingdee.BOS.JSON;
-using Kingdee.BOS.KDS.ServiceFacade.KDServiceClient.Rpt;
-using Kingdee.BOS.KDSReportCommon;
-using Kingdee.BOS.KDSReportCommon.BusinessEntity;
-using Kingdee.BOS.KDSReportCommon.Const;
-using Kingdee.BOS.KDSReportCommon.Enums;
-using Kingdee.BOS.KDSReportEntity;
-using Kingdee.BOS.KDSReportEntity.BusinessClass;
-using Kingdee.BOS.KDSReportEntity.Entity;
-using Kingdee.BOS.KDSReportEntity.Expressions;
-using Kingdee.BOS.KDSReportEntity.Model;
-using Kingdee.BOS.KDSReportEntity.OuterFunc.CustomFunc;
-using Kingdee.BOS.KDSReportEntity.Util;
-using Kingdee.BOS.Log;
-using Kingdee.BOS.Resource;
-using Kingdee.BOS.Util;
+using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Kingdee.BOS.KDSReportCommon.Util
 {
     public static class ObjectUtils
     {
-        public static object CreateCopy(object dctItemFormula) { throw new NotImplementedException(); }
-        public static bool IsNullOrEmpty(object value) { throw new NotImplementedException(); }
+        /// <summary>
+        /// A deep copy of a serializable object graph; null gives null.
+        /// </summary>
+        public static object CreateCopy(object dctItemFormula)
+        {
+            if (dctItemFormula == null)
+            {
+                return null;
+            }
+            BinaryFormatter formatter = new BinaryFormatter();
+            using (MemoryStream stream = new MemoryStream())
+            {
+                formatter.Serialize(stream, dctItemFormula);
+                stream.Position = 0;
+                return formatter.Deserialize(stream);
+            }
+        }
+
+        public static bool IsNullOrEmpty(object value)
+        {
+            return value == null || value is DBNull || value.ToString().Length == 0;
+        }
     }
 }

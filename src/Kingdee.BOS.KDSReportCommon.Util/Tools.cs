@@ -1,39 +1,29 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
 using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using Kingdee.BOS;
-using Kingdee.BOS.JSON;
-using Kingdee.BOS.KDS.ServiceFacade.KDServiceClient.Rpt;
-using Kingdee.BOS.KDSReportCommon;
-using Kingdee.BOS.KDSReportCommon.BusinessEntity;
-using Kingdee.BOS.KDSReportCommon.Const;
-using Kingdee.BOS.KDSReportCommon.Enums;
-using Kingdee.BOS.KDSReportEntity;
-using Kingdee.BOS.KDSReportEntity.BusinessClass;
-using Kingdee.BOS.KDSReportEntity.Entity;
-using Kingdee.BOS.KDSReportEntity.Expressions;
-using Kingdee.BOS.KDSReportEntity.Model;
-using Kingdee.BOS.KDSReportEntity.OuterFunc.CustomFunc;
-using Kingdee.BOS.KDSReportEntity.Util;
-using Kingdee.BOS.Log;
-using Kingdee.BOS.Resource;
-using Kingdee.BOS.Util;
 
 namespace Kingdee.BOS.KDSReportCommon.Util
 {
     public static class Tools
     {
-        public static string ConvertFrom26(int columnIndex) { throw new NotImplementedException(); }
-        public static bool IsNumeric(string firstValue) { throw new NotImplementedException(); }
+        /// <summary>
+        /// The letters of a zero-based column index: 0 gives "A", 25 "Z", 26 "AA".
+        /// </summary>
+        public static string ConvertFrom26(int columnIndex)
+        {
+            string letters = "";
+            for (int n = columnIndex + 1; n > 0; n = (n - 1) / 26)
+            {
+                letters = (char)('A' + (n - 1) % 26) + letters;
+            }
+            return letters;
+        }
+
+        /// <summary>
+        /// Whether the text is a plain number (sign, digits, decimal point, exponent; no group separators).
+        /// </summary>
+        public static bool IsNumeric(string firstValue)
+        {
+            decimal number;
+            return decimal.TryParse(firstValue, NumberStyles.Float, CultureInfo.CurrentCulture, out number);
+        }
     }
 }

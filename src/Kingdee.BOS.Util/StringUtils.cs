@@ -1,40 +1,33 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
+using System.Linq;
 using System.Xml;
-using Kingdee.BOS;
 using Kingdee.BOS.JSON;
-using Kingdee.BOS.KDS.ServiceFacade.KDServiceClient.Rpt;
-using Kingdee.BOS.KDSReportCommon;
-using Kingdee.BOS.KDSReportCommon.BusinessEntity;
-using Kingdee.BOS.KDSReportCommon.Const;
-using Kingdee.BOS.KDSReportCommon.Enums;
-using Kingdee.BOS.KDSReportCommon.Util;
-using Kingdee.BOS.KDSReportEntity;
-using Kingdee.BOS.KDSReportEntity.BusinessClass;
-using Kingdee.BOS.KDSReportEntity.Entity;
-using Kingdee.BOS.KDSReportEntity.Expressions;
-using Kingdee.BOS.KDSReportEntity.Model;
-using Kingdee.BOS.KDSReportEntity.OuterFunc.CustomFunc;
-using Kingdee.BOS.KDSReportEntity.Util;
-using Kingdee.BOS.Log;
-using Kingdee.BOS.Resource;
 
 namespace Kingdee.BOS.Util
 {
     public static class StringUtils
     {
-        public static bool EqualsIgnoreCase(string a, string b) { throw new NotImplementedException(); }
-        public static string FixedOrcalXMLString(string text) { throw new NotImplementedException(); }
-        public static JSONObject ToJSONObject(string strVal) { throw new NotImplementedException(); }
+        public static bool EqualsIgnoreCase(string a, string b)
+        {
+            return string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Drops the characters XML cannot hold (control characters other than tab and line breaks), so the
+        /// text can be stored in an XML column.
+        /// </summary>
+        public static string FixedOrcalXMLString(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return text;
+            }
+            return new string(text.Where(c => XmlConvert.IsXmlChar(c) || char.IsSurrogate(c)).ToArray());
+        }
+
+        public static JSONObject ToJSONObject(string strVal)
+        {
+            return KDObjectConverter.DeserializeObject<JSONObject>(strVal);
+        }
     }
 }

@@ -1,37 +1,158 @@
+// Stand-in for the grid's base cell type: turns a cell's value into text, paints it and saves its settings.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
 using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
 
 namespace FarPoint.Win.Spread.CellType
 {
+    [Serializable]
     public class BaseCellType : ICellType, IEditor
     {
-        public virtual void CancelEditing() { }
-        public virtual bool Deserialize(XmlNodeReader r) { throw new NotImplementedException(); }
-        public virtual string Format(object obj) { throw new NotImplementedException(); }
-        public virtual Control GetEditorControl(Control parent, Appearance appearance, float zoomFactor) { throw new NotImplementedException(); }
-        protected virtual void InitializeEditorControl(Control control, Appearance appearance, float zoomFactor) { }
-        public virtual bool IsValid(object value) { throw new NotImplementedException(); }
-        public virtual void PaintCell(Graphics g, Rectangle r, Appearance appearance, object value, bool isSelected, bool isLocked, float zoomFactor) { }
-        public virtual bool Serialize(XmlTextWriter w) { throw new NotImplementedException(); }
-        public virtual void StartEditing(EventArgs e, bool selectAll, bool autoClipboard) { }
-        public virtual bool StopEditing() { throw new NotImplementedException(); }
+        public virtual void CancelEditing()
+        {
+        }
+
+        /// <summary>
+        /// Reads back, from the reader's current element, the attributes Serialize wrote; a missing attribute
+        /// keeps the setting as it is.
+        /// </summary>
+        public virtual bool Deserialize(XmlNodeReader r)
+        {
+            foreach (PropertyInfo setting in Settings())
+            {
+                string text = r.GetAttribute(setting.Name);
+                if (text != null)
+                {
+                    setting.SetValue(this, setting.PropertyType == typeof(string[])
+                        ? text.Split('\n') : TypeDescriptor.GetConverter(setting.PropertyType).ConvertFromInvariantString(text));
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The text the cell shows for a value; null gives "".
+        /// </summary>
+        public virtual string Format(object obj)
+        {
+            return obj == null || obj is DBNull ? "" : Convert.ToString(obj, CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>
+        /// Null: the grid edits the cell in its own text box.
+        /// </summary>
+        public virtual Control GetEditorControl(Control parent, Appearance appearance, float zoomFactor)
+        {
+            return null;
+        }
+
+        protected virtual void InitializeEditorControl(Control control, Appearance appearance, float zoomFactor)
+        {
+            control.Font = ZoomedFont(zoomFactor);
+        }
+
+        public virtual bool IsValid(object value)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Draws Format(value) in the rectangle; General alignment puts numbers right and other values left.
+        /// </summary>
+        public virtual void PaintCell(Graphics g, Rectangle r, Appearance appearance, object value, bool isSelected, bool isLocked, float zoomFactor)
+        {
+            double number;
+            CellHorizontalAlignment align = appearance == null ? CellHorizontalAlignment.General : appearance.HorizontalAlignment;
+            if (align == CellHorizontalAlignment.General)
+            {
+                align = TryNumber(value, out number) ? CellHorizontalAlignment.Right : CellHorizontalAlignment.Left;
+            }
+            using (Font font = ZoomedFont(zoomFactor))
+            using (StringFormat format = new StringFormat())
+            {
+                format.Alignment = align == CellHorizontalAlignment.Right ? StringAlignment.Far
+                    : align == CellHorizontalAlignment.Center ? StringAlignment.Center : StringAlignment.Near;
+                format.LineAlignment = StringAlignment.Center;
+                g.DrawString(Format(value), font, Brushes.Black, r, format);
+            }
+        }
+
+        /// <summary>
+        /// Writes the settings of the grid's cell types (simple values, colours, fonts and string lists) as
+        /// attributes of the element the caller opened; unset (null) settings are left out.
+        /// </summary>
+        public virtual bool Serialize(XmlTextWriter w)
+        {
+            foreach (PropertyInfo setting in Settings())
+            {
+                object value = setting.GetValue(this);
+                if (value != null)
+                {
+                    w.WriteAttributeString(setting.Name, value is string[] ? string.Join("\n", (string[])value)
+                        : TypeDescriptor.GetConverter(setting.PropertyType).ConvertToInvariantString(value));
+                }
+            }
+            return true;
+        }
+
+        public virtual void StartEditing(EventArgs e, bool selectAll, bool autoClipboard)
+        {
+        }
+
+        public virtual bool StopEditing()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// The class name: the library tells cell types apart by it.
+        /// </summary>
+        public override string ToString()
+        {
+            return GetType().Name;
+        }
+
+        /// <summary>
+        /// Copies the settings Serialize would write from another cell type of the same kind.
+        /// </summary>
+        protected void CopySettings(BaseCellType source)
+        {
+            foreach (PropertyInfo setting in Settings())
+            {
+                setting.SetValue(this, setting.GetValue(source));
+            }
+        }
+
+        /// <summary>
+        /// A number held as one of the numeric types (text is not read here).
+        /// </summary>
+        protected static bool TryNumber(object value, out double number)
+        {
+            TypeCode code = value == null ? TypeCode.Empty : Type.GetTypeCode(value.GetType());
+            bool numeric = code >= TypeCode.SByte && code <= TypeCode.Decimal;
+            number = numeric ? Convert.ToDouble(value, CultureInfo.InvariantCulture) : 0;
+            return numeric;
+        }
+
+        private static Font ZoomedFont(float zoomFactor)
+        {
+            return new Font(Control.DefaultFont.FontFamily, Control.DefaultFont.Size * zoomFactor);
+        }
+
+        /// <summary>
+        /// The public read-write properties the grid's cell types declare that text can hold.
+        /// </summary>
+        private IEnumerable<PropertyInfo> Settings()
+        {
+            return GetType().GetProperties().Where(p => p.DeclaringType.Namespace == typeof(BaseCellType).Namespace
+                && p.GetSetMethod() != null && p.GetIndexParameters().Length == 0
+                && (p.PropertyType == typeof(string[]) || TypeDescriptor.GetConverter(p.PropertyType).CanConvertFrom(typeof(string))));
+        }
     }
 }

@@ -1,29 +1,34 @@
+// Stand-in for the grid's date and time cell type: shows dates and times in the chosen pattern and names.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
 using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
 using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
 
 namespace FarPoint.Win.Spread.CellType
 {
+    [Serializable]
     public class DateTimeCellType : EditBaseCellType
     {
-        public DateTimeCellType() { }
+        private string calendarFormat;
+
+        public DateTimeCellType()
+        {
+            DateTimeFormatInfo info = DateTimeFormatInfo.CurrentInfo;
+            AMString = info.AMDesignator;
+            PMString = info.PMDesignator;
+            Calendar = info.Calendar;
+            DateSeparator = info.DateSeparator;
+            TimeSeparator = info.TimeSeparator;
+            DayNames = info.DayNames;
+            ShortDayNames = info.AbbreviatedDayNames;
+            MonthNames = info.MonthNames;
+            ShortMonthNames = info.AbbreviatedMonthNames;
+            calendarFormat = info.LongDatePattern;
+            MinimumDate = new DateTime(100, 1, 1);
+            MaximumDate = DateTime.MaxValue.Date;
+            MaximumTime = TimeSpan.FromDays(1) - TimeSpan.FromSeconds(1);
+        }
+
         public string AMString { get; set; }
         public Calendar Calendar { get; set; }
         public Color CalendarDayBackColor { get; set; }
@@ -57,7 +62,119 @@ namespace FarPoint.Win.Spread.CellType
         public string[] ShortMonthNames { get; set; }
         public DateTime TimeDefault { get; set; }
         public string TimeSeparator { get; set; }
+        /// <summary>
+        /// The pattern of the UserDefined format, e.g. "yyyy-MM-dd".
+        /// </summary>
         public string UserDefinedFormat { get; set; }
-        public void SetCalendarFormat(string calFormat) { }
+
+        /// <summary>
+        /// Sets the pattern the Calendar format shows dates in.
+        /// </summary>
+        public void SetCalendarFormat(string calFormat)
+        {
+            calendarFormat = calFormat;
+        }
+
+        public override bool Deserialize(XmlNodeReader r)
+        {
+            calendarFormat = r.GetAttribute("CalendarFormat") ?? calendarFormat;
+            return base.Deserialize(r);
+        }
+
+        public override bool Serialize(XmlTextWriter w)
+        {
+            w.WriteAttributeString("CalendarFormat", calendarFormat);
+            return base.Serialize(w);
+        }
+
+        /// <summary>
+        /// Dates within MinimumDate..MaximumDate whose time is within MinimumTime..MaximumTime, and empty values.
+        /// </summary>
+        public override bool IsValid(object value)
+        {
+            if (value == null || value is DBNull || "".Equals(value))
+            {
+                return true;
+            }
+            DateTime? date = ToDate(value);
+            return date.HasValue && date.Value.Date >= MinimumDate.Date && date.Value.Date <= MaximumDate.Date
+                && date.Value.TimeOfDay >= MinimumTime && date.Value.TimeOfDay <= MaximumTime;
+        }
+
+        /// <summary>
+        /// Reads text in the cell's pattern (or any date text) as a DateTime; other text comes back as it is.
+        /// </summary>
+        public override object Parse(string value)
+        {
+            DateTime date;
+            if (string.IsNullOrEmpty(value))
+            {
+                return null;
+            }
+            if (DateTime.TryParseExact(value, Pattern(), Info(), DateTimeStyles.AllowWhiteSpaces, out date)
+                || DateTime.TryParse(value, Info(), DateTimeStyles.AllowWhiteSpaces, out date))
+            {
+                return date;
+            }
+            return value;
+        }
+
+        protected override string FormatValue(object value)
+        {
+            DateTime? date = ToDate(value);
+            return date.HasValue ? date.Value.ToString(Pattern(), Info()) : base.FormatValue(value);
+        }
+
+        /// <summary>
+        /// A DateTime, date text, or a number read as an OLE Automation date.
+        /// </summary>
+        private DateTime? ToDate(object value)
+        {
+            double number;
+            object date = value is string ? Parse((string)value) : value;
+            if (date is DateTime)
+            {
+                return (DateTime)date;
+            }
+            return TryNumber(date, out number) ? DateTime.FromOADate(number) : (DateTime?)null;
+        }
+
+        private string Pattern()
+        {
+            DateTimeFormatInfo info = DateTimeFormatInfo.CurrentInfo;
+            switch (DateTimeFormat)
+            {
+                case DateTimeFormat.General:
+                    return info.ShortDatePattern + " " + info.LongTimePattern;
+                case DateTimeFormat.ShortTime:
+                    return info.ShortTimePattern;
+                case DateTimeFormat.LongTime:
+                    return info.LongTimePattern;
+                case DateTimeFormat.Calendar:
+                    return calendarFormat;
+                case DateTimeFormat.UserDefined:
+                    return string.IsNullOrEmpty(UserDefinedFormat) ? info.ShortDatePattern : UserDefinedFormat;
+                default:
+                    return info.ShortDatePattern;
+            }
+        }
+
+        /// <summary>
+        /// The current culture's date names and separators replaced by the cell's.
+        /// </summary>
+        private DateTimeFormatInfo Info()
+        {
+            DateTimeFormatInfo info = (DateTimeFormatInfo)DateTimeFormatInfo.CurrentInfo.Clone();
+            info.Calendar = Calendar;
+            info.AMDesignator = AMString;
+            info.PMDesignator = PMString;
+            info.DateSeparator = DateSeparator;
+            info.TimeSeparator = TimeSeparator;
+            info.DayNames = DayNames;
+            info.AbbreviatedDayNames = ShortDayNames;
+            info.MonthNames = MonthNames;
+            info.AbbreviatedMonthNames = ShortMonthNames;
+            return info;
+        }
     }
 }

@@ -1,33 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
-
+// Stand-in for the grid's date and time formats.
 namespace FarPoint.Win.Spread.CellType
 {
     public enum DateTimeFormat
     {
+        /// <summary>Short date.</summary>
+        Normal,
+        /// <summary>Short date and long time.</summary>
         General,
         ShortTime,
         LongTime,
-        Normal,
+        /// <summary>The pattern set by SetCalendarFormat (long date at first).</summary>
         Calendar,
+        /// <summary>The pattern in UserDefinedFormat.</summary>
         UserDefined
     }
 }

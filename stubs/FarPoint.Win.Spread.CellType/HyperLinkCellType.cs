@@ -1,29 +1,16 @@
+// Stand-in for the grid's hyperlink cell type: keeps the link, its text and colours.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
 
 namespace FarPoint.Win.Spread.CellType
 {
+    [Serializable]
     public class HyperLinkCellType : BaseCellType
     {
-        public HyperLinkCellType() { }
+        public HyperLinkCellType()
+        {
+        }
+
         public string Link { get; set; }
         public Color LinkColor { get; set; }
         public string Text { get; set; }

@@ -1,33 +1,19 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
-
+// Stand-in for the grid's negative number forms. The order is relied on (KDNumberFormat counts from None).
 namespace FarPoint.Win.Spread.CellType
 {
     public enum NegativeFormat
     {
+        /// <summary>-1234.5</summary>
         None,
+        /// <summary>(1234.5)</summary>
         Parentheses,
+        /// <summary>-1234.5</summary>
         Sign,
+        /// <summary>1234.5-</summary>
         Symbol,
+        /// <summary>- 1234.5</summary>
         SignSymbol,
+        /// <summary>1234.5 -</summary>
         SymbolSign
     }
 }

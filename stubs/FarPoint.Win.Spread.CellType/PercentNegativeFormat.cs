@@ -1,31 +1,15 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
-
+// Stand-in for the grid's negative percent forms.
 namespace FarPoint.Win.Spread.CellType
 {
     public enum PercentNegativeFormat
     {
+        /// <summary>-12%</summary>
         None,
+        /// <summary>-12%</summary>
         Format1,
+        /// <summary>- 12%</summary>
         Format2,
+        /// <summary>(12%)</summary>
         Format3
     }
 }

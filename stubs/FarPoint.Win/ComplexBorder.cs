@@ -1,32 +1,25 @@
+// Stand-in for the grid's cell border with a line per side.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
 
 namespace FarPoint.Win
 {
+    [Serializable]
     public class ComplexBorder : IBorder
     {
-        public ComplexBorder(ComplexBorderSide left, ComplexBorderSide top, ComplexBorderSide right, ComplexBorderSide bottom) { }
-        public ComplexBorderSide Bottom { get; set; }
-        public ComplexBorderSide Left { get; set; }
-        public ComplexBorderSide Right { get; set; }
-        public ComplexBorderSide Top { get; set; }
+        /// <summary>
+        /// A null side has no line.
+        /// </summary>
+        public ComplexBorder(ComplexBorderSide left, ComplexBorderSide top, ComplexBorderSide right, ComplexBorderSide bottom)
+        {
+            Left = left ?? new ComplexBorderSide(ComplexBorderSideStyle.None);
+            Top = top ?? new ComplexBorderSide(ComplexBorderSideStyle.None);
+            Right = right ?? new ComplexBorderSide(ComplexBorderSideStyle.None);
+            Bottom = bottom ?? new ComplexBorderSide(ComplexBorderSideStyle.None);
+        }
+
+        public ComplexBorderSide Bottom { get; private set; }
+        public ComplexBorderSide Left { get; private set; }
+        public ComplexBorderSide Right { get; private set; }
+        public ComplexBorderSide Top { get; private set; }
     }
 }
