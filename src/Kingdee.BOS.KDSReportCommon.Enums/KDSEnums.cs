@@ -32,7 +32,10 @@ namespace Kingdee.BOS.KDSReportCommon.Enums
 
         public enum enuDirection { enuUp, enuDown, enuLeft, enuRight }
 
-        public enum enuHAlign { General, Left, Center, Right, H_LEFT, H_CENTER, H_RIGHT, H_AVAGE }
+        /// <summary>
+        /// The undo action relies on H_RIGHT and H_LEFT coming before H_CENTER and H_AVAGE.
+        /// </summary>
+        public enum enuHAlign { H_RIGHT, H_LEFT, H_CENTER, H_AVAGE, General, Left, Center, Right }
 
         public enum enuPasteType
         {

@@ -126,7 +126,7 @@ namespace FarPoint.Win.Spread.CellType
         }
 
         /// <summary>
-        /// A DateTime, date text, or a number read as an OLE Automation date.
+        /// A DateTime, date text, or a number read as an OLE Automation date (years 100 to 9999).
         /// </summary>
         private DateTime? ToDate(object value)
         {
@@ -136,7 +136,7 @@ namespace FarPoint.Win.Spread.CellType
             {
                 return (DateTime)date;
             }
-            return TryNumber(date, out number) ? DateTime.FromOADate(number) : (DateTime?)null;
+            return TryNumber(date, out number) && number > -657435 && number < 2958466 ? DateTime.FromOADate(number) : (DateTime?)null;
         }
 
         private string Pattern()

@@ -45,7 +45,8 @@ namespace FarPoint.Win
         }
 
         /// <summary>
-        /// The style is the one drawn with this width and dash (Thin for other drawn lines, None for no line).
+        /// The style is Double for a compound array of two bands, else the one drawn with this width and dash
+        /// (Thin for other drawn lines, None for no line).
         /// </summary>
         public ComplexBorderSide(bool draw, Color color, int width, DashStyle dashStyle, float[] dashPattern, float[] compoundArray)
         {
@@ -54,7 +55,8 @@ namespace FarPoint.Win
             Width = width;
             DashStyle = dashStyle;
             int style = Enumerable.Range(0, Widths.Length).FirstOrDefault(i => Widths[i] == width && Dashes[i] == dashStyle);
-            Style = !Draw ? ComplexBorderSideStyle.None : style > 0 ? (ComplexBorderSideStyle)style : ComplexBorderSideStyle.Thin;
+            Style = !Draw ? ComplexBorderSideStyle.None : compoundArray != null && compoundArray.Length == 4 ? ComplexBorderSideStyle.Double
+                : style > 0 ? (ComplexBorderSideStyle)style : ComplexBorderSideStyle.Thin;
         }
 
         public Color Color { get; private set; }
