@@ -5,14 +5,9 @@ namespace Kingdee.BOS.Resource
     /// </summary>
     public static class ResManager
     {
-<<<<<<< HEAD
-        public static string LoadKDString(string text, string resourceId, SubSystemType subSystem) { return text; }
-        public static string LoadKDString(string text, string resourceId, SubSystemType subSystem, object[] args) { return text; }
-=======
         public static string LoadKDString(string text, string resourceId, SubSystemType subSystem, params object[] args)
         {
             return args == null || args.Length == 0 ? text : string.Format(text, args);
         }
->>>>>>> h1
     }
 }
