@@ -1,29 +1,27 @@
+// Stand-in for the FarPoint grid's formula box: a text box showing the active cell's formula (or text).
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
 
 namespace FarPoint.Win.Spread
 {
     public class FormulaTextBox : System.Windows.Forms.TextBox
     {
-        public FormulaTextBox() { }
-        public void Attach(FpSpread kdsCtrl) { }
+        private FpSpread spread;
+
+        /// <summary>
+        /// Follows the grid's active cell from now on.
+        /// </summary>
+        public void Attach(FpSpread kdsCtrl)
+        {
+            spread = kdsCtrl;
+            spread.SelectionChanged += (s, e) => f();
+            spread.ActiveSheetChanged += (s, e) => f();
+            f();
+        }
+
+        private void f()
+        {
+            Cell cell = spread.ActiveSheet?.ActiveCell;
+            Text = cell == null ? "" : cell.Formula != "" ? "=" + cell.Formula : cell.Text;
+        }
     }
 }

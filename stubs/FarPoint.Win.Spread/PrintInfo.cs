@@ -1,23 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
+// Stand-in for the FarPoint grid's print settings: what to print and how (the printing itself is another issue's).
 using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
 using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
 
 namespace FarPoint.Win.Spread
 {
@@ -41,5 +24,17 @@ namespace FarPoint.Win.Spread
         public PrintHeader ShowColumnHeader { get; set; }
         public bool ShowPrintDialog { get; set; }
         public PrintHeader ShowRowHeader { get; set; }
+    }
+
+    public class PrintMargin
+    {
+        public PrintMargin() { }
+        public PrintMargin(int left, int top, int right, int bottom, int header, int footer) { }
+        public int Bottom { get; set; }
+        public int Footer { get; set; }
+        public int Header { get; set; }
+        public int Left { get; set; }
+        public int Right { get; set; }
+        public int Top { get; set; }
     }
 }
