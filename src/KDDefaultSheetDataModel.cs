@@ -1,53 +1,42 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using Kingdee.BOS;
-using Kingdee.BOS.JSON;
-using Kingdee.BOS.KDS.ServiceFacade.KDServiceClient.Rpt;
-using Kingdee.BOS.KDSReportCommon;
-using Kingdee.BOS.KDSReportCommon.BusinessEntity;
-using Kingdee.BOS.KDSReportCommon.Const;
-using Kingdee.BOS.KDSReportCommon.Enums;
-using Kingdee.BOS.KDSReportCommon.Util;
-using Kingdee.BOS.KDSReportEntity;
-using Kingdee.BOS.KDSReportEntity.BusinessClass;
-using Kingdee.BOS.KDSReportEntity.Entity;
-using Kingdee.BOS.KDSReportEntity.Expressions;
-using Kingdee.BOS.KDSReportEntity.Model;
-using Kingdee.BOS.KDSReportEntity.OuterFunc.CustomFunc;
-using Kingdee.BOS.KDSReportEntity.Util;
-using Kingdee.BOS.Log;
-using Kingdee.BOS.Resource;
-using Kingdee.BOS.Util;
-using FarPoint.Win;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
 using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
 
 namespace Kingdee.BOS.WinForm.KDS20Lib
 {
+    /// <summary>
+    /// Wraps a sheet's data model; reads and writes go straight to the wrapped model.
+    /// </summary>
     public class KDDefaultSheetDataModel
     {
-        public KDDefaultSheetDataModel(ISheetDataModel data) { }
-        public int ColumnCount { get; set; }
-        public DefaultSheetDataModel DataModel { get; set; }
-        public int RowCount { get; set; }
-        public string GetFormula(int row, int column) { throw new NotImplementedException(); }
-        public object GetValue(int row, int column) { throw new NotImplementedException(); }
-        public void SetValue(int row, int column, object value) { }
+        public KDDefaultSheetDataModel(ISheetDataModel data)
+        {
+            DataModel = (DefaultSheetDataModel)data;
+        }
+
+        public DefaultSheetDataModel DataModel { get; }
+
+        public int RowCount
+        {
+            get { return DataModel.RowCount; }
+        }
+
+        public int ColumnCount
+        {
+            get { return DataModel.ColumnCount; }
+        }
+
+        public string GetFormula(int row, int column)
+        {
+            return DataModel.GetFormula(row, column);
+        }
+
+        public object GetValue(int row, int column)
+        {
+            return DataModel.GetValue(row, column);
+        }
+
+        public void SetValue(int row, int column, object value)
+        {
+            DataModel.SetValue(row, column, value);
+        }
     }
 }

@@ -1,48 +1,130 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using Kingdee.BOS;
-using Kingdee.BOS.JSON;
-using Kingdee.BOS.KDS.ServiceFacade.KDServiceClient.Rpt;
-using Kingdee.BOS.KDSReportCommon;
-using Kingdee.BOS.KDSReportCommon.BusinessEntity;
-using Kingdee.BOS.KDSReportCommon.Const;
-using Kingdee.BOS.KDSReportCommon.Enums;
-using Kingdee.BOS.KDSReportCommon.Util;
-using Kingdee.BOS.KDSReportEntity;
-using Kingdee.BOS.KDSReportEntity.BusinessClass;
-using Kingdee.BOS.KDSReportEntity.Entity;
-using Kingdee.BOS.KDSReportEntity.Expressions;
-using Kingdee.BOS.KDSReportEntity.Model;
-using Kingdee.BOS.KDSReportEntity.OuterFunc.CustomFunc;
-using Kingdee.BOS.KDSReportEntity.Util;
-using Kingdee.BOS.Log;
-using Kingdee.BOS.Resource;
-using Kingdee.BOS.Util;
-using FarPoint.Win;
 using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
 
 namespace Kingdee.BOS.WinForm.KDS20Lib
 {
+    /// <summary>
+    /// Wraps a sheet's print settings; every property reads and writes the wrapped PrintInfo, and
+    /// the KDPrint* enums match the grid's by member name.
+    /// </summary>
     public class KDPrintInfo
     {
-        public KDPrintInfo(PrintInfo printInfo) { }
-        public PrintInfo PrintInfo { get; set; }
+        public KDPrintInfo(PrintInfo printInfo)
+        {
+            PrintInfo = printInfo;
+        }
+
+        public PrintInfo PrintInfo { get; }
+
+        public string JobName
+        {
+            get { return PrintInfo.JobName; }
+            set { PrintInfo.JobName = value; }
+        }
+
+        public KDPrintType PrintType
+        {
+            get { return ToKD<KDPrintType>(PrintInfo.PrintType); }
+            set { PrintInfo.PrintType = ToGrid<FarPoint.Win.Spread.PrintType>(value); }
+        }
+
+        /// <summary>
+        /// The cells printed when PrintType is CellRange.
+        /// </summary>
+        public int RowStart
+        {
+            get { return PrintInfo.RowStart; }
+            set { PrintInfo.RowStart = value; }
+        }
+
+        public int RowEnd
+        {
+            get { return PrintInfo.RowEnd; }
+            set { PrintInfo.RowEnd = value; }
+        }
+
+        public int ColStart
+        {
+            get { return PrintInfo.ColStart; }
+            set { PrintInfo.ColStart = value; }
+        }
+
+        public int ColEnd
+        {
+            get { return PrintInfo.ColEnd; }
+            set { PrintInfo.ColEnd = value; }
+        }
+
+        public KDPrintHeader ShowColumnHeader
+        {
+            get { return ToKD<KDPrintHeader>(PrintInfo.ShowColumnHeader); }
+            set { PrintInfo.ShowColumnHeader = ToGrid<PrintHeader>(value); }
+        }
+
+        public KDPrintHeader ShowRowHeader
+        {
+            get { return ToKD<KDPrintHeader>(PrintInfo.ShowRowHeader); }
+            set { PrintInfo.ShowRowHeader = ToGrid<PrintHeader>(value); }
+        }
+
+        public KDPrintTitle ShowTitle
+        {
+            get { return ToKD<KDPrintTitle>(PrintInfo.ShowTitle); }
+            set { PrintInfo.ShowTitle = ToGrid<PrintTitle>(value); }
+        }
+
+        public bool ShowColor
+        {
+            get { return PrintInfo.ShowColor; }
+            set { PrintInfo.ShowColor = value; }
+        }
+
+        public KDPrintNotes PrintNotes
+        {
+            get { return ToKD<KDPrintNotes>(PrintInfo.PrintNotes); }
+            set { PrintInfo.PrintNotes = ToGrid<PrintNotes>(value); }
+        }
+
+        public KDPrintOrientation Orientation
+        {
+            get { return ToKD<KDPrintOrientation>(PrintInfo.Orientation); }
+            set { PrintInfo.Orientation = ToGrid<PrintOrientation>(value); }
+        }
+
+        public KDPrintPageOrder PageOrder
+        {
+            get { return ToKD<KDPrintPageOrder>(PrintInfo.PageOrder); }
+            set { PrintInfo.PageOrder = ToGrid<PrintPageOrder>(value); }
+        }
+
+        public KDPrintCentering Centering
+        {
+            get { return ToKD<KDPrintCentering>(PrintInfo.Centering); }
+            set { PrintInfo.Centering = ToGrid<Centering>(value); }
+        }
+
+        /// <summary>
+        /// Shares the wrapped margin, so edits to the returned object change the sheet's margins.
+        /// </summary>
+        public KDPrintMargin Margin
+        {
+            get { return new KDPrintMargin(PrintInfo.Margin); }
+            set { PrintInfo.Margin = value.PrintMargin; }
+        }
+
+        /// <summary>
+        /// A grid value with no KD member of the same name (such as BestFit headers) reads as the
+        /// KD enum's zero value.
+        /// </summary>
+        private static T ToKD<T>(Enum value) where T : struct
+        {
+            Enum.TryParse(value.ToString(), out T result);
+            return result;
+        }
+
+        private static T ToGrid<T>(Enum value) where T : struct
+        {
+            return (T)Enum.Parse(typeof(T), value.ToString());
+        }
     }
 }

@@ -1,47 +1,70 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using Kingdee.BOS;
-using Kingdee.BOS.JSON;
-using Kingdee.BOS.KDS.ServiceFacade.KDServiceClient.Rpt;
-using Kingdee.BOS.KDSReportCommon;
-using Kingdee.BOS.KDSReportCommon.BusinessEntity;
-using Kingdee.BOS.KDSReportCommon.Const;
-using Kingdee.BOS.KDSReportCommon.Enums;
-using Kingdee.BOS.KDSReportCommon.Util;
-using Kingdee.BOS.KDSReportEntity;
-using Kingdee.BOS.KDSReportEntity.BusinessClass;
-using Kingdee.BOS.KDSReportEntity.Entity;
-using Kingdee.BOS.KDSReportEntity.Expressions;
-using Kingdee.BOS.KDSReportEntity.Model;
-using Kingdee.BOS.KDSReportEntity.OuterFunc.CustomFunc;
-using Kingdee.BOS.KDSReportEntity.Util;
-using Kingdee.BOS.Log;
-using Kingdee.BOS.Resource;
-using Kingdee.BOS.Util;
-using FarPoint.Win;
 using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Model;
 using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
 
 namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
 {
+    /// <summary>
+    /// Undo step for editing the item formula (the Tag) of a single cell.
+    /// </summary>
     public class CellItemFormulaEditUndoAction : UndoAction
     {
-        public CellItemFormulaEditUndoAction(SheetView sheetView, int row, int column, string itemFormula) { }
+        private SheetView sheetView;
+
+        private int row;
+
+        private int column;
+
+        private string itemFormula;
+
+        private object oldTag;
+
+        public CellItemFormulaEditUndoAction(SheetView sheetView, int row, int column, string itemFormula)
+        {
+            this.sheetView = sheetView;
+            this.row = row;
+            this.column = column;
+            this.itemFormula = itemFormula;
+        }
+
+        public override bool PerformUndoAction(object sender)
+        {
+            return this.SaveUndoState() && this.SetTag(this.itemFormula);
+        }
+
+        /// <summary>
+        /// Keeps the old tag as it is, so a KDCellTag comes back whole on undo.
+        /// </summary>
+        protected override bool SaveUndoState()
+        {
+            if (!this.IsValidCell())
+            {
+                return false;
+            }
+            this.oldTag = this.sheetView.GetTag(this.row, this.column);
+            return true;
+        }
+
+        public override bool Undo(object sender)
+        {
+            return this.IsValidCell() && this.SetTag(this.oldTag);
+        }
+
+        public override string ToString()
+        {
+            return "Item Formula Edit";
+        }
+
+        private bool SetTag(object tag)
+        {
+            this.sheetView.SetTag(this.row, this.column, tag);
+            this.sheetView.SetActiveCell(this.row, this.column);
+            this.sheetView.AddSelection(this.row, this.column, 1, 1);
+            return true;
+        }
+
+        private bool IsValidCell()
+        {
+            return this.sheetView != null && 0 <= this.row && this.row < this.sheetView.RowCount && 0 <= this.column && this.column < this.sheetView.ColumnCount;
+        }
     }
 }

@@ -1,47 +1,185 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
 using System.Windows.Forms;
-using System.Xml;
-using Kingdee.BOS;
-using Kingdee.BOS.JSON;
-using Kingdee.BOS.KDS.ServiceFacade.KDServiceClient.Rpt;
-using Kingdee.BOS.KDSReportCommon;
-using Kingdee.BOS.KDSReportCommon.BusinessEntity;
-using Kingdee.BOS.KDSReportCommon.Const;
-using Kingdee.BOS.KDSReportCommon.Enums;
-using Kingdee.BOS.KDSReportCommon.Util;
-using Kingdee.BOS.KDSReportEntity;
-using Kingdee.BOS.KDSReportEntity.BusinessClass;
-using Kingdee.BOS.KDSReportEntity.Entity;
-using Kingdee.BOS.KDSReportEntity.Expressions;
-using Kingdee.BOS.KDSReportEntity.Model;
-using Kingdee.BOS.KDSReportEntity.OuterFunc.CustomFunc;
-using Kingdee.BOS.KDSReportEntity.Util;
-using Kingdee.BOS.Log;
-using Kingdee.BOS.Resource;
-using Kingdee.BOS.Util;
-using FarPoint.Win;
 using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
 using FarPoint.Win.Spread.Model;
 using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
 
 namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
 {
+    /// <summary>
+    /// Undo step that clears one kind of content (CellRangeClearType) from a rectangle.
+    /// </summary>
     public class CellRangeClearUndoAction : UndoAction
     {
-        public CellRangeClearUndoAction(KDSWorkSheet sheet, int activeRow, int actinveCol, int row, int column, int rowCount, int columnCount, CellRangeClearType clearType) { }
+        private KDSWorkSheet sheet;
+
+        private int activeRow;
+
+        private int activeCol;
+
+        private int row;
+
+        private int column;
+
+        private int rowCount;
+
+        private int columnCount;
+
+        private CellRangeClearType clearType;
+
+        private CellRangeSnapshot snapshot;
+
+        public CellRangeClearUndoAction(KDSWorkSheet sheet, int activeRow, int actinveCol, int row, int column, int rowCount, int columnCount, CellRangeClearType clearType)
+        {
+            this.sheet = sheet;
+            this.activeRow = activeRow;
+            this.activeCol = actinveCol;
+            this.row = row;
+            this.column = column;
+            this.rowCount = rowCount;
+            this.columnCount = columnCount;
+            this.clearType = clearType;
+        }
+
+        public override bool PerformUndoAction(object sender)
+        {
+            if (!this.SaveUndoState())
+            {
+                return false;
+            }
+            switch (this.clearType)
+            {
+                case CellRangeClearType.Data:
+                    this.sheet.ClearRange(this.row, this.column, this.rowCount, this.columnCount, true);
+                    break;
+                case CellRangeClearType.Formate:
+                    this.sheet.ClearFormat(this.row, this.column, this.rowCount, this.columnCount);
+                    break;
+                default:
+                    // All, ItemFormula, Comment and FormulaAndValue work cell by cell; All also
+                    // clears values and formatting first.
+                    if (this.clearType == CellRangeClearType.All)
+                    {
+                        this.sheet.ClearRange(this.row, this.column, this.rowCount, this.columnCount, false);
+                    }
+                    for (int i = this.row; i < this.row + this.rowCount; i++)
+                    {
+                        for (int j = this.column; j < this.column + this.columnCount; j++)
+                        {
+                            this.ClearCell(i, j);
+                        }
+                    }
+                    break;
+            }
+            this.Select();
+            return true;
+        }
+
+        private void ClearCell(int i, int j)
+        {
+            switch (this.clearType)
+            {
+                case CellRangeClearType.FormulaAndValue:
+                    this.sheet.KDSSheet.Cells[i, j].ResetFormula();
+                    this.sheet.KDSSheet.Cells[i, j].ResetValue();
+                    break;
+                case CellRangeClearType.ItemFormula:
+                    this.sheet.SetItemFormula(i, j, "");
+                    break;
+                case CellRangeClearType.Comment:
+                    this.sheet.SetNote(i, j, "");
+                    break;
+                default:
+                    this.sheet.SetItemFormula(i, j, "");
+                    this.sheet.SetNote(i, j, "");
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Takes the rectangle's state on every perform, so a redo snapshots the state the undo
+        /// brought back.
+        /// </summary>
+        protected override bool SaveUndoState()
+        {
+            if (this.sheet == null || !new CellRange(this.row, this.column, this.rowCount, this.columnCount).IsValidRange(this.sheet.KDSSheet))
+            {
+                return false;
+            }
+            this.snapshot = new CellRangeSnapshot(this.sheet.KDSSheet, this.row, this.column, this.rowCount, this.columnCount);
+            return true;
+        }
+
+        public override bool Undo(object sender)
+        {
+            if (this.snapshot == null)
+            {
+                return false;
+            }
+            this.snapshot.Restore();
+            this.Select();
+            return true;
+        }
+
+        public override string ToString()
+        {
+            return string.Format("Cell Range Clear {0}", this.clearType);
+        }
+
+        private void Select()
+        {
+            this.sheet.ClearSelection();
+            this.sheet.SetActiveCell(this.activeRow, this.activeCol);
+            this.sheet.AddSelection(this.row, this.column, this.rowCount, this.columnCount);
+        }
+    }
+
+    /// <summary>
+    /// The contents, formatting and tags of a cell rectangle, taken in the grid's clipboard form
+    /// so that pasting them back puts the rectangle as it was.
+    /// </summary>
+    internal class CellRangeSnapshot
+    {
+        private SheetView sheetView;
+
+        private CellRange range;
+
+        private CellInfoRange cellInfo;
+
+        /// <summary>
+        /// Tags are restored after the paste, as CalculateCellRangeUndoAction does, so the item
+        /// formulas are the saved ones whatever the paste brings.
+        /// </summary>
+        private object[,] tags;
+
+        public CellRangeSnapshot(SheetView sheetView, int row, int column, int rowCount, int columnCount)
+        {
+            this.sheetView = sheetView;
+            this.range = new CellRange(row, column, rowCount, columnCount);
+            RowClipInfoRange rowInfo;
+            ColumnClipInfoRange columnInfo;
+            this.cellInfo = CellInfoRange.FromCellRange(sheetView, this.range, out rowInfo, out columnInfo);
+            this.tags = new object[rowCount, columnCount];
+            for (int i = 0; i < rowCount; i++)
+            {
+                for (int j = 0; j < columnCount; j++)
+                {
+                    this.tags[i, j] = sheetView.GetTag(row + i, column + j);
+                }
+            }
+        }
+
+        public void Restore()
+        {
+            IDataObject data = new DataObject();
+            data.SetData(this.cellInfo);
+            this.sheetView.ClipboardPaste(ClipboardPasteOptions.All, data, this.range);
+            for (int i = 0; i < this.range.RowCount; i++)
+            {
+                for (int j = 0; j < this.range.ColumnCount; j++)
+                {
+                    this.sheetView.SetTag(this.range.Row + i, this.range.Column + j, this.tags[i, j]);
+                }
+            }
+        }
     }
 }

@@ -1,38 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using Kingdee.BOS;
-using Kingdee.BOS.JSON;
-using Kingdee.BOS.KDS.ServiceFacade.KDServiceClient.Rpt;
-using Kingdee.BOS.KDSReportCommon;
-using Kingdee.BOS.KDSReportCommon.BusinessEntity;
-using Kingdee.BOS.KDSReportCommon.Enums;
-using Kingdee.BOS.KDSReportCommon.Util;
-using Kingdee.BOS.KDSReportEntity;
-using Kingdee.BOS.KDSReportEntity.BusinessClass;
-using Kingdee.BOS.KDSReportEntity.Entity;
-using Kingdee.BOS.KDSReportEntity.Expressions;
-using Kingdee.BOS.KDSReportEntity.Model;
-using Kingdee.BOS.KDSReportEntity.OuterFunc.CustomFunc;
-using Kingdee.BOS.KDSReportEntity.Util;
-using Kingdee.BOS.Log;
-using Kingdee.BOS.Resource;
-using Kingdee.BOS.Util;
 
 namespace Kingdee.BOS.KDSReportCommon.Const
 {
     public static class KDSCommConst
     {
-        public static Color LockedCellBackColor { get; set; }
+        /// <summary>
+        /// Background given to locked cells (a light grey).
+        /// </summary>
+        public static Color LockedCellBackColor { get; } = Color.FromArgb(230, 230, 230);
     }
 }

@@ -1,39 +1,34 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
 using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
 using System.Xml;
-using Kingdee.BOS;
-using Kingdee.BOS.JSON;
-using Kingdee.BOS.KDS.ServiceFacade.KDServiceClient.Rpt;
-using Kingdee.BOS.KDSReportCommon;
-using Kingdee.BOS.KDSReportCommon.BusinessEntity;
-using Kingdee.BOS.KDSReportCommon.Const;
-using Kingdee.BOS.KDSReportCommon.Enums;
-using Kingdee.BOS.KDSReportEntity;
-using Kingdee.BOS.KDSReportEntity.BusinessClass;
-using Kingdee.BOS.KDSReportEntity.Entity;
-using Kingdee.BOS.KDSReportEntity.Expressions;
-using Kingdee.BOS.KDSReportEntity.Model;
-using Kingdee.BOS.KDSReportEntity.OuterFunc.CustomFunc;
-using Kingdee.BOS.KDSReportEntity.Util;
-using Kingdee.BOS.Log;
-using Kingdee.BOS.Resource;
-using Kingdee.BOS.Util;
 
 namespace Kingdee.BOS.KDSReportCommon.Util
 {
+    /// <summary>
+    /// Loads XML with DTD processing off and no resolver, so a document cannot pull in entities
+    /// or files.
+    /// </summary>
     public static class XmlUtil
     {
-        public static XmlDocument LoadXmlSafely(string xml) { throw new NotImplementedException(); }
-        public static XmlDocument LoadXmlSafely(Stream stream) { throw new NotImplementedException(); }
+        private static readonly XmlReaderSettings Settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null };
+
+        public static XmlDocument LoadXmlSafely(string xml)
+        {
+            return Load(XmlReader.Create(new StringReader(xml), Settings));
+        }
+
+        public static XmlDocument LoadXmlSafely(Stream stream)
+        {
+            return Load(XmlReader.Create(stream, Settings));
+        }
+
+        private static XmlDocument Load(XmlReader reader)
+        {
+            XmlDocument document = new XmlDocument { XmlResolver = null };
+            using (reader)
+            {
+                document.Load(reader);
+            }
+            return document;
+        }
     }
 }

@@ -1,29 +1,13 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
+// Stand-in for the DevExpress skinned message box: shows a Windows Forms MessageBox instead.
 using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
 
 namespace DevExpress.XtraEditors
 {
     public static class XtraMessageBox
     {
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) { throw new NotImplementedException(); }
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return MessageBox.Show(text, caption, buttons, icon);
+        }
     }
 }

@@ -1,49 +1,58 @@
+// Stand-in for the report server's client proxy: keeps print page settings in memory and lists the custom functions loaded here.
 using System;
-using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
-using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using Kingdee.BOS;
-using Kingdee.BOS.JSON;
-using Kingdee.BOS.KDSReportCommon;
-using Kingdee.BOS.KDSReportCommon.BusinessEntity;
-using Kingdee.BOS.KDSReportCommon.Const;
-using Kingdee.BOS.KDSReportCommon.Enums;
-using Kingdee.BOS.KDSReportCommon.Util;
-using Kingdee.BOS.KDSReportEntity;
-using Kingdee.BOS.KDSReportEntity.BusinessClass;
-using Kingdee.BOS.KDSReportEntity.Entity;
-using Kingdee.BOS.KDSReportEntity.Expressions;
-using Kingdee.BOS.KDSReportEntity.Model;
-using Kingdee.BOS.KDSReportEntity.OuterFunc.CustomFunc;
-using Kingdee.BOS.KDSReportEntity.Util;
-using Kingdee.BOS.Log;
-using Kingdee.BOS.Resource;
-using Kingdee.BOS.Util;
-using FarPoint.Win;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
+using System.Linq;
 using FarPoint.CalcEngine;
-using FarPoint.Excel;
+using Kingdee.BOS.KDSReportEntity;
+using Kingdee.BOS.KDSReportEntity.OuterFunc.CustomFunc;
 
 namespace Kingdee.BOS.KDS.ServiceFacade.KDServiceClient.Rpt
 {
     public class KDSRptServiceProxy
     {
-        public KDSRptServiceProxy() { }
-        public List<CustomFuncData> GetCustomFuncDatas(KDSContext ctx) { throw new NotImplementedException(); }
-        public string LoadPrintPageSetting(string sheetId, bool flag) { throw new NotImplementedException(); }
-        public void SavePrintPageSetting(string sheetId, string printSetting, bool flag) { }
+        /// <summary>
+        /// Print page settings by sheet ID, shared by every proxy as a server's store would be.
+        /// </summary>
+        private static readonly ConcurrentDictionary<string, string> PrintPageSettings = new ConcurrentDictionary<string, string>();
+
+        /// <summary>
+        /// Every loaded FunctionInfo subclass other than the grid's own built-ins that can be
+        /// created without arguments, its function name as Number.
+        /// </summary>
+        public List<CustomFuncData> GetCustomFuncDatas(KDSContext ctx)
+        {
+            Type baseType = typeof(FunctionInfo);
+            return AppDomain.CurrentDomain.GetAssemblies()
+                .Where(a => a != baseType.Assembly)
+                .SelectMany(a =>
+                {
+                    try
+                    {
+                        return a.GetTypes();
+                    }
+                    catch (System.Reflection.ReflectionTypeLoadException ex)
+                    {
+                        return ex.Types.Where(t => t != null).ToArray();
+                    }
+                })
+                .Where(t => baseType.IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
+                .Select(t => new CustomFuncData { Number = ((FunctionInfo)Activator.CreateInstance(t)).Name })
+                .ToList();
+        }
+
+        /// <summary>
+        /// The settings last saved for the sheet, or null.
+        /// </summary>
+        public string LoadPrintPageSetting(string sheetId, bool flag)
+        {
+            PrintPageSettings.TryGetValue(sheetId, out string printSetting);
+            return printSetting;
+        }
+
+        public void SavePrintPageSetting(string sheetId, string printSetting, bool flag)
+        {
+            PrintPageSettings[sheetId] = printSetting;
+        }
     }
 }
