@@ -24,7 +24,7 @@ namespace Kingdee.BOS.KDS.ServiceFacade.KDServiceClient.Rpt
         {
             Type baseType = typeof(FunctionInfo);
             return AppDomain.CurrentDomain.GetAssemblies()
-                .Where(a => a != baseType.Assembly)
+                .Where(a => a != baseType.Assembly && !a.IsDynamic)
                 .SelectMany(a =>
                 {
                     try
