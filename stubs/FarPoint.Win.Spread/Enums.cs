@@ -59,15 +59,54 @@ namespace FarPoint.Win.Spread
 
     public enum PrintHeader
     {
-        BestFit,
-        Show
+        Inherit,
+        Show,
+        Hide,
+        BestFit
+    }
+
+    public enum PrintTitle
+    {
+        Inherit,
+        Show,
+        Hide
+    }
+
+    public enum PrintNotes
+    {
+        None,
+        AtEnd,
+        AsDisplayed
+    }
+
+    public enum PrintOrientation
+    {
+        Auto,
+        Portrait,
+        Landscape
+    }
+
+    public enum PrintPageOrder
+    {
+        Auto,
+        DownThenOver,
+        OverThenDown
+    }
+
+    public enum Centering
+    {
+        None,
+        Horizontal,
+        Vertical,
+        Both
     }
 
     public enum PrintType
     {
         All,
-        PageRange,
-        CellRange
+        CellRange,
+        CurrentPage,
+        PageRange
     }
 
     public enum ScaleMode

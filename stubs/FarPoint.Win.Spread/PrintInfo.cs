@@ -6,11 +6,10 @@ namespace FarPoint.Win.Spread
 {
     public class PrintInfo
     {
-        public PrintInfo() { }
         public int ColEnd { get; set; }
         public int ColStart { get; set; }
         public string JobName { get; set; }
-        public PaperSize PaperSize { get; set; }
+        public PaperSize PaperSize { get; set; } = new PaperSize("A4", 827, 1169);
         public MemoryStream PdfStream { get; set; }
         public PdfWriteTo PdfWriteTo { get; set; }
         public bool Preview { get; set; }
@@ -20,16 +19,34 @@ namespace FarPoint.Win.Spread
         public int RepeatRowEnd { get; set; }
         public int RowEnd { get; set; }
         public int RowStart { get; set; }
-        public bool ShowColor { get; set; }
+        public bool ShowColor { get; set; } = true;
         public PrintHeader ShowColumnHeader { get; set; }
         public bool ShowPrintDialog { get; set; }
         public PrintHeader ShowRowHeader { get; set; }
+        public PrintTitle ShowTitle { get; set; }
+        public PrintNotes PrintNotes { get; set; }
+        public PrintOrientation Orientation { get; set; }
+        public PrintPageOrder PageOrder { get; set; }
+        public Centering Centering { get; set; }
+        public PrintMargin Margin { get; set; } = new PrintMargin();
     }
 
     public class PrintMargin
     {
-        public PrintMargin() { }
-        public PrintMargin(int left, int top, int right, int bottom, int header, int footer) { }
+        public PrintMargin()
+        {
+        }
+
+        public PrintMargin(int left, int top, int right, int bottom, int header, int footer)
+        {
+            Left = left;
+            Top = top;
+            Right = right;
+            Bottom = bottom;
+            Header = header;
+            Footer = footer;
+        }
+
         public int Bottom { get; set; }
         public int Footer { get; set; }
         public int Header { get; set; }
