@@ -1,33 +1,15 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
+// Stand-in for the FarPoint grid's print settings: what to print and how (the printing itself is another issue's).
 using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
 using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
-using System.Xml;
-using FarPoint.Win;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
 
 namespace FarPoint.Win.Spread
 {
     public class PrintInfo
     {
-        public PrintInfo() { }
         public int ColEnd { get; set; }
         public int ColStart { get; set; }
         public string JobName { get; set; }
-        public PaperSize PaperSize { get; set; }
+        public PaperSize PaperSize { get; set; } = new PaperSize("A4", 827, 1169);
         public MemoryStream PdfStream { get; set; }
         public PdfWriteTo PdfWriteTo { get; set; }
         public bool Preview { get; set; }
@@ -37,9 +19,39 @@ namespace FarPoint.Win.Spread
         public int RepeatRowEnd { get; set; }
         public int RowEnd { get; set; }
         public int RowStart { get; set; }
-        public bool ShowColor { get; set; }
+        public bool ShowColor { get; set; } = true;
         public PrintHeader ShowColumnHeader { get; set; }
         public bool ShowPrintDialog { get; set; }
         public PrintHeader ShowRowHeader { get; set; }
+        public PrintTitle ShowTitle { get; set; }
+        public PrintNotes PrintNotes { get; set; }
+        public PrintOrientation Orientation { get; set; }
+        public PrintPageOrder PageOrder { get; set; }
+        public Centering Centering { get; set; }
+        public PrintMargin Margin { get; set; } = new PrintMargin();
+    }
+
+    public class PrintMargin
+    {
+        public PrintMargin()
+        {
+        }
+
+        public PrintMargin(int left, int top, int right, int bottom, int header, int footer)
+        {
+            Left = left;
+            Top = top;
+            Right = right;
+            Bottom = bottom;
+            Header = header;
+            Footer = footer;
+        }
+
+        public int Bottom { get; set; }
+        public int Footer { get; set; }
+        public int Header { get; set; }
+        public int Left { get; set; }
+        public int Right { get; set; }
+        public int Top { get; set; }
     }
 }
