@@ -213,8 +213,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                 insertSheet.RowCount = 50;
                 insertSheet.ColumnCount = 50;
             }
-            // With neither anchor, the new sheet is only put in the map and not added to the
-            // Spread collection here.
+            // With neither anchor, the new sheet goes at the end.
             if (before != null)
             {
                 int index = mKDSSheets.Add(insertSheet.KDSSheet);
@@ -226,6 +225,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             {
                 int index = mKDSSheets.Add(insertSheet.KDSSheet);
                 mKDSSheets.Move(index, after.SheetIndex + 1);
+            }
+            else
+            {
+                mKDSSheets.Add(insertSheet.KDSSheet);
             }
             // A sheet with the same name replaces the earlier wrapper, keeping one entry per name.
             if (!mSheets.ContainsKey(insertSheet.Name.ToUpperInvariant()))

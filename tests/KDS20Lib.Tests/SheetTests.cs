@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Kingdee.BOS.WinForm.KDS20Lib;
+using Xunit;
+
+namespace KDS20Lib.Tests
+{
+    public class SheetTests
+    {
+        [Fact]
+        public void SheetsAreAddedFoundMovedRenamedAndRemoved()
+        {
+            using (Form form = new Form())
+            {
+                KDSWorkBook book = new KDSWorkBook();
+                form.Controls.Add(book);
+                var events = new List<string>();
+                book.SheetInsertedHandler += (s, e) => events.Add("inserted " + e.SheetName + " " + e.SheetIndex);
+                book.SheetDeletingHandler += (s, e) => events.Add("deleting " + e.SheetName);
+                book.Sheets.Add();
+                book.InsertEmptySheet();
+                Assert.Equal(new[] { "Sheet3", "Sheet1", "Sheet2" }, new[] { book.Sheets[0].Name, book.Sheets[1].Name, book.Sheets[2].Name });
+                Assert.Equal("Sheet3", book.ActiveSheet.Name);
+                Assert.Same(book.Sheets[2], book.Sheets["SHEET2"]);
+                Assert.Same(book.Sheets[2], book.Sheets[book.Sheets[2].FSheetID]);
+                book.Sheets.Move("Sheet2", "Sheet3");
+                book.Sheets.RenameSheet("Sheet3", "Totals");
+                book.SetSheetTabBackColor(1, Color.Red);
+                book.Sheets["Sheet2"].Visible = false;
+                book.Sheets.Remove("Sheet1");
+                Assert.Equal(new[] { "Sheet2", "Totals" }, new[] { book.Sheets[0].Name, book.Sheets[1].Name });
+                Assert.Equal(1, book.Sheets.VisibleCount);
+                Assert.Equal(new[] { "inserted Sheet2 1", "inserted Sheet3 2", "deleting Sheet1" }, events);
+                book.DisplayWorkbookTabs = false;
+                book.ClearSheets();
+                Assert.Equal(0, book.Sheets.Count);
+            }
+        }
+    }
+}
