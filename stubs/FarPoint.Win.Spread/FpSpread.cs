@@ -83,13 +83,13 @@ namespace FarPoint.Win.Spread
 
         internal void SheetRemoved(int index)
         {
-            if (index < activeSheetIndex || (index == activeSheetIndex && index == Sheets.Count && index > 0))
+            bool wasActive = index == activeSheetIndex;
+            if (index < activeSheetIndex || (wasActive && index == Sheets.Count))
             {
                 activeSheetIndex--;
             }
-            if (index == activeSheetIndex || Sheets.Count == 0)
+            if (wasActive)
             {
-                activeSheetIndex = Math.Min(activeSheetIndex, Sheets.Count - 1);
                 ActiveSheetChanged?.Invoke(this, EventArgs.Empty);
             }
         }
