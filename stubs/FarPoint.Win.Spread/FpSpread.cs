@@ -14,8 +14,9 @@ namespace FarPoint.Win.Spread
     public class FpSpread : Control, ISupportInitialize
     {
         /// <summary>
-        /// What the last copy or cut took, for every grid of the process.
+        /// What the last copy or cut took, for every grid of the thread (the UI thread of a process).
         /// </summary>
+        [ThreadStatic]
         internal static CellInfoRange Clipboard;
 
         internal int activeSheetIndex = -1;
