@@ -61,6 +61,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
             mKDSSheet.Models.Data.Changed += new SheetDataModelEventHandler(this.CellDataChanged);
             mKDSSheet.PropertyChanged += new SheetViewPropertyChangeEventHandler(this.sheet_PropertyChanged);
+            mKDSSheet.CellChanged += this.CellChanged;
             _columns = new KDColumns(sheet);
             _rows = new KDRows(sheet);
             mKDSSheet.DefaultStyle.VerticalAlignment = FarPoint.Win.Spread.CellVerticalAlignment.General;

@@ -54,7 +54,7 @@ namespace FarPoint.Win.Spread.CellType
 
         protected virtual void InitializeEditorControl(Control control, Appearance appearance, float zoomFactor)
         {
-            control.Font = ZoomedFont(zoomFactor);
+            control.Font = ZoomedFont(appearance?.Font, zoomFactor);
         }
 
         public virtual bool IsValid(object value)
@@ -63,7 +63,8 @@ namespace FarPoint.Win.Spread.CellType
         }
 
         /// <summary>
-        /// Draws Format(value) in the rectangle; General alignment puts numbers right and other values left.
+        /// Draws Format(value) in the rectangle in the appearance's font and colour; General alignment puts numbers
+        /// right and other values left, and text at the bottom.
         /// </summary>
         public virtual void PaintCell(Graphics g, Rectangle r, Appearance appearance, object value, bool isSelected, bool isLocked, float zoomFactor)
         {
@@ -73,13 +74,16 @@ namespace FarPoint.Win.Spread.CellType
             {
                 align = TryNumber(value, out number) ? CellHorizontalAlignment.Right : CellHorizontalAlignment.Left;
             }
-            using (Font font = ZoomedFont(zoomFactor))
+            CellVerticalAlignment vertical = appearance == null ? CellVerticalAlignment.General : appearance.VerticalAlignment;
+            using (Font font = ZoomedFont(appearance?.Font, zoomFactor))
             using (StringFormat format = new StringFormat())
+            using (Brush brush = new SolidBrush(appearance == null || appearance.ForeColor.IsEmpty ? Color.Black : appearance.ForeColor))
             {
                 format.Alignment = align == CellHorizontalAlignment.Right ? StringAlignment.Far
                     : align == CellHorizontalAlignment.Center ? StringAlignment.Center : StringAlignment.Near;
-                format.LineAlignment = StringAlignment.Center;
-                g.DrawString(Format(value), font, Brushes.Black, r, format);
+                format.LineAlignment = vertical == CellVerticalAlignment.Top ? StringAlignment.Near
+                    : vertical == CellVerticalAlignment.Center ? StringAlignment.Center : StringAlignment.Far;
+                g.DrawString(Format(value), font, brush, r, format);
             }
         }
 
@@ -140,9 +144,10 @@ namespace FarPoint.Win.Spread.CellType
             return numeric;
         }
 
-        private static Font ZoomedFont(float zoomFactor)
+        private static Font ZoomedFont(Font font, float zoomFactor)
         {
-            return new Font(Control.DefaultFont.FontFamily, Control.DefaultFont.Size * zoomFactor);
+            font = font ?? Control.DefaultFont;
+            return new Font(font.FontFamily, font.Size * zoomFactor, font.Style);
         }
 
         /// <summary>

@@ -4,5 +4,8 @@ namespace FarPoint.Win.Spread
     public class Appearance
     {
         public CellHorizontalAlignment HorizontalAlignment { get; set; }
+        public CellVerticalAlignment VerticalAlignment { get; set; }
+        public System.Drawing.Font Font { get; set; }
+        public System.Drawing.Color ForeColor { get; set; }
     }
 }

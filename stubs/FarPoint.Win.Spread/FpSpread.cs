@@ -11,7 +11,7 @@ using FarPoint.Win.Spread.DrawingSpace;
 
 namespace FarPoint.Win.Spread
 {
-    public class FpSpread : Control, ISupportInitialize
+    public partial class FpSpread : Control, ISupportInitialize
     {
         /// <summary>
         /// What the last copy or cut took, for every grid of the thread (the UI thread of a process).
@@ -95,7 +95,6 @@ namespace FarPoint.Win.Spread
             }
         }
 
-        public PSObject ActiveWindowlessObject { get; set; }
         public bool AllowColumnMove { get; set; }
         public bool AllowColumnMoveMultiple { get; set; }
         public bool AllowDragDrop { get; set; }
@@ -109,7 +108,6 @@ namespace FarPoint.Win.Spread
         public int BorderCollapse { get; set; }
         public bool DragFillDataOnly { get; set; }
         public Control EditingControl { get; internal set; }
-        public bool EditMode { get; set; }
         public bool EditModeReplace { get; set; }
         public int HorizontalScrollBarHeight { get; set; } = SystemInformation.HorizontalScrollBarHeight;
         public ScrollBarPolicy HorizontalScrollBarPolicy { get; set; } = ScrollBarPolicy.AsNeeded;
@@ -143,28 +141,6 @@ namespace FarPoint.Win.Spread
             {
                 Sheets[0].RecalculateAll();
             }
-        }
-
-        /// <summary>
-        /// Starts editing the active cell; the editor itself is the painting code's.
-        /// </summary>
-        public void StartCellEditing(EventArgs e, bool flag)
-        {
-            if (!EditMode)
-            {
-                EditMode = true;
-                EditModeOn?.Invoke(this, EventArgs.Empty);
-            }
-        }
-
-        public bool StopCellEditing()
-        {
-            if (EditMode)
-            {
-                EditMode = false;
-                EditModeOff?.Invoke(this, EventArgs.Empty);
-            }
-            return true;
         }
 
         private int ColumnHeaderHeight => ActiveSheet?.ColumnHeaderVisible == true ? (int)ActiveSheet.rowAxis.DefaultSize : 0;
@@ -427,8 +403,8 @@ namespace FarPoint.Win.Spread
         }
 
         /// <summary>
-        /// The action put for the key with its modifiers; None when there is none.
+        /// The action put for the key with its modifiers; the fallback when there is none.
         /// </summary>
-        internal SpreadActions Get(Keys keyData) => actions.TryGetValue(keyData, out SpreadActions action) ? action : SpreadActions.None;
+        internal SpreadActions Get(Keys keyData, SpreadActions fallback) => actions.TryGetValue(keyData, out SpreadActions action) ? action : fallback;
     }
 }

@@ -69,7 +69,7 @@ namespace FarPoint.Win.Spread
         public IComparer Comparer { get; }
     }
 
-    public class SheetView : IDisposable, ISupportInitialize
+    public partial class SheetView : IDisposable, ISupportInitialize
     {
         private static readonly GeneralCellType General = new GeneralCellType();
         private string sheetName;

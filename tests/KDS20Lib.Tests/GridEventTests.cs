@@ -1,0 +1,185 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Kingdee.BOS.WinForm.KDS20Lib;
+using Xunit;
+
+// Mono's drawing library (fonts through fontconfig) is not thread-safe: grids made on parallel test threads crash it.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace KDS20Lib.Tests
+{
+    /// <summary>
+    /// A user's clicks and keys reach the grid as Windows Forms delivers them, through the control's protected
+    /// On* methods (called here by reflection, as Mono has no way to post real input messages to it).
+    /// </summary>
+    public class GridEventTests
+    {
+        private static KDSWorkBook NewBook(Form form)
+        {
+            form.ClientSize = new Size(800, 500);
+            KDSWorkBook book = new KDSWorkBook { Dock = DockStyle.Fill };
+            form.Controls.Add(book);
+            return book;
+        }
+
+        private static void Send(KDSWorkBook book, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null)
+                .Invoke(book.KDSCtrl, new object[] { e });
+        }
+
+        /// <summary>
+        /// The centre of a cell, from the headers' rectangles and the sizes of the rows and columns before it.
+        /// </summary>
+        private static Point At(KDSWorkBook book, int row, int column)
+        {
+            KDSWorkSheet sheet = book.ActiveSheet;
+            int x = book.GetRowHeaderRectangle(0).Right, y = book.GetColumnHeaderRectangle(0).Bottom;
+            for (int c = 0; c < column; c++)
+            {
+                x += (int)sheet.GetRange(0, c).ColumnWidth;
+            }
+            for (int r = 0; r < row; r++)
+            {
+                y += (int)sheet.GetRange(r, 0).RowHeight;
+            }
+            return new Point(x + (int)sheet.GetRange(row, column).ColumnWidth / 2, y + (int)sheet.GetRange(row, column).RowHeight / 2);
+        }
+
+        private static void Mouse(KDSWorkBook book, string method, Point p, int clicks = 1)
+        {
+            Send(book, method, new MouseEventArgs(MouseButtons.Left, clicks, p.X, p.Y, 0));
+        }
+
+        private static void Click(KDSWorkBook book, Point p)
+        {
+            Mouse(book, "OnMouseDown", p);
+            Mouse(book, "OnMouseUp", p);
+        }
+
+        private static void Type(KDSWorkBook book, string text)
+        {
+            foreach (char c in text)
+            {
+                Send(book, "OnKeyPress", new KeyPressEventArgs(c));
+            }
+        }
+
+        private static void Press(KDSWorkBook book, Keys key)
+        {
+            Send(book, "OnKeyDown", new KeyEventArgs(key));
+        }
+
+        [Fact]
+        public void ClickOnCellReachesHostHandlers()
+        {
+            using (Form form = new Form())
+            {
+                KDSWorkBook book = NewBook(form);
+                var seen = new List<string>();
+                book.KDSEnterCellHandler += (s, e) => seen.Add("enter " + e.Row + "," + e.Column);
+                book.KDSSelectionChangedHandler += (s, e) => seen.Add("selection " + e.RowBegin + "," + e.ColumnBegin + ":" + e.RowEnd + "," + e.ColumnEnd);
+                book.KDSRangeClickedHandler += (s, e) => seen.Add("click " + e.Row + "," + e.Column + " " + e.Button);
+                Click(book, At(book, 2, 1));
+                Assert.Equal(new[] { "enter 2,1", "selection 2,1:2,1", "click 2,1 Left" }, seen);
+            }
+        }
+
+        [Fact]
+        public void TypingInCellEditsItThroughTheEditor()
+        {
+            using (Form form = new Form())
+            {
+                KDSWorkBook book = NewBook(form);
+                var seen = new List<string>();
+                book.KDSEditModeOnHandler += (s, e) => seen.Add("on " + book.EditingControl.Text);
+                book.KDSCellDataChangedHandler += (s, e) => seen.Add("changed " + e.Row + "," + e.Column);
+                book.KDSEditModeOffHandler += (s, e) => seen.Add("off");
+                Click(book, At(book, 1, 1));
+                Type(book, "12");
+                Assert.True(book.EditMode);
+                Press(book, Keys.Enter);
+                Assert.Equal(new[] { "on 1", "changed 1,1", "off" }, seen);
+                Assert.Equal(12.0, book.ActiveSheet.GetValue(1, 1));
+                Assert.Equal(2, book.ActiveSheet.ActiveCell.RowIndex);
+            }
+        }
+
+        [Fact]
+        public void RenamingSheetOnItsTabIsUndone()
+        {
+            using (Form form = new Form())
+            {
+                KDSWorkBook book = NewBook(form);
+                var names = new List<string>();
+                book.KDSKDSActiveSheetPropertyChangedHandler += (s, e) => names.Add(e.PropertyName + " " + book.KDSCtrl.ActiveSheet.SheetName);
+                Rectangle tab = book.GetSheetTabRectangle(0);
+                Point p = new Point(tab.X + tab.Width / 2, tab.Y + tab.Height / 2);
+                Click(book, p);
+                Mouse(book, "OnMouseDoubleClick", p, 2);
+                Type(book, "Totals");
+                Press(book, Keys.Enter);
+                Assert.Equal(new[] { "SheetName Totals" }, names);
+                book.Undo();
+                Assert.Equal("Sheet1", book.ActiveSheet.Name);
+            }
+        }
+
+        [Fact]
+        public void DragFillFromTwoCellsContinuesTheSeries()
+        {
+            using (Form form = new Form())
+            {
+                KDSWorkBook book = NewBook(form);
+                book.AllowDragFill = true;
+                KDSWorkSheet sheet = book.ActiveSheet;
+                sheet.SetValue(0, 0, 5);
+                sheet.SetValue(1, 0, 7);
+                book.KDSDragFillBlockCompletedHandler += (s, e) => sheet.DragAndFill(e, false);
+                Mouse(book, "OnMouseDown", At(book, 0, 0));
+                Send(book, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, At(book, 1, 0).X, At(book, 1, 0).Y, 0));
+                Mouse(book, "OnMouseUp", At(book, 1, 0));
+                Point corner = At(book, 1, 0) + new Size((int)sheet.GetRange(1, 0).ColumnWidth / 2 - 1, (int)sheet.GetRange(1, 0).RowHeight / 2 - 1);
+                Mouse(book, "OnMouseDown", corner);
+                Mouse(book, "OnMouseUp", At(book, 4, 0));
+                Assert.Equal(new[] { "9", "11", "13" }, new[] { sheet.GetText(2, 0), sheet.GetText(3, 0), sheet.GetText(4, 0) });
+            }
+        }
+
+        [Fact]
+        public void FormulaBoxShowsActiveCellFormula()
+        {
+            using (Form form = new Form())
+            {
+                KDSWorkBook book = NewBook(form);
+                var box = new KDFormulaTextBox();
+                book.AttachFormulaTo(box);
+                book.ActiveSheet.SetFormula(0, 2, "SUM(A1:B1)");
+                Click(book, At(book, 0, 2));
+                Assert.Equal("=SUM(A1:B1)", box.Text);
+                Click(book, At(book, 0, 3));
+                Type(book, "4");
+                Assert.Equal("", box.Text);
+            }
+        }
+
+        [Fact]
+        public void ClickOnHyperlinkMovesToItsTarget()
+        {
+            using (Form form = new Form())
+            {
+                KDSWorkBook book = NewBook(form);
+                book.Sheets.Add();
+                Click(book, At(book, 0, 0));
+                book.PerforHyperLinkUndoAction("Go", "Sheet2", "C4", true);
+                Point cell = At(book, 0, 0);
+                Click(book, new Point(cell.X - (int)book.ActiveSheet.GetRange(0, 0).ColumnWidth / 2 + 4, cell.Y + 5));
+                Assert.Equal("Sheet2", book.ActiveSheet.Name);
+                Assert.Equal(new[] { 3, 2 }, new[] { book.ActiveSheet.ActiveCell.RowIndex, book.ActiveSheet.ActiveCell.ColumnIndex });
+            }
+        }
+    }
+}
