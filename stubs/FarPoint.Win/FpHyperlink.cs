@@ -29,7 +29,7 @@ namespace FarPoint.Win
         /// </summary>
         private static Rectangle LinkBounds(Graphics g, Rectangle r, string link, Font font, object horizontalAlignment, object verticalAlignment)
         {
-            Size size = TextRenderer.MeasureText(g, link ?? "", font, r.Size, TextFormatFlags.NoPadding);
+            Size size = TextRenderer.MeasureText(g, link ?? "", font, r.Size, TextFormatFlags.NoPadding | TextFormatFlags.SingleLine);
             int left = horizontalAlignment is CellHorizontalAlignment h && h != CellHorizontalAlignment.Left && h != CellHorizontalAlignment.General
                 ? r.Right - (h == CellHorizontalAlignment.Center ? (r.Width + size.Width) / 2 : size.Width) : r.Left;
             int top = verticalAlignment is CellVerticalAlignment v && v != CellVerticalAlignment.Bottom && v != CellVerticalAlignment.General
@@ -44,7 +44,7 @@ namespace FarPoint.Win
         {
             using (Font underlined = new Font(font, font.Style | FontStyle.Underline))
             {
-                TextRenderer.DrawText(g, link ?? "", underlined, LinkBounds(g, r, link, font, horizontalAlignment, verticalAlignment), color, TextFormatFlags.NoPadding);
+                TextRenderer.DrawText(g, link ?? "", underlined, LinkBounds(g, r, link, font, horizontalAlignment, verticalAlignment), color, TextFormatFlags.NoPadding | TextFormatFlags.SingleLine);
             }
         }
 
