@@ -136,8 +136,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                 // The old key must go before the Spread name changes, because the map is keyed by
                 // the name used at insert time.
                 mSheets.Remove(name.ToUpperInvariant());
-                v1.SheetName = newname;
                 mSheets.Add(newname.ToUpperInvariant(), v);
+                v1.SheetName = newname;
             }
         }
 
