@@ -31,15 +31,15 @@ namespace KDS20Lib.Tests
                 KDSWorkBook book = NewBook(form);
                 book.KDSCtrlExtProperty = new WorkBookExtProperty();
                 book.IsOpenCompleted = true;
-                book.InsertEmptySheet();
-                string added = book.Sheets[0].Name;
+                book.Sheets.Add();
+                string added = book.Sheets[1].Name;
                 Assert.Equal("1:Sheet1,2:" + added, Order(book));
                 book.OldSheetName = "Sheet1";
                 book.Sheets.RenameSheet("Sheet1", "Cash");
                 Assert.Equal("1:Cash,2:" + added, Order(book));
                 book.OldSheetName = added;
                 book.Sheets.RenameSheet(added, "CASH");
-                Assert.Equal(added, book.Sheets[0].Name);
+                Assert.Equal(added, book.Sheets[1].Name);
                 book.Sheets.Remove(added);
                 Assert.Equal("1:Cash", Order(book));
             }
