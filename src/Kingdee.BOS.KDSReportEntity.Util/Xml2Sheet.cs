@@ -1,47 +1,51 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
-using System.Drawing.Text;
-using System.Globalization;
 using System.IO;
-using System.Runtime.Serialization;
-using System.Windows.Forms;
 using System.Xml;
-using Kingdee.BOS;
-using Kingdee.BOS.JSON;
-using Kingdee.BOS.KDS.ServiceFacade.KDServiceClient.Rpt;
-using Kingdee.BOS.KDSReportCommon;
-using Kingdee.BOS.KDSReportCommon.BusinessEntity;
-using Kingdee.BOS.KDSReportCommon.Const;
-using Kingdee.BOS.KDSReportCommon.Enums;
-using Kingdee.BOS.KDSReportCommon.Util;
-using Kingdee.BOS.KDSReportEntity;
-using Kingdee.BOS.KDSReportEntity.BusinessClass;
-using Kingdee.BOS.KDSReportEntity.Entity;
-using Kingdee.BOS.KDSReportEntity.Expressions;
-using Kingdee.BOS.KDSReportEntity.Model;
-using Kingdee.BOS.KDSReportEntity.OuterFunc.CustomFunc;
-using Kingdee.BOS.Log;
-using Kingdee.BOS.Resource;
-using Kingdee.BOS.Util;
-using FarPoint.Win;
 using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
-using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
-using FarPoint.Win.Spread.DrawingSpace;
-using FarPoint.CalcEngine;
-using FarPoint.Excel;
 
 namespace Kingdee.BOS.KDSReportEntity.Util
 {
+    /// <summary>
+    /// Rebuilds the sheets of a saved workbook document (root Spread, sheet settings and styles under
+    /// Presentation/Sheets, cells under Data/Sheets, matched by position).
+    /// </summary>
     public class Xml2Sheet
     {
-        public Xml2Sheet() { }
-        public Dictionary<int, SheetView> GetSheetViews(XmlDocument xmlDocument) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Each sheet, keyed by its position: a copy of the document keeping only that sheet is
+        /// opened into a new SheetView. A sheet that does not open throws.
+        /// </summary>
+        public Dictionary<int, SheetView> GetSheetViews(XmlDocument xmlDocument)
+        {
+            Dictionary<int, SheetView> sheets = new Dictionary<int, SheetView>();
+            int count = xmlDocument.SelectNodes("Spread/Presentation/Sheets/Sheet").Count;
+            for (int i = 0; i < count; i++)
+            {
+                XmlDocument single = (XmlDocument)xmlDocument.CloneNode(true);
+                foreach (string path in new[] { "Spread/Presentation/Sheets/Sheet", "Spread/Data/Sheets/Sheet" })
+                {
+                    XmlNodeList nodes = single.SelectNodes(path);
+                    for (int k = 0; k < nodes.Count; k++)
+                    {
+                        if (k != i)
+                        {
+                            nodes[k].ParentNode.RemoveChild(nodes[k]);
+                        }
+                    }
+                }
+                SheetView sheet = new SheetView();
+                using (MemoryStream stream = new MemoryStream())
+                {
+                    single.Save(stream);
+                    stream.Position = 0;
+                    if (!sheet.Open(stream))
+                    {
+                        throw new XmlException("Sheet " + i + " of the workbook document can't be read.");
+                    }
+                }
+                sheets.Add(i, sheet);
+            }
+            return sheets;
+        }
     }
 }
