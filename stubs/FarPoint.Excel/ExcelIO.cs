@@ -122,6 +122,14 @@ namespace FarPoint.Excel
             return (separator ? "#,##0" : "0") + (decimals > 0 ? "." + new string('0', decimals) : "");
         }
 
+        internal static void Open(FpSpread spread, string fileName)
+        {
+            using (FileStream stream = File.OpenRead(fileName))
+            {
+                Open(spread, stream);
+            }
+        }
+
         /// <summary>
         /// Replaces the spread's sheets with those of an .xls or .xlsx stream: values, number formats,
         /// spans and formulas (DecodeFormula, the only flag, is always in force).

@@ -376,14 +376,8 @@ namespace FarPoint.Win.Spread.Model
             return GetFormula(row, column).IndexOf("SUBTOTAL(", StringComparison.OrdinalIgnoreCase) >= 0;
         }
 
-        public void Serialize(XmlTextWriter writer, bool flag)
-        {
-            throw new NotImplementedException();
-        }
+        public void Serialize(XmlTextWriter writer, bool flag) => SpreadXml.WriteData(writer, this);
 
-        public bool Deserialize(XmlNodeReader reader)
-        {
-            throw new NotImplementedException();
-        }
+        public bool Deserialize(XmlNodeReader reader) => SpreadXml.ReadData(this, reader);
     }
 }

@@ -334,13 +334,13 @@ namespace FarPoint.Win.Spread
         internal void OnSheetTabClick(SheetTabClickEventArgs e) => SheetTabClick?.Invoke(this, e);
         internal void OnSheetTabDoubleClick(SheetTabDoubleClickEventArgs e) => SheetTabDoubleClick?.Invoke(this, e);
 
-        public void Open(Stream stream) { }
-        public void Open(string fileName) { }
-        public void OpenExcel(Stream stream, ExcelOpenFlags flags) { }
-        public void OpenExcel(string fileName, ExcelOpenFlags excelOpenFlags) { }
-        public void PrintSheet(SheetView sheet) { }
-        public bool Save(string fileName, bool dataOnly) { throw new NotImplementedException(); }
-        public bool SaveExcel(Stream stream, ExcelSaveFlags flags) { throw new NotImplementedException(); }
+        public void Open(Stream stream) => SpreadXml.Open(this, stream);
+        public void Open(string fileName) => SpreadXml.Open(this, fileName);
+        public void OpenExcel(Stream stream, ExcelOpenFlags flags) => ExcelIO.Open(this, stream);
+        public void OpenExcel(string fileName, ExcelOpenFlags excelOpenFlags) => ExcelIO.Open(this, fileName);
+        public void PrintSheet(SheetView sheet) => PrintWriter.Print(sheet);
+        public bool Save(string fileName, bool dataOnly) => SpreadXml.Save(this, fileName, dataOnly);
+        public bool SaveExcel(Stream stream, ExcelSaveFlags flags) => ExcelIO.Save(Sheets, stream, flags);
     }
 
     /// <summary>

@@ -660,8 +660,8 @@ namespace FarPoint.Win.Spread
             }
         }
 
-        public bool Open(Stream stream) { throw new NotImplementedException(); }
-        public bool Save(string strFileName, bool dataOnly) { throw new NotImplementedException(); }
+        public bool Open(Stream stream) => SpreadXml.Open(this, stream);
+        public bool Save(string strFileName, bool dataOnly) => SpreadXml.Save(this, strFileName, dataOnly);
 
         public void Dispose()
         {

@@ -5,7 +5,7 @@ namespace FarPoint.Win.Spread
 {
     public static class SpreadSerializer
     {
-        public static void OpenXml(FpSpread spread, Stream stream) { }
-        public static void SaveXml(FpSpread spread, Stream stream, bool dataOnly) { }
+        public static void OpenXml(FpSpread spread, Stream stream) => SpreadXml.Open(spread, stream);
+        public static void SaveXml(FpSpread spread, Stream stream, bool dataOnly) => SpreadXml.Save(spread, stream, dataOnly);
     }
 }

@@ -6,7 +6,7 @@ namespace FarPoint.Win
 {
     public static class Serializer
     {
-        public static string GetObjectXml(SheetView obj, string rootName) { throw new NotImplementedException(); }
-        public static object LoadObjectXml(Type type, string xml, string rootName) { throw new NotImplementedException(); }
+        public static string GetObjectXml(SheetView obj, string rootName) => SpreadXml.ToXml(obj, rootName);
+        public static object LoadObjectXml(Type type, string xml, string rootName) => SpreadXml.FromXml(type, xml);
     }
 }
