@@ -23,8 +23,10 @@ namespace FarPoint.Win.Spread
             int colEnd = range ? info.ColEnd : sheet.NonEmptyColumnCount - 1;
             StringBuilder text = new StringBuilder();
             text.AppendLine("Sheet: " + sheet.SheetName);
-            text.AppendLine("Job: " + info.JobName + "; Paper: " + (info.PaperSize == null ? "" : info.PaperSize.PaperName)
-                + "; Type: " + info.PrintType);
+            PrintMargin m = info.Margin;
+            text.AppendLine("Job: " + info.JobName + "; Paper: " + info.PaperSize?.PaperName + "; Orientation: " + info.Orientation
+                + "; Margins: " + string.Join(",", m.Left, m.Top, m.Right, m.Bottom, m.Header, m.Footer) + "; Centering: " + info.Centering
+                + "; Page order: " + info.PageOrder + "; Type: " + info.PrintType);
             for (int r = range ? info.RowStart : 0; r <= rowEnd; r++)
             {
                 if (sheet.GetRowVisible(r))
