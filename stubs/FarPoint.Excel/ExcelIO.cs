@@ -58,7 +58,7 @@ namespace FarPoint.Excel
                             }
                         }
                         SetValue(cell, value);
-                        string format = FormatOf(source.CellType);
+                        string format = FormatOf(source.CellType) ?? (value is DateTime ? "yyyy-mm-dd" : null);
                         if (format != null)
                         {
                             if (!styles.TryGetValue(format, out ICellStyle style))

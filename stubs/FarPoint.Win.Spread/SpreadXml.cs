@@ -373,9 +373,9 @@ namespace FarPoint.Win.Spread
             {
                 sheet.spans.Add(new CellRange(Int(span, "Row"), Int(span, "Column"), Int(span, "RowCount"), Int(span, "ColumnCount")));
             }
-            sheet.StyleModel.cells.Clear();
             if (e["DefaultStyle"] != null)
             {
+                sheet.StyleModel.cells.Clear();
                 ReadStyle(e["DefaultStyle"]["Style"], sheet.DefaultStyle);
                 foreach (XmlElement cell in e["StyleModels"].ChildNodes)
                 {
