@@ -1,4 +1,4 @@
-// Stand-in for the FarPoint grid's workbook XML (saving and opening are another issue's).
+// Stand-in for the FarPoint grid's workbook XML: saves and opens a whole grid in the format of SpreadXml.
 using System.IO;
 
 namespace FarPoint.Win.Spread

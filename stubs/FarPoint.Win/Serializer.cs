@@ -1,4 +1,4 @@
-// Stand-in for the FarPoint grid's object XML, used to clone a sheet (saving and opening are another issue's).
+// Stand-in for the FarPoint grid's object XML, used to clone a sheet through the format of SpreadXml.
 using System;
 using FarPoint.Win.Spread;
 
