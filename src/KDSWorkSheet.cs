@@ -2363,8 +2363,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <param name="clearValueToo">是否连同值一起清除</param>
         public void ClearFormulas(int row, int column, int rowCount, int columnCount, bool clearValueToo = false)
         {
-            DefaultSheetDataModel sheetDataModel = new DefaultSheetDataModel(rowCount, columnCount);
-            mKDSSheet.Models.Data = sheetDataModel;
+            DefaultSheetDataModel sheetDataModel = (DefaultSheetDataModel)mKDSSheet.Models.Data;
             sheetDataModel.ClearFormulas(row, column, rowCount, columnCount);
             if (clearValueToo)
             {
