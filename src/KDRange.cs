@@ -326,6 +326,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                             return KDSEnums.enumXlKDBaseFormatType.ScientCount;
                         case "KDChnCellType":
                             return KDSEnums.enumXlKDBaseFormatType.Chn;
+                        case "KDMultilingualCellType":
+                            return KDSEnums.enumXlKDBaseFormatType.Multilingual;
                         default:
                             return KDSEnums.enumXlKDBaseFormatType.General;
                     }
