@@ -109,7 +109,7 @@ namespace KDS20Lib.Tests
 
                 KDSWorkBook source = new KDSWorkBook();
                 form.Controls.Add(source);
-                source.ActiveSheet.Name = second.Name.ToLower();
+                source.Sheets.RenameSheet("Sheet1", second.Name.ToLower());
                 source.ActiveSheet.FSheetType = (KDSEnums.enuSheetType)3;
                 book.InitWorkSheets(source.Sheets);
                 Assert.Equal(source.ActiveSheet.FSheetID, second.FSheetID);
