@@ -14,8 +14,9 @@ namespace FarPoint.Win.Spread
     public class FpSpread : Control, ISupportInitialize
     {
         /// <summary>
-        /// What the last copy or cut took, for every grid of the process.
+        /// What the last copy or cut took, for every grid of the thread (the UI thread of a process).
         /// </summary>
+        [ThreadStatic]
         internal static CellInfoRange Clipboard;
 
         internal int activeSheetIndex = -1;
@@ -83,13 +84,13 @@ namespace FarPoint.Win.Spread
 
         internal void SheetRemoved(int index)
         {
-            if (index < activeSheetIndex || (index == activeSheetIndex && index == Sheets.Count && index > 0))
+            bool wasActive = index == activeSheetIndex;
+            if (index < activeSheetIndex || (wasActive && index == Sheets.Count))
             {
                 activeSheetIndex--;
             }
-            if (index == activeSheetIndex || Sheets.Count == 0)
+            if (wasActive)
             {
-                activeSheetIndex = Math.Min(activeSheetIndex, Sheets.Count - 1);
                 ActiveSheetChanged?.Invoke(this, EventArgs.Empty);
             }
         }
