@@ -6,13 +6,14 @@ using FarPoint.Win.Spread.Model;
 namespace FarPoint.Win.Spread.UndoRedo
 {
     /// <summary>
-    /// Pastes the grid's clipboard at the active sheet's selection (or active cell).
+    /// Pastes the grid's clipboard at the active sheet's selection (or active cell); a redo pastes the same block at the same place.
     /// </summary>
     public class ClipboardPasteUndoAction : UndoAction
     {
         private readonly ClipboardPasteOptions options;
         private SheetView sheet;
         private CellRange target;
+        private CellInfoRange block;
         private CellInfoRange before;
 
         public ClipboardPasteUndoAction(ClipboardPasteOptions options)
@@ -22,13 +23,13 @@ namespace FarPoint.Win.Spread.UndoRedo
 
         public override bool PerformUndoAction(object sender)
         {
-            sheet = sender as SheetView ?? (sender as FpSpread)?.ActiveSheet;
-            CellInfoRange block = FpSpread.Clipboard;
+            sheet = sheet ?? sender as SheetView ?? (sender as FpSpread)?.ActiveSheet;
+            block = block ?? FpSpread.Clipboard;
             if (sheet == null || block == null)
             {
                 return false;
             }
-            target = sheet.SelectedRange();
+            target = target ?? sheet.SelectedRange();
             before = CellInfoRange.Take(sheet, target.Row, target.Column, block.rowCount, block.columnCount);
             block.Paste(sheet, target.Row, target.Column, options);
             return true;

@@ -53,7 +53,7 @@ namespace FarPoint.Win.Spread
     }
 
     /// <summary>
-    /// A key for sorting: the row or column (by its index in the sheet) whose values order the others.
+    /// A key for sorting: the row or column (counted from the sorted block's first) whose values order the others.
     /// </summary>
     public class SortInfo
     {
@@ -562,7 +562,7 @@ namespace FarPoint.Win.Spread
         public bool SortRange(int row, int column, int rowCount, int columnCount, bool byRows, SortInfo[] sortInfo)
         {
             int lines = byRows ? rowCount : columnCount;
-            Func<int, SortInfo, object> key = (i, s) => byRows ? GetValue(row + i, s.Index) : GetValue(s.Index, column + i);
+            Func<int, SortInfo, object> key = (i, s) => byRows ? GetValue(row + i, column + s.Index) : GetValue(row + s.Index, column + i);
             int[] order = Enumerable.Range(0, lines).ToArray();
             var keys = order.Select(i => sortInfo.Select(s => key(i, s)).ToArray()).ToArray();
             order = order.OrderBy(i => i, Comparer<int>.Create((a, b) =>

@@ -1,0 +1,95 @@
+using System;
+using System.Windows.Forms;
+using Kingdee.BOS.KDSReportCommon.Enums;
+using Kingdee.BOS.WinForm.KDS20Lib;
+using Xunit;
+
+namespace KDS20Lib.Tests
+{
+    /// <summary>
+    /// A run of changes made as a host makes them, undone one by one and redone, with the names
+    /// of the pending actions.
+    /// </summary>
+    public class UndoRedoTests
+    {
+        private static void Select(KDSWorkSheet sheet, int row, int column, int rowCount, int columnCount)
+        {
+            sheet.ClearSelection();
+            sheet.SetActiveCell(row, column);
+            sheet.AddSelection(row, column, rowCount, columnCount);
+        }
+
+        [Fact]
+        public void CutPasteClearInsertAndDeleteAreUndoneAndRedoneInTurn()
+        {
+            using (Form form = new Form())
+            {
+                KDSWorkBook book = new KDSWorkBook { Dock = DockStyle.Fill };
+                form.Controls.Add(book);
+                form.Show();
+                KDSWorkSheet sheet = book.ActiveSheet;
+                sheet.SetValue(0, 0, "a");
+                sheet.SetValue(0, 1, "b");
+                sheet.SetValue(4, 0, "e");
+                int rows = sheet.RowCount, columns = sheet.ColumnCount;
+                // A clear outside the sheet does nothing and leaves nothing to undo.
+                book.PerformClearRangeUndoAction(sheet, 0, 0, rows, 0, 2, 1, CellRangeClearType.Data);
+                Assert.False(book.CanUndo);
+                Assert.Equal("", book.GetPendingUndoActionName());
+
+                Select(sheet, 0, 0, 1, 2);
+                Assert.True(sheet.Cut(false));
+                Assert.Equal("Cut", book.GetPendingUndoActionName());
+                Select(sheet, 2, 2, 1, 1);
+                sheet.Paste(KDSEnums.enuPasteType.All, false);
+                Select(sheet, 2, 3, 1, 1);
+                book.PerformClearRangeUndoAction(sheet, 2, 3, 2, 3, 1, 1, CellRangeClearType.Data);
+                Assert.Equal("Cell Range Clear Data", book.GetPendingUndoActionName());
+                Select(sheet, 1, 0, 2, 1);
+                book.PerformRowsInsertUndoAction();
+                Assert.Equal("Insert Rows", book.GetPendingUndoActionName());
+                Select(sheet, 0, 0, 1, 1);
+                book.PerformColumnsDeleteUndoAction();
+                Action[] states =
+                {
+                    () => Assert.Equal(new object[] { "a", "b", null, null, "e" }, Cells(sheet, 0, 0, 0, 1, 2, 2, 2, 3, 4, 0)),
+                    () => Assert.Equal(new object[] { null, null, null, null, "e" }, Cells(sheet, 0, 0, 0, 1, 2, 2, 2, 3, 4, 0)),
+                    () => Assert.Equal(new object[] { null, null, "a", "b", "e" }, Cells(sheet, 0, 0, 0, 1, 2, 2, 2, 3, 4, 0)),
+                    () => Assert.Equal(new object[] { null, null, "a", null, "e" }, Cells(sheet, 0, 0, 0, 1, 2, 2, 2, 3, 4, 0)),
+                    () => Assert.Equal(new object[] { null, null, "a", null, "e" }, Cells(sheet, 0, 0, 0, 1, 4, 2, 4, 3, 6, 0)),
+                    () => Assert.Equal(new object[] { null, null, "a", null, null }, Cells(sheet, 0, 0, 0, 1, 4, 1, 4, 2, 6, 0)),
+                };
+                states[5]();
+                Assert.Equal(rows + 2, sheet.RowCount);
+                Assert.Equal(columns - 1, sheet.ColumnCount);
+                for (int i = 4; i >= 0; i--)
+                {
+                    Assert.True(book.CanUndo);
+                    book.Undo();
+                    states[i]();
+                }
+                Assert.False(book.CanUndo);
+                Assert.Equal(rows, sheet.RowCount);
+                Assert.Equal(columns, sheet.ColumnCount);
+                Assert.Equal("Cut", book.GetPendingRedoActionName());
+                for (int i = 1; i <= 5; i++)
+                {
+                    Assert.True(book.CanRedo);
+                    book.Redo();
+                    states[i]();
+                }
+                Assert.False(book.CanRedo);
+            }
+        }
+
+        private static object[] Cells(KDSWorkSheet sheet, params int[] cells)
+        {
+            object[] values = new object[cells.Length / 2];
+            for (int i = 0; i < values.Length; i++)
+            {
+                values[i] = sheet.GetValue(cells[2 * i], cells[2 * i + 1]);
+            }
+            return values;
+        }
+    }
+}
