@@ -246,7 +246,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             if (actions != null)
             {
                 result = true;
-                UndoAction[] array = actions;
+                // Last step first, so each step's undo finds the state that step left.
+                UndoAction[] array = actions.Reverse().ToArray();
                 foreach (UndoAction undoAction in array)
                 {
                     // Null slots are reserved item-formula slots that were never filled.

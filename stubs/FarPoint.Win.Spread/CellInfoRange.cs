@@ -16,7 +16,11 @@ namespace FarPoint.Win.Spread
         Values = 1,
         Formulas = 2,
         Formatting = 4,
-        All = Values | Formulas | Formatting
+
+        /// <summary>
+        /// Values, formulas and formatting, and the notes and tags that the three alone (7) leave.
+        /// </summary>
+        All = 15
     }
 
     public class RowClipInfoRange
