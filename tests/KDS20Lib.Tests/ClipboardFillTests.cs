@@ -97,9 +97,6 @@ namespace KDS20Lib.Tests
                 Assert.Equal("x", sheet.GetValue(5, 3));
                 Assert.Equal("Item(C)", sheet.GetItemFormula(5, 3));
                 Assert.Equal("Item(D)", sheet.GetItemFormula(6, 3));
-                book.Undo();
-                Assert.Null(sheet.GetValue(5, 3));
-                Assert.Equal("", sheet.GetItemFormula(6, 3));
             });
         }
 

@@ -41,7 +41,7 @@ namespace KDS20Lib.Tests
                 Assert.True(sheet.Cut(false));
                 Assert.Equal("Cut", book.GetPendingUndoActionName());
                 Select(sheet, 2, 2, 1, 1);
-                sheet.Paste(KDSEnums.enuPasteType.All, false);
+                sheet.Paste(KDSEnums.enuPasteType.PasteFormatAndFormula, false);
                 Select(sheet, 2, 3, 1, 1);
                 book.PerformClearRangeUndoAction(sheet, 2, 3, 2, 3, 1, 1, CellRangeClearType.Data);
                 Assert.Equal("Cell Range Clear Data", book.GetPendingUndoActionName());
