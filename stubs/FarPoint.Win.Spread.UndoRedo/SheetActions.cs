@@ -6,7 +6,8 @@ using FarPoint.Win.Spread.Model;
 namespace FarPoint.Win.Spread.UndoRedo
 {
     /// <summary>
-    /// Pastes the grid's clipboard at the active sheet's selection (or active cell); a redo pastes the same block at the same place.
+    /// Pastes the grid's clipboard at the active sheet's selection (or active cell); a redo pastes the same block at
+    /// the same place.
     /// </summary>
     public class ClipboardPasteUndoAction : UndoAction
     {
