@@ -1,6 +1,4 @@
-using System;
 using System.Drawing;
-using System.Windows.Forms;
 using Kingdee.BOS.KDSReportCommon.Enums;
 using Kingdee.BOS.WinForm.KDS20Lib;
 using Xunit;
@@ -12,21 +10,10 @@ namespace KDS20Lib.Tests
     /// </summary>
     public class CellContentTests
     {
-        private static void OnSheet(Action<KDSWorkSheet> test)
-        {
-            using (Form form = new Form())
-            {
-                KDSWorkBook book = new KDSWorkBook { Dock = DockStyle.Fill };
-                form.Controls.Add(book);
-                form.Show();
-                test(book.ActiveSheet);
-            }
-        }
-
         [Fact]
         public void ContentIsSetAndReadBack()
         {
-            OnSheet(sheet =>
+            Host.Run((book, sheet) =>
             {
                 Assert.True(sheet.IsEmptySheet());
                 sheet.SetValue(0, 0, 12.5);
@@ -70,7 +57,7 @@ namespace KDS20Lib.Tests
         [Fact]
         public void ClearRangeDataOnlyKeepsFormats()
         {
-            OnSheet(sheet =>
+            Host.Run((book, sheet) =>
             {
                 KDRange block = sheet.GetRange("A1:B2");
                 block.Value = 5;
@@ -95,7 +82,7 @@ namespace KDS20Lib.Tests
         [Fact]
         public void NotesBecomeItemFormulas()
         {
-            OnSheet(sheet =>
+            Host.Run((book, sheet) =>
             {
                 sheet.SetNote(0, 0, "ITEM(Sales)");
                 sheet.SetNote(4, 3, "Item(Cost)");

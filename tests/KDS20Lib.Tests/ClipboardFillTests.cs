@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Windows.Forms;
 using FarPoint.Win.Spread;
 using Kingdee.BOS.KDSReportCommon.Enums;
 using Kingdee.BOS.WinForm.KDS20Lib;
@@ -15,24 +13,6 @@ namespace KDS20Lib.Tests
     /// </summary>
     public class ClipboardFillTests
     {
-        private static void OnSheet(Action<KDSWorkBook, KDSWorkSheet> test)
-        {
-            using (Form form = new Form())
-            {
-                KDSWorkBook book = new KDSWorkBook { Dock = DockStyle.Fill };
-                form.Controls.Add(book);
-                form.Show();
-                test(book, book.ActiveSheet);
-            }
-        }
-
-        private static void Select(KDSWorkSheet sheet, int row, int column, int rowCount, int columnCount)
-        {
-            sheet.ClearSelection();
-            sheet.SetActiveCell(row, column);
-            sheet.AddSelection(row, column, rowCount, columnCount);
-        }
-
         /// <summary>
         /// What a cell holds: value, formula, back colour and item formula.
         /// </summary>
@@ -45,14 +25,14 @@ namespace KDS20Lib.Tests
         [Fact]
         public void CopyThenPasteEachType()
         {
-            OnSheet((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
                 sheet.SetValue(0, 0, 5.0);
                 sheet.GetRange(0, 0).BackColor = Color.Yellow;
                 sheet.SetItemFormula(0, 0, "Item(A)");
                 sheet.SetFormula(0, 1, "A1*2");
                 sheet.Recalculate();
-                Select(sheet, 0, 0, 1, 2);
+                Host.Select(sheet, 0, 0, 1, 2);
                 Assert.True(sheet.Copy());
                 var expected = new Dictionary<KDSEnums.enuPasteType, string>
                 {
@@ -67,7 +47,7 @@ namespace KDS20Lib.Tests
                 int row = 2;
                 foreach (var pair in expected)
                 {
-                    Select(sheet, row, 0, 1, 1);
+                    Host.Select(sheet, row, 0, 1, 1);
                     Assert.True(sheet.GetRange(row, 0).PasteSpecail(pair.Key, false));
                     Assert.Equal(pair.Value, Cell(sheet, row, 0) + " " + Cell(sheet, row, 1));
                     row++;
@@ -78,16 +58,16 @@ namespace KDS20Lib.Tests
         [Fact]
         public void CutThenPasteMovesItemFormulas()
         {
-            OnSheet((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
                 sheet.SetValue(0, 0, "x");
                 sheet.SetItemFormula(0, 0, "Item(A)");
                 sheet.SetItemFormula(1, 0, "Item(B)");
-                Select(sheet, 0, 0, 2, 1);
+                Host.Select(sheet, 0, 0, 2, 1);
                 Assert.True(sheet.Cut(false));
                 Assert.True(book.ItemFormulaSourceRange.Equals(0, 0, 2, 1));
                 Assert.Equal("", sheet.GetItemFormula(0, 0));
-                Select(sheet, 2, 2, 1, 1);
+                Host.Select(sheet, 2, 2, 1, 1);
                 sheet.Paste(KDSEnums.enuPasteType.All, false);
                 Assert.Equal("x", sheet.GetValue(2, 2));
                 Assert.Equal("Item(A)", sheet.GetItemFormula(2, 2));
@@ -103,19 +83,19 @@ namespace KDS20Lib.Tests
         [Fact]
         public void FillRangeInFourDirections()
         {
-            OnSheet((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
                 sheet.SetValue(0, 0, "top");
                 sheet.SetValue(2, 1, "bottom");
                 sheet.SetValue(4, 0, "left");
                 sheet.SetValue(5, 2, "right");
-                Select(sheet, 0, 0, 3, 1);
+                Host.Select(sheet, 0, 0, 3, 1);
                 sheet.FillRange("Down");
-                Select(sheet, 0, 1, 3, 1);
+                Host.Select(sheet, 0, 1, 3, 1);
                 sheet.FillRange("Up");
-                Select(sheet, 4, 0, 1, 3);
+                Host.Select(sheet, 4, 0, 1, 3);
                 sheet.FillRange("Right");
-                Select(sheet, 5, 0, 1, 3);
+                Host.Select(sheet, 5, 0, 1, 3);
                 sheet.FillRange("Left");
                 sheet.FillRange("Across");
                 Assert.Equal(new object[] { "top", "top", "bottom", "bottom" }, new[] { sheet.GetValue(2, 0), sheet.GetValue(1, 0), sheet.GetValue(0, 1), sheet.GetValue(1, 1) });
@@ -139,7 +119,7 @@ namespace KDS20Lib.Tests
         [Fact]
         public void DragAndFillCopiesFormatsAndFillsASeries()
         {
-            OnSheet((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
                 sheet.SetValue(0, 0, 5);
                 sheet.SetValue(1, 0, 7);
@@ -148,7 +128,7 @@ namespace KDS20Lib.Tests
                 Assert.Equal(new object[] { 9m, 11m, null }, new[] { sheet.GetValue(2, 0), sheet.GetValue(3, 0), sheet.GetValue(2, 1) });
                 sheet.SetValue(10, 3, 10);
                 sheet.GetRange(10, 3).BackColor = Color.Pink;
-                Select(sheet, 8, 3, 2, 1);
+                Host.Select(sheet, 8, 3, 2, 1);
                 sheet.DragAndFill(Drag(FillDirection.Up, 10, 3, 10, 3, 2), false);
                 Assert.Equal(new object[] { 9m, 8m }, new[] { sheet.GetValue(9, 3), sheet.GetValue(8, 3) });
                 Assert.Equal(Color.Pink, sheet.GetRange(8, 3).BackColor);
@@ -162,7 +142,7 @@ namespace KDS20Lib.Tests
         [Fact]
         public void MoveRangeAndCopyRange()
         {
-            OnSheet((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
                 sheet.SetValue(0, 0, "a");
                 sheet.SetNote(0, 1, "n");

@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using Kingdee.BOS.WinForm.KDS20Lib;
 using Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction;
 using Xunit;
@@ -17,12 +16,8 @@ namespace KDS20Lib.Tests
         /// </summary>
         private static void OnBook(Action<KDSWorkBook, KDSWorkSheet, KDSWorkSheet> test)
         {
-            using (Form form = new Form())
+            Host.Run((book, first) =>
             {
-                KDSWorkBook book = new KDSWorkBook { Dock = DockStyle.Fill };
-                form.Controls.Add(book);
-                form.Show();
-                KDSWorkSheet first = book.ActiveSheet;
                 book.Sheets.Add(null, null, first, 1, null, "Data");
                 KDSWorkSheet data = book.Sheets["Data"];
                 first.SetValue(0, 0, "apple");
@@ -32,7 +27,7 @@ namespace KDS20Lib.Tests
                 data.SetItemFormula(0, 3, "Item(apple)");
                 data.SetFormula(1, 0, "SUM(B1:B3)");
                 test(book, first, data);
-            }
+            });
         }
 
         /// <summary>

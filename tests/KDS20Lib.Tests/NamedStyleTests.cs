@@ -1,10 +1,8 @@
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.IO.Compression;
 using System.Text;
-using System.Windows.Forms;
 using Kingdee.BOS.WinForm.KDS20Lib;
 using Newtonsoft.Json;
 using Xunit;
@@ -16,17 +14,6 @@ namespace KDS20Lib.Tests
     /// </summary>
     public class NamedStyleTests
     {
-        private static void OnBook(Action<KDSWorkBook, KDSWorkSheet> test)
-        {
-            using (Form form = new Form())
-            {
-                KDSWorkBook book = new KDSWorkBook { Dock = DockStyle.Fill };
-                form.Controls.Add(book);
-                form.Show();
-                test(book, book.ActiveSheet);
-            }
-        }
-
         private static void SetStyleName(KDSWorkSheet sheet, int row, int column, int rowCount, int columnCount, string name)
         {
             var names = new Dictionary<string, object>();
@@ -43,7 +30,7 @@ namespace KDS20Lib.Tests
         [Fact]
         public void CellsTakeTheirNamedStyle()
         {
-            OnBook((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
                 int count = book.NamedStyles.Count;
                 KDNamedStyle head = new KDNamedStyle { Name = "Head", Font = new Font(FontFamily.GenericSerif, 14f, FontStyle.Bold), ForeColor = Color.Red, BackColor = Color.Yellow };
@@ -87,7 +74,7 @@ namespace KDS20Lib.Tests
             {
                 { "Total", new Dictionary<int, object[]> { { 0, new object[] { new { StartRow = 3, StartColumn = 0, EndRow = 4, EndColumn = 1 } } } } },
             };
-            OnBook((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
                 book.InitKDSStyle(Zip(new[] { namedStyles, byCell }));
                 KDRange b2 = sheet.GetRange("B2");

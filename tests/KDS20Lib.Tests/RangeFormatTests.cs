@@ -12,17 +12,6 @@ namespace KDS20Lib.Tests
     /// </summary>
     public class RangeFormatTests
     {
-        private static void OnSheet(Action<KDSWorkBook, KDSWorkSheet> test)
-        {
-            using (Form form = new Form())
-            {
-                KDSWorkBook book = new KDSWorkBook { Dock = DockStyle.Fill };
-                form.Controls.Add(book);
-                form.Show();
-                test(book, book.ActiveSheet);
-            }
-        }
-
         [Fact]
         public void EachFormatKindGivesItsText()
         {
@@ -41,7 +30,7 @@ namespace KDS20Lib.Tests
                 (new KDChnFormat { ToUpper = true }, 1005.5, "1005.5", KDSEnums.enumXlKDBaseFormatType.Chn),
                 (new KDMultilingualFormat(), "{\"2052\":\"合计\"}", "{\"2052\":\"合计\"}", KDSEnums.enumXlKDBaseFormatType.Multilingual),
             };
-            OnSheet((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
                 for (int row = 0; row < cases.Length; row++)
                 {
@@ -72,7 +61,7 @@ namespace KDS20Lib.Tests
         [Fact]
         public void DigitsAndChineseAmounts()
         {
-            OnSheet((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
                 sheet.SetValue(0, 0, 3.14159);
                 sheet.SetValue(0, 1, "text");

@@ -1,5 +1,3 @@
-using System;
-using System.Windows.Forms;
 using Kingdee.BOS.WinForm.KDS20Lib;
 using Xunit;
 
@@ -10,28 +8,10 @@ namespace KDS20Lib.Tests
     /// </summary>
     public class RowColumnTests
     {
-        private static void OnSheet(Action<KDSWorkBook, KDSWorkSheet> test)
-        {
-            using (Form form = new Form())
-            {
-                KDSWorkBook book = new KDSWorkBook { Dock = DockStyle.Fill };
-                form.Controls.Add(book);
-                form.Show();
-                test(book, book.ActiveSheet);
-            }
-        }
-
-        private static void Select(KDSWorkSheet sheet, int row, int column, int rowCount, int columnCount)
-        {
-            sheet.ClearSelection();
-            sheet.SetActiveCell(row, column);
-            sheet.AddSelection(row, column, rowCount, columnCount);
-        }
-
         [Fact]
         public void InsertAndDeleteMoveTheData()
         {
-            OnSheet((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
                 int rows = sheet.RowCount, columns = sheet.ColumnCount;
                 sheet.SetValue(1, 1, "b2");
@@ -64,9 +44,9 @@ namespace KDS20Lib.Tests
         [Fact]
         public void HideAndResizeAreUndone()
         {
-            OnSheet((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
-                Select(sheet, 2, 1, 2, 3);
+                Host.Select(sheet, 2, 1, 2, 3);
                 float height = sheet.GetRange(2, 1).RowHeight, width = sheet.GetRange(2, 1).ColumnWidth;
                 book.PerformRowVisibleUndoAction(2, 3, false);
                 book.PerformColumnVisibleUndoAction(1, 3, false);
@@ -92,7 +72,7 @@ namespace KDS20Lib.Tests
         [Fact]
         public void SortRangeOrdersTheBlockOnly()
         {
-            OnSheet((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
                 object[] values = { 3.0, "b", 1.0, null, 2.0 };
                 for (int i = 0; i < values.Length; i++)
@@ -122,14 +102,14 @@ namespace KDS20Lib.Tests
         [Fact]
         public void FreezeThenUnfreeze()
         {
-            OnSheet((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
                 Assert.False(book.HasFreezed());
                 book.FreezeFirstRow();
                 Assert.True(book.HasFreezed());
                 Assert.Equal(1, sheet.FrozenRowCount);
                 Assert.Equal(0, sheet.FrozenColumnCount);
-                Select(sheet, 3, 2, 1, 1);
+                Host.Select(sheet, 3, 2, 1, 1);
                 book.FreezeSplitWindow();
                 Assert.Equal(3, sheet.FrozenRowCount);
                 Assert.Equal(2, sheet.FrozenColumnCount);
@@ -141,7 +121,7 @@ namespace KDS20Lib.Tests
         [Fact]
         public void ZoomIsUndone()
         {
-            OnSheet((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
                 int bottom = book.GetViewportBottomRow(0, 0);
                 book.PerformZoomUndoAction(2f);

@@ -1,6 +1,4 @@
-using System;
 using System.Drawing;
-using System.Windows.Forms;
 using Kingdee.BOS.KDSReportCommon.Enums;
 using Kingdee.BOS.WinForm.KDS20Lib;
 using Xunit;
@@ -12,31 +10,13 @@ namespace KDS20Lib.Tests
     /// </summary>
     public class StylingTests
     {
-        private static void OnSheet(Action<KDSWorkBook, KDSWorkSheet> test)
-        {
-            using (Form form = new Form())
-            {
-                KDSWorkBook book = new KDSWorkBook { Dock = DockStyle.Fill };
-                form.Controls.Add(book);
-                form.Show();
-                test(book, book.ActiveSheet);
-            }
-        }
-
-        private static void Select(KDSWorkSheet sheet, int row, int column, int rowCount, int columnCount)
-        {
-            sheet.ClearSelection();
-            sheet.SetActiveCell(row, column);
-            sheet.AddSelection(row, column, rowCount, columnCount);
-        }
-
         [Fact]
         public void FontColourAndAlignment()
         {
-            OnSheet((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
                 sheet.GetRange("A1:B3").VerticalAlignment = KDSEnums.enuVAlign.Bottom;
-                Select(sheet, 0, 0, 2, 2);
+                Host.Select(sheet, 0, 0, 2, 2);
                 Assert.False(book.Selection.IsSameFontStyle(FontStyle.Bold));
                 book.Selection.SetFontBold(true, false);
                 book.Selection.SetRangeColor(Color.Red, true, false);
@@ -52,7 +32,7 @@ namespace KDS20Lib.Tests
                 Assert.True(book.Selection.IsSameFontStyle(FontStyle.Bold) && book.Selection.IsSameFontColor() && book.Selection.IsSameBackColor());
                 Assert.True(book.Selection.IsSameHorizontalAlign() && book.Selection.IsSameVerticalAlign());
 
-                Select(sheet, 0, 0, 3, 2);
+                Host.Select(sheet, 0, 0, 3, 2);
                 Assert.False(book.Selection.IsSameFontStyle(FontStyle.Bold) || book.Selection.IsSameFontColor() || book.Selection.IsSameBackColor());
                 Assert.False(book.Selection.IsSameHorizontalAlign() || book.Selection.IsSameVerticalAlign());
 
@@ -71,9 +51,9 @@ namespace KDS20Lib.Tests
         [Fact]
         public void BordersOfABlock()
         {
-            OnSheet((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
-                Select(sheet, 1, 1, 3, 3);
+                Host.Select(sheet, 1, 1, 3, 3);
                 Assert.False(book.Selection.IsSameTopOrBottomBorder("HTop"));
                 book.SetBorderWithBorderStype(CellRangeBorderStyle.AllBorder, false);
                 KDBorder border = sheet.GetRange("C3").Border;
@@ -96,10 +76,10 @@ namespace KDS20Lib.Tests
         [Fact]
         public void MergeAndUnMerge()
         {
-            OnSheet((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
                 sheet.SetValue(0, 0, "m");
-                Select(sheet, 0, 0, 2, 2);
+                Host.Select(sheet, 0, 0, 2, 2);
                 Assert.Equal(KDSEnums.SelectionMergedStatus.NoMerged, sheet.SelectionMergedStatus);
                 Assert.True(book.Selection.Merge(KDSEnums.enuHAlign.Center, KDSEnums.enuVAlign.Center));
                 Assert.Equal(KDSEnums.SelectionMergedStatus.UnionMerged, sheet.SelectionMergedStatus);
@@ -108,10 +88,10 @@ namespace KDS20Lib.Tests
                 Assert.Equal(KDSEnums.enuHAlign.Center, sheet.GetRange("A1").HorizontalAlignment);
                 Assert.True(book.Selection.Merge(KDSEnums.enuHAlign.Left, KDSEnums.enuVAlign.Top));
                 Assert.Equal(KDSEnums.enuHAlign.Center, sheet.GetRange("A1").HorizontalAlignment);
-                Select(sheet, 0, 0, 3, 2);
+                Host.Select(sheet, 0, 0, 3, 2);
                 Assert.Equal(KDSEnums.SelectionMergedStatus.AssociatedMerged, sheet.SelectionMergedStatus);
 
-                Select(sheet, 0, 0, 1, 1);
+                Host.Select(sheet, 0, 0, 1, 1);
                 book.PerformCellRangeMergeUndoAction(book, false);
                 Assert.Equal(KDSEnums.SelectionMergedStatus.NoMerged, sheet.SelectionMergedStatus);
                 Assert.Equal(2, book.Selection.RowCount);
@@ -123,9 +103,9 @@ namespace KDS20Lib.Tests
         [Fact]
         public void AutoNewLine()
         {
-            OnSheet((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
-                Select(sheet, 0, 0, 2, 2);
+                Host.Select(sheet, 0, 0, 2, 2);
                 Assert.False(book.Selection.IsSelectionAutoNewLined());
                 book.PerformCellRangeNewLineUndoAction(book, true);
                 Assert.True(book.Selection.IsSelectionAutoNewLined());
@@ -138,14 +118,14 @@ namespace KDS20Lib.Tests
         [Fact]
         public void FormatBrushCopiesFormatsNotValues()
         {
-            OnSheet((book, sheet) =>
+            Host.Run((book, sheet) =>
             {
                 sheet.SetValue(0, 0, 1.5);
                 KDRange source = sheet.GetRange("A1");
                 source.BackColor = Color.Green;
                 source.Format = new KDNumberFormat { DecimalPlaces = 2 };
                 sheet.SetValue(0, 2, 3);
-                Select(sheet, 0, 2, 2, 2);
+                Host.Select(sheet, 0, 2, 2, 2);
                 book.Selection.DoFormatBrush(0, 2, 0, 0, 1, 1, 0, 2, 2, 2, false);
                 Assert.Equal(Color.Green, sheet.GetRange("D2").BackColor);
                 Assert.Equal("3.00", sheet.GetText(0, 2));

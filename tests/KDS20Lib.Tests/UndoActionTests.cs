@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Windows.Forms;
 using FarPoint.Win.Spread;
 using Kingdee.BOS.KDSReportCommon.Enums;
 using Kingdee.BOS.WinForm.KDS20Lib;
@@ -22,17 +21,11 @@ namespace KDS20Lib.Tests
         /// </summary>
         private static void OnSheet(int row, int column, int rowCount, int columnCount, Action<KDSWorkBook, KDSWorkSheet> test)
         {
-            using (Form form = new Form())
+            Host.Run((book, sheet) =>
             {
-                KDSWorkBook book = new KDSWorkBook { Dock = DockStyle.Fill };
-                form.Controls.Add(book);
-                form.Show();
-                KDSWorkSheet sheet = book.ActiveSheet;
-                sheet.ClearSelection();
-                sheet.SetActiveCell(row, column);
-                sheet.AddSelection(row, column, rowCount, columnCount);
+                Host.Select(sheet, row, column, rowCount, columnCount);
                 test(book, sheet);
-            }
+            });
         }
 
         /// <summary>

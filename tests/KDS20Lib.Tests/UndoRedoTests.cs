@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using Kingdee.BOS.KDSReportCommon.Enums;
 using Kingdee.BOS.WinForm.KDS20Lib;
 using Xunit;
@@ -12,22 +11,11 @@ namespace KDS20Lib.Tests
     /// </summary>
     public class UndoRedoTests
     {
-        private static void Select(KDSWorkSheet sheet, int row, int column, int rowCount, int columnCount)
-        {
-            sheet.ClearSelection();
-            sheet.SetActiveCell(row, column);
-            sheet.AddSelection(row, column, rowCount, columnCount);
-        }
-
         [Fact]
         public void CutPasteClearInsertAndDeleteAreUndoneAndRedoneInTurn()
         {
-            using (Form form = new Form())
+            Host.Run((book, sheet) =>
             {
-                KDSWorkBook book = new KDSWorkBook { Dock = DockStyle.Fill };
-                form.Controls.Add(book);
-                form.Show();
-                KDSWorkSheet sheet = book.ActiveSheet;
                 sheet.SetValue(0, 0, "a");
                 sheet.SetValue(0, 1, "b");
                 sheet.SetValue(4, 0, "e");
@@ -37,18 +25,18 @@ namespace KDS20Lib.Tests
                 Assert.False(book.CanUndo);
                 Assert.Equal("", book.GetPendingUndoActionName());
 
-                Select(sheet, 0, 0, 1, 2);
+                Host.Select(sheet, 0, 0, 1, 2);
                 Assert.True(sheet.Cut(false));
                 Assert.Equal("Cut", book.GetPendingUndoActionName());
-                Select(sheet, 2, 2, 1, 1);
+                Host.Select(sheet, 2, 2, 1, 1);
                 sheet.Paste(KDSEnums.enuPasteType.PasteFormatAndFormula, false);
-                Select(sheet, 2, 3, 1, 1);
+                Host.Select(sheet, 2, 3, 1, 1);
                 book.PerformClearRangeUndoAction(sheet, 2, 3, 2, 3, 1, 1, CellRangeClearType.Data);
                 Assert.Equal("Cell Range Clear Data", book.GetPendingUndoActionName());
-                Select(sheet, 1, 0, 2, 1);
+                Host.Select(sheet, 1, 0, 2, 1);
                 book.PerformRowsInsertUndoAction();
                 Assert.Equal("Insert Rows", book.GetPendingUndoActionName());
-                Select(sheet, 0, 0, 1, 1);
+                Host.Select(sheet, 0, 0, 1, 1);
                 book.PerformColumnsDeleteUndoAction();
                 Action[] states =
                 {
@@ -79,7 +67,7 @@ namespace KDS20Lib.Tests
                     states[i]();
                 }
                 Assert.False(book.CanRedo);
-            }
+            });
         }
 
         private static object[] Cells(KDSWorkSheet sheet, params int[] cells)
