@@ -1,42 +1,19 @@
 using System.Windows.Forms;
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread.UndoRedo;
 
 namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
 {
     /// <summary>
     /// Undo step that clears one kind of content (CellRangeClearType) from a rectangle.
     /// </summary>
-    public class CellRangeClearUndoAction : UndoAction
+    public class CellRangeClearUndoAction : SelectedRangeUndoAction
     {
-        private KDSWorkSheet sheet;
-
-        private int activeRow;
-
-        private int activeCol;
-
-        private int row;
-
-        private int column;
-
-        private int rowCount;
-
-        private int columnCount;
-
         private CellRangeClearType clearType;
 
-        private CellRangeSnapshot snapshot;
-
         public CellRangeClearUndoAction(KDSWorkSheet sheet, int activeRow, int actinveCol, int row, int column, int rowCount, int columnCount, CellRangeClearType clearType)
+            : base(sheet, activeRow, actinveCol, row, column, rowCount, columnCount)
         {
-            this.sheet = sheet;
-            this.activeRow = activeRow;
-            this.activeCol = actinveCol;
-            this.row = row;
-            this.column = column;
-            this.rowCount = rowCount;
-            this.columnCount = columnCount;
             this.clearType = clearType;
         }
 
@@ -49,17 +26,17 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             switch (this.clearType)
             {
                 case CellRangeClearType.Data:
-                    this.sheet.ClearRange(this.row, this.column, this.rowCount, this.columnCount, true);
+                    this.activeSheet.ClearRange(this.row, this.column, this.rowCount, this.columnCount, true);
                     break;
                 case CellRangeClearType.Formate:
-                    this.sheet.ClearFormat(this.row, this.column, this.rowCount, this.columnCount);
+                    this.activeSheet.ClearFormat(this.row, this.column, this.rowCount, this.columnCount);
                     break;
                 default:
                     // All, ItemFormula, Comment and FormulaAndValue work cell by cell; All also
                     // clears values and formatting first.
                     if (this.clearType == CellRangeClearType.All)
                     {
-                        this.sheet.ClearRange(this.row, this.column, this.rowCount, this.columnCount, false);
+                        this.activeSheet.ClearRange(this.row, this.column, this.rowCount, this.columnCount, false);
                     }
                     for (int i = this.row; i < this.row + this.rowCount; i++)
                     {
@@ -79,57 +56,30 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             switch (this.clearType)
             {
                 case CellRangeClearType.FormulaAndValue:
-                    this.sheet.KDSSheet.Cells[i, j].ResetFormula();
-                    this.sheet.KDSSheet.Cells[i, j].ResetValue();
+                    this.activeSheet.KDSSheet.Cells[i, j].ResetFormula();
+                    this.activeSheet.KDSSheet.Cells[i, j].ResetValue();
                     break;
                 case CellRangeClearType.ItemFormula:
-                    this.sheet.SetItemFormula(i, j, "");
+                    this.activeSheet.SetItemFormula(i, j, "");
                     break;
                 case CellRangeClearType.Comment:
-                    this.sheet.SetNote(i, j, "");
+                    this.activeSheet.SetNote(i, j, "");
                     break;
                 default:
-                    this.sheet.SetItemFormula(i, j, "");
-                    this.sheet.SetNote(i, j, "");
+                    this.activeSheet.SetItemFormula(i, j, "");
+                    this.activeSheet.SetNote(i, j, "");
                     break;
             }
         }
 
-        /// <summary>
-        /// Takes the rectangle's state on every perform, so a redo snapshots the state the undo
-        /// brought back.
-        /// </summary>
         protected override bool SaveUndoState()
         {
-            if (this.sheet == null || !new CellRange(this.row, this.column, this.rowCount, this.columnCount).IsValidRange(this.sheet.KDSSheet))
-            {
-                return false;
-            }
-            this.snapshot = new CellRangeSnapshot(this.sheet.KDSSheet, this.row, this.column, this.rowCount, this.columnCount);
-            return true;
-        }
-
-        public override bool Undo(object sender)
-        {
-            if (this.snapshot == null)
-            {
-                return false;
-            }
-            this.snapshot.Restore();
-            this.Select();
-            return true;
+            return this.activeSheet != null && new CellRange(this.row, this.column, this.rowCount, this.columnCount).IsValidRange(this.activeSheet.KDSSheet) && base.SaveUndoState();
         }
 
         public override string ToString()
         {
             return string.Format("Cell Range Clear {0}", this.clearType);
-        }
-
-        private void Select()
-        {
-            this.sheet.ClearSelection();
-            this.sheet.SetActiveCell(this.activeRow, this.activeCol);
-            this.sheet.AddSelection(this.row, this.column, this.rowCount, this.columnCount);
         }
     }
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.UndoRedo;
 
 namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
 {
@@ -9,36 +8,17 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
     /// contents and formatting and writes the new item formulas ("row:column" keys over the
     /// selection, as CellRangePropertyUndoAction takes them).
     /// </summary>
-    public class CellRangeCutUndoAction : UndoAction
+    public class CellRangeCutUndoAction : SelectedRangeUndoAction
     {
-        private KDSWorkSheet activeSheet;
-
-        private int activeRow;
-
-        private int activeCol;
-
-        private int row;
-
-        private int column;
-
-        private int rowCount;
-
-        private int columnCount;
-
+        /// <summary>
+        /// Not undone: the snapshot holds the old item formulas too, so it alone puts the range
+        /// back.
+        /// </summary>
         private CellRangePropertyUndoAction itemFormulaAction;
 
-        private CellRangeSnapshot snapshot;
-
         public CellRangeCutUndoAction(KDSWorkSheet activeSheet, Dictionary<string, object> newItemFormula, bool issample)
+            : base(activeSheet.KDSWorkBook, activeSheet)
         {
-            this.activeSheet = activeSheet;
-            KDRange selection = activeSheet.KDSWorkBook.Selection;
-            this.activeRow = activeSheet.KDSWorkBook.ActiveCell.RowIndex;
-            this.activeCol = activeSheet.KDSWorkBook.ActiveCell.ColumnIndex;
-            this.row = selection.RowIndex;
-            this.column = selection.ColumnIndex;
-            this.rowCount = selection.RowCount;
-            this.columnCount = selection.ColumnCount;
             this.itemFormulaAction = new CellRangePropertyUndoAction(activeSheet, CellPropertyUndoType.ItemFormula, newItemFormula, issample);
         }
 
@@ -57,36 +37,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             return true;
         }
 
-        protected override bool SaveUndoState()
-        {
-            this.snapshot = new CellRangeSnapshot(this.activeSheet.KDSSheet, this.row, this.column, this.rowCount, this.columnCount);
-            return true;
-        }
-
-        /// <summary>
-        /// The snapshot holds the old item formulas too, so it alone puts the range back.
-        /// </summary>
-        public override bool Undo(object sender)
-        {
-            if (this.snapshot == null)
-            {
-                return false;
-            }
-            this.snapshot.Restore();
-            this.Select();
-            return true;
-        }
-
         public override string ToString()
         {
             return "Cut";
-        }
-
-        private void Select()
-        {
-            this.activeSheet.ClearSelection();
-            this.activeSheet.SetActiveCell(this.activeRow, this.activeCol);
-            this.activeSheet.AddSelection(this.row, this.column, this.rowCount, this.columnCount);
         }
     }
 }

@@ -1,5 +1,4 @@
 using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.UndoRedo;
 
 namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
 {
@@ -8,10 +7,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
     /// into the rows below it, Up the bottom row, Right the left column, Left the right column.
     /// Formulas are copied as the grid's CopyRange copies them (relative references follow).
     /// </summary>
-    public class CellRangeFillUndoAction : UndoAction
+    public class CellRangeFillUndoAction : SelectedRangeUndoAction
     {
-        private KDSWorkSheet activeSheet;
-
         private FillDirection fillDirection;
 
         /// <summary>
@@ -21,37 +18,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
 
         private bool dataOnly;
 
-        private int activeRow;
-
-        private int activeCol;
-
-        private int startRow;
-
-        private int startColumn;
-
-        private int rowCount;
-
-        private int columnCount;
-
-        private CellRangeSnapshot snapshot;
-
-        /// <summary>
-        /// The range and active cell are read from the workbook's selection now, so redo fills the
-        /// same rectangle.
-        /// </summary>
         public CellRangeFillUndoAction(KDSWorkSheet activeSheet, FillDirection fillDirection, bool dataOnly)
+            : base(activeSheet.KDSWorkBook, activeSheet)
         {
-            this.activeSheet = activeSheet;
             this.fillDirection = fillDirection;
             this.vertical = fillDirection == FillDirection.Down || fillDirection == FillDirection.Up;
             this.dataOnly = dataOnly;
-            KDRange selection = activeSheet.KDSWorkBook.Selection;
-            this.activeRow = activeSheet.KDSWorkBook.ActiveCell.RowIndex;
-            this.activeCol = activeSheet.KDSWorkBook.ActiveCell.ColumnIndex;
-            this.startRow = selection.RowIndex;
-            this.startColumn = selection.ColumnIndex;
-            this.rowCount = selection.RowCount;
-            this.columnCount = selection.ColumnCount;
         }
 
         public override bool PerformUndoAction(object sender)
@@ -72,11 +44,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                 }
                 if (this.vertical)
                 {
-                    sheetView.CopyRange(this.startRow + source, this.startColumn, this.startRow + i, this.startColumn, 1, this.columnCount, this.dataOnly);
+                    sheetView.CopyRange(this.row + source, this.column, this.row + i, this.column, 1, this.columnCount, this.dataOnly);
                 }
                 else
                 {
-                    sheetView.CopyRange(this.startRow, this.startColumn + source, this.startRow, this.startColumn + i, this.rowCount, 1, this.dataOnly);
+                    sheetView.CopyRange(this.row, this.column + source, this.row, this.column + i, this.rowCount, 1, this.dataOnly);
                 }
             }
             this.Select();
@@ -87,35 +59,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         {
             // A single row filled down or up (or a single column left or right) has nothing to
             // fill, and the action is not recorded.
-            if ((this.vertical ? this.rowCount : this.columnCount) < 2)
-            {
-                return false;
-            }
-            this.snapshot = new CellRangeSnapshot(this.activeSheet.KDSSheet, this.startRow, this.startColumn, this.rowCount, this.columnCount);
-            return true;
-        }
-
-        public override bool Undo(object sender)
-        {
-            if (this.snapshot == null)
-            {
-                return false;
-            }
-            this.snapshot.Restore();
-            this.Select();
-            return true;
+            return (this.vertical ? this.rowCount : this.columnCount) >= 2 && base.SaveUndoState();
         }
 
         public override string ToString()
         {
             return string.Format("Fill {0}", this.fillDirection);
-        }
-
-        private void Select()
-        {
-            this.activeSheet.ClearSelection();
-            this.activeSheet.SetActiveCell(this.activeRow, this.activeCol);
-            this.activeSheet.AddSelection(this.startRow, this.startColumn, this.rowCount, this.columnCount);
         }
     }
 }

@@ -9,23 +9,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
     /// turns word wrap on when autoNewLineAction is set and merges the selection when
     /// mergeCellAction is set, all undone and redone as one step.
     /// </summary>
-    public class CellRangeFormateUndoAction : UndoAction
+    public class CellRangeFormateUndoAction : SelectedRangeUndoAction
     {
         private KDSWorkBook currWorkBook;
-
-        private KDSWorkSheet activeSheet;
-
-        private int activeRow;
-
-        private int activeCol;
-
-        private int row;
-
-        private int column;
-
-        private int rowCount;
-
-        private int columnCount;
 
         /// <summary>
         /// Performed in order and undone in reverse; the merge comes last because merging
@@ -34,16 +20,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         private List<UndoAction> actions = new List<UndoAction>();
 
         public CellRangeFormateUndoAction(KDSWorkBook kDSWorkBook, bool addHAlignAction, Dictionary<string, object> newDctHAlign, bool addVAlignAction, Dictionary<string, object> newDctVAlign, bool autoNewLineAction, bool mergeCellAction, bool addFontAction, Dictionary<string, object> newDctFont, bool addForeColorAction, Dictionary<string, object> newDctForeColor, bool addBorderAction, Dictionary<string, object> newDctBorder, bool addBackColorAction, Dictionary<string, object> newDctBackColor, bool isSample)
+            : base(kDSWorkBook, kDSWorkBook.ActiveSheet)
         {
             this.currWorkBook = kDSWorkBook;
-            this.activeSheet = kDSWorkBook.ActiveSheet;
             KDRange selection = kDSWorkBook.Selection;
-            this.activeRow = kDSWorkBook.ActiveCell.RowIndex;
-            this.activeCol = kDSWorkBook.ActiveCell.ColumnIndex;
-            this.row = selection.RowIndex;
-            this.column = selection.ColumnIndex;
-            this.rowCount = selection.RowCount;
-            this.columnCount = selection.ColumnCount;
             this.AddPropertyAction(addHAlignAction, CellPropertyUndoType.HAlign, newDctHAlign, isSample);
             this.AddPropertyAction(addVAlignAction, CellPropertyUndoType.VAlign, newDctVAlign, isSample);
             this.AddPropertyAction(addFontAction, CellPropertyUndoType.Font, newDctFont, isSample);
@@ -118,12 +98,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         /// Puts the sheet and selection back before each step, since the word wrap step works
         /// on the current selection.
         /// </summary>
-        private void Select()
+        protected override void Select()
         {
             this.currWorkBook.ActiveSheet = this.activeSheet;
-            this.activeSheet.ClearSelection();
-            this.activeSheet.SetActiveCell(this.activeRow, this.activeCol);
-            this.activeSheet.AddSelection(this.row, this.column, this.rowCount, this.columnCount);
+            base.Select();
         }
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.UndoRedo;
 
 namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
 {
@@ -8,48 +7,22 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
     /// Undo step for merging the workbook's selection into one cell (value true), keeping its
     /// alignment, or for unmerging the merged cells in it (value false).
     /// </summary>
-    public class CellRangeMergeUndoAction : UndoAction
+    public class CellRangeMergeUndoAction : SelectedRangeUndoAction
     {
         private KDSWorkBook currWorkBook;
 
-        private KDSWorkSheet activeSheet;
-
         private bool merge;
-
-        private int activeRow;
-
-        private int activeCol;
-
-        private int row;
-
-        private int column;
-
-        private int rowCount;
-
-        private int columnCount;
-
-        private CellRangeSnapshot snapshot;
 
         /// <summary>
         /// The spans the range held, each as { row, column, rowSpan, columnSpan }.
         /// </summary>
         private List<int[]> spans;
 
-        /// <summary>
-        /// The range is read from the workbook's selection now, so redo merges the same cells.
-        /// </summary>
         public CellRangeMergeUndoAction(KDSWorkBook book, bool value)
+            : base(book, book.ActiveSheet)
         {
             this.currWorkBook = book;
             this.merge = value;
-            this.activeSheet = book.ActiveSheet;
-            KDRange selection = book.Selection;
-            this.activeRow = book.ActiveCell.RowIndex;
-            this.activeCol = book.ActiveCell.ColumnIndex;
-            this.row = selection.RowIndex;
-            this.column = selection.ColumnIndex;
-            this.rowCount = selection.RowCount;
-            this.columnCount = selection.ColumnCount;
         }
 
         /// <summary>
@@ -74,8 +47,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
 
         protected override bool SaveUndoState()
         {
+            base.SaveUndoState();
             SheetView sheetView = this.activeSheet.KDSSheet;
-            this.snapshot = new CellRangeSnapshot(sheetView, this.row, this.column, this.rowCount, this.columnCount);
             this.spans = new List<int[]>();
             for (int i = this.row; i < this.row + this.rowCount; i++)
             {
@@ -127,12 +100,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         /// Makes the action's sheet active again and selects the range, which Merge and UnMerge
         /// work on.
         /// </summary>
-        private void Select()
+        protected override void Select()
         {
             this.currWorkBook.ActiveSheet = this.activeSheet;
-            this.activeSheet.ClearSelection();
-            this.activeSheet.SetActiveCell(this.activeRow, this.activeCol);
-            this.activeSheet.AddSelection(this.row, this.column, this.rowCount, this.columnCount);
+            base.Select();
         }
     }
 }
