@@ -6,9 +6,6 @@ using System.Windows.Forms;
 using Kingdee.BOS.WinForm.KDS20Lib;
 using Xunit;
 
-// Mono's drawing library (fonts through fontconfig) is not thread-safe: grids made on parallel test threads crash it.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace KDS20Lib.Tests
 {
     /// <summary>
@@ -17,14 +14,6 @@ namespace KDS20Lib.Tests
     /// </summary>
     public class GridEventTests
     {
-        private static KDSWorkBook NewBook(Form form)
-        {
-            form.ClientSize = new Size(800, 500);
-            KDSWorkBook book = new KDSWorkBook { Dock = DockStyle.Fill };
-            form.Controls.Add(book);
-            return book;
-        }
-
         private static void Send(KDSWorkBook book, string method, EventArgs e)
         {
             typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null)
@@ -76,24 +65,22 @@ namespace KDS20Lib.Tests
         [Fact]
         public void ClickOnCellReachesHostHandlers()
         {
-            using (Form form = new Form())
+            Host.Run((book, sheet) =>
             {
-                KDSWorkBook book = NewBook(form);
                 var seen = new List<string>();
                 book.KDSEnterCellHandler += (s, e) => seen.Add("enter " + e.Row + "," + e.Column);
                 book.KDSSelectionChangedHandler += (s, e) => seen.Add("selection " + e.RowBegin + "," + e.ColumnBegin + ":" + e.RowEnd + "," + e.ColumnEnd);
                 book.KDSRangeClickedHandler += (s, e) => seen.Add("click " + e.Row + "," + e.Column + " " + e.Button);
                 Click(book, At(book, 2, 1));
                 Assert.Equal(new[] { "enter 2,1", "selection 2,1:2,1", "click 2,1 Left" }, seen);
-            }
+            });
         }
 
         [Fact]
         public void TypingInCellEditsItThroughTheEditor()
         {
-            using (Form form = new Form())
+            Host.Run((book, sheet) =>
             {
-                KDSWorkBook book = NewBook(form);
                 var seen = new List<string>();
                 book.KDSEditModeOnHandler += (s, e) => seen.Add("on " + book.EditingControl.Text);
                 book.KDSCellDataChangedHandler += (s, e) => seen.Add("changed " + e.Row + "," + e.Column);
@@ -103,17 +90,16 @@ namespace KDS20Lib.Tests
                 Assert.True(book.EditMode);
                 Press(book, Keys.Enter);
                 Assert.Equal(new[] { "on 1", "changed 1,1", "off" }, seen);
-                Assert.Equal(12.0, book.ActiveSheet.GetValue(1, 1));
-                Assert.Equal(2, book.ActiveSheet.ActiveCell.RowIndex);
-            }
+                Assert.Equal(12.0, sheet.GetValue(1, 1));
+                Assert.Equal(2, sheet.ActiveCell.RowIndex);
+            });
         }
 
         [Fact]
         public void RenamingSheetOnItsTabIsUndone()
         {
-            using (Form form = new Form())
+            Host.Run((book, sheet) =>
             {
-                KDSWorkBook book = NewBook(form);
                 var names = new List<string>();
                 book.KDSKDSActiveSheetPropertyChangedHandler += (s, e) => names.Add(e.PropertyName + " " + book.KDSCtrl.ActiveSheet.SheetName);
                 Rectangle tab = book.GetSheetTabRectangle(0);
@@ -125,17 +111,15 @@ namespace KDS20Lib.Tests
                 Assert.Equal(new[] { "SheetName Totals" }, names);
                 book.Undo();
                 Assert.Equal("Sheet1", book.ActiveSheet.Name);
-            }
+            });
         }
 
         [Fact]
         public void DragFillFromTwoCellsContinuesTheSeries()
         {
-            using (Form form = new Form())
+            Host.Run((book, sheet) =>
             {
-                KDSWorkBook book = NewBook(form);
                 book.AllowDragFill = true;
-                KDSWorkSheet sheet = book.ActiveSheet;
                 sheet.SetValue(0, 0, 5);
                 sheet.SetValue(1, 0, 7);
                 book.KDSDragFillBlockCompletedHandler += (s, e) => sheet.DragAndFill(e, false);
@@ -146,40 +130,38 @@ namespace KDS20Lib.Tests
                 Mouse(book, "OnMouseDown", corner);
                 Mouse(book, "OnMouseUp", At(book, 4, 0));
                 Assert.Equal(new[] { "9", "11", "13" }, new[] { sheet.GetText(2, 0), sheet.GetText(3, 0), sheet.GetText(4, 0) });
-            }
+            });
         }
 
         [Fact]
         public void FormulaBoxShowsActiveCellFormula()
         {
-            using (Form form = new Form())
+            Host.Run((book, sheet) =>
             {
-                KDSWorkBook book = NewBook(form);
                 var box = new KDFormulaTextBox();
                 book.AttachFormulaTo(box);
-                book.ActiveSheet.SetFormula(0, 2, "SUM(A1:B1)");
+                sheet.SetFormula(0, 2, "SUM(A1:B1)");
                 Click(book, At(book, 0, 2));
                 Assert.Equal("=SUM(A1:B1)", box.Text);
-                Click(book, At(book, 0, 3));
+                Click(book, At(book, 1, 1));
                 Type(book, "4");
                 Assert.Equal("", box.Text);
-            }
+            });
         }
 
         [Fact]
         public void ClickOnHyperlinkMovesToItsTarget()
         {
-            using (Form form = new Form())
+            Host.Run((book, sheet) =>
             {
-                KDSWorkBook book = NewBook(form);
                 book.Sheets.Add();
                 Click(book, At(book, 0, 0));
                 book.PerforHyperLinkUndoAction("Go", "Sheet2", "C4", true);
                 Point cell = At(book, 0, 0);
-                Click(book, new Point(cell.X - (int)book.ActiveSheet.GetRange(0, 0).ColumnWidth / 2 + 4, cell.Y + 5));
+                Click(book, new Point(cell.X - (int)sheet.GetRange(0, 0).ColumnWidth / 2 + 4, cell.Y + 5));
                 Assert.Equal("Sheet2", book.ActiveSheet.Name);
                 Assert.Equal(new[] { 3, 2 }, new[] { book.ActiveSheet.ActiveCell.RowIndex, book.ActiveSheet.ActiveCell.ColumnIndex });
-            }
+            });
         }
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using System.Windows.Forms;
 using Kingdee.BOS.WinForm.KDS20Lib;
 using Xunit;
 
@@ -11,10 +10,8 @@ namespace KDS20Lib.Tests
         [Fact]
         public void SheetsAreAddedFoundMovedRenamedAndRemoved()
         {
-            using (Form form = new Form())
+            Host.Run((book, sheet) =>
             {
-                KDSWorkBook book = new KDSWorkBook();
-                form.Controls.Add(book);
                 var events = new List<string>();
                 book.SheetInsertedHandler += (s, e) => events.Add("inserted " + e.SheetName + " " + e.SheetIndex);
                 book.SheetDeletingHandler += (s, e) => events.Add("deleting " + e.SheetName);
@@ -35,7 +32,7 @@ namespace KDS20Lib.Tests
                 book.DisplayWorkbookTabs = false;
                 book.ClearSheets();
                 Assert.Equal(0, book.Sheets.Count);
-            }
+            });
         }
     }
 }
