@@ -3735,6 +3735,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			if (e.PropertyName.ToUpperInvariant() == "SHEETNAME")
 			{
 				sheetView = (sender as SheetView);
+				this.mSheets?.RekeySheet(sheetView);
 				if (!this.ReNameSheetByKds(this.oldSheetName, sheetView.SheetName))
 				{
 					SheetRenameUndoAction action = new SheetRenameUndoAction(sheetView, this.oldSheetName);

@@ -141,6 +141,23 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             }
         }
 
+        /// <summary>
+        /// Keys the sheet's wrapper by the grid's current name, after a rename the map did not make
+        /// (the sheet tab, KDSWorkSheet.Name, undo).
+        /// </summary>
+        internal void RekeySheet(SheetView sheet)
+        {
+            foreach (KeyValuePair<string, KDSWorkSheet> pair in mSheets)
+            {
+                if (pair.Value.KDSSheet == sheet)
+                {
+                    mSheets.Remove(pair.Key);
+                    mSheets[sheet.SheetName.ToUpperInvariant()] = pair.Value;
+                    break;
+                }
+            }
+        }
+
         public void RenameSheetByIndex(int index, string newname)
         {
             foreach (KDSWorkSheet v in mSheets.Values)

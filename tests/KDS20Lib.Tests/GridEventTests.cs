@@ -109,6 +109,8 @@ namespace KDS20Lib.Tests
                 Type(book, "Totals");
                 Press(book, Keys.Enter);
                 Assert.Equal(new[] { "SheetName Totals" }, names);
+                Assert.NotNull(book.ActiveSheet);
+                Assert.Same(book.ActiveSheet, book.Sheets["Totals"]);
                 book.Undo();
                 Assert.Equal("Sheet1", book.ActiveSheet.Name);
             });
