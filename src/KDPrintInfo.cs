@@ -5,7 +5,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 {
     /// <summary>
     /// Wraps a sheet's print settings; every property reads and writes the wrapped PrintInfo, and
-    /// the KDPrint* enums match the grid's by member name.
+    /// the KDPrint* enums match the grid's by member name. What to print (type and cell range) is
+    /// not here: each print call sets it.
     /// </summary>
     public class KDPrintInfo
     {
@@ -20,39 +21,6 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         {
             get { return PrintInfo.JobName; }
             set { PrintInfo.JobName = value; }
-        }
-
-        public KDPrintType PrintType
-        {
-            get { return ToKD<KDPrintType>(PrintInfo.PrintType); }
-            set { PrintInfo.PrintType = ToGrid<FarPoint.Win.Spread.PrintType>(value); }
-        }
-
-        /// <summary>
-        /// The cells printed when PrintType is CellRange.
-        /// </summary>
-        public int RowStart
-        {
-            get { return PrintInfo.RowStart; }
-            set { PrintInfo.RowStart = value; }
-        }
-
-        public int RowEnd
-        {
-            get { return PrintInfo.RowEnd; }
-            set { PrintInfo.RowEnd = value; }
-        }
-
-        public int ColStart
-        {
-            get { return PrintInfo.ColStart; }
-            set { PrintInfo.ColStart = value; }
-        }
-
-        public int ColEnd
-        {
-            get { return PrintInfo.ColEnd; }
-            set { PrintInfo.ColEnd = value; }
         }
 
         public KDPrintHeader ShowColumnHeader

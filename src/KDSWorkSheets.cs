@@ -147,14 +147,14 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// </summary>
         internal void RekeySheet(SheetView sheet)
         {
-            foreach (KeyValuePair<string, KDSWorkSheet> pair in mSheets)
+            // A name already keyed is left alone: RenameSheet keyed it, or another sheet holds it
+            // and keeps its entry.
+            string key = sheet.SheetName.ToUpperInvariant();
+            KeyValuePair<string, KDSWorkSheet> pair = mSheets.FirstOrDefault(p => p.Value.KDSSheet == sheet);
+            if (pair.Value != null && !mSheets.ContainsKey(key))
             {
-                if (pair.Value.KDSSheet == sheet)
-                {
-                    mSheets.Remove(pair.Key);
-                    mSheets[sheet.SheetName.ToUpperInvariant()] = pair.Value;
-                    break;
-                }
+                mSheets.Remove(pair.Key);
+                mSheets.Add(key, pair.Value);
             }
         }
 

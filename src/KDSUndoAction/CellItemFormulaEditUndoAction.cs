@@ -1,4 +1,5 @@
 using FarPoint.Win.Spread;
+using FarPoint.Win.Spread.Model;
 using FarPoint.Win.Spread.UndoRedo;
 
 namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
@@ -64,7 +65,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
 
         private bool IsValidCell()
         {
-            return this.sheetView != null && 0 <= this.row && this.row < this.sheetView.RowCount && 0 <= this.column && this.column < this.sheetView.ColumnCount;
+            return this.sheetView != null && new CellRange(this.row, this.column, 1, 1).IsValidRange(this.sheetView);
         }
     }
 }

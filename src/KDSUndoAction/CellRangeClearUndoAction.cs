@@ -25,19 +25,15 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             }
             switch (this.clearType)
             {
+                case CellRangeClearType.All:
                 case CellRangeClearType.Data:
-                    this.activeSheet.ClearRange(this.row, this.column, this.rowCount, this.columnCount, true);
+                    // All clears formatting, notes and tags too.
+                    this.activeSheet.ClearRange(this.row, this.column, this.rowCount, this.columnCount, this.clearType == CellRangeClearType.Data);
                     break;
                 case CellRangeClearType.Formate:
                     this.activeSheet.ClearFormat(this.row, this.column, this.rowCount, this.columnCount);
                     break;
                 default:
-                    // All, ItemFormula, Comment and FormulaAndValue work cell by cell; All also
-                    // clears values and formatting first.
-                    if (this.clearType == CellRangeClearType.All)
-                    {
-                        this.activeSheet.ClearRange(this.row, this.column, this.rowCount, this.columnCount, false);
-                    }
                     for (int i = this.row; i < this.row + this.rowCount; i++)
                     {
                         for (int j = this.column; j < this.column + this.columnCount; j++)
@@ -62,11 +58,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                 case CellRangeClearType.ItemFormula:
                     this.activeSheet.SetItemFormula(i, j, "");
                     break;
-                case CellRangeClearType.Comment:
-                    this.activeSheet.SetNote(i, j, "");
-                    break;
                 default:
-                    this.activeSheet.SetItemFormula(i, j, "");
                     this.activeSheet.SetNote(i, j, "");
                     break;
             }
@@ -84,8 +76,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
     }
 
     /// <summary>
-    /// The contents, formatting and tags of a cell rectangle, taken in the grid's clipboard form
-    /// so that pasting them back puts the rectangle as it was.
+    /// The contents, formatting, notes, tags and merged cells of a cell rectangle, taken in the
+    /// grid's clipboard form so that pasting them back (All) puts the rectangle as it was.
     /// </summary>
     internal class CellRangeSnapshot
     {
@@ -95,12 +87,6 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
 
         private CellInfoRange cellInfo;
 
-        /// <summary>
-        /// Tags are restored after the paste, as CalculateCellRangeUndoAction does, so the item
-        /// formulas are the saved ones whatever the paste brings.
-        /// </summary>
-        private object[,] tags;
-
         public CellRangeSnapshot(SheetView sheetView, int row, int column, int rowCount, int columnCount)
         {
             this.sheetView = sheetView;
@@ -108,14 +94,6 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             RowClipInfoRange rowInfo;
             ColumnClipInfoRange columnInfo;
             this.cellInfo = CellInfoRange.FromCellRange(sheetView, this.range, out rowInfo, out columnInfo);
-            this.tags = new object[rowCount, columnCount];
-            for (int i = 0; i < rowCount; i++)
-            {
-                for (int j = 0; j < columnCount; j++)
-                {
-                    this.tags[i, j] = sheetView.GetTag(row + i, column + j);
-                }
-            }
         }
 
         public void Restore()
@@ -123,13 +101,6 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             IDataObject data = new DataObject();
             data.SetData(this.cellInfo);
             this.sheetView.ClipboardPaste(ClipboardPasteOptions.All, data, this.range);
-            for (int i = 0; i < this.range.RowCount; i++)
-            {
-                for (int j = 0; j < this.range.ColumnCount; j++)
-                {
-                    this.sheetView.SetTag(this.range.Row + i, this.range.Column + j, this.tags[i, j]);
-                }
-            }
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using FarPoint.Win.Spread;
+using FarPoint.Win.Spread.Model;
 
 namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
 {
@@ -14,9 +15,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         private bool merge;
 
         /// <summary>
-        /// The spans the range held, each as { row, column, rowSpan, columnSpan }.
+        /// The merged cells anchored in the range, whole: the snapshot keeps only those inside it.
         /// </summary>
-        private List<int[]> spans;
+        private List<CellRange> spans;
 
         public CellRangeMergeUndoAction(KDSWorkBook book, bool value)
             : base(book, book.ActiveSheet)
@@ -49,7 +50,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         {
             base.SaveUndoState();
             SheetView sheetView = this.activeSheet.KDSSheet;
-            this.spans = new List<int[]>();
+            this.spans = new List<CellRange>();
             for (int i = this.row; i < this.row + this.rowCount; i++)
             {
                 for (int j = this.column; j < this.column + this.columnCount; j++)
@@ -57,37 +58,23 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                     Cell cell = sheetView.Cells[i, j];
                     if (cell.RowSpan > 1 || cell.ColumnSpan > 1)
                     {
-                        this.spans.Add(new[] { i, j, cell.RowSpan, cell.ColumnSpan });
+                        this.spans.Add(new CellRange(i, j, cell.RowSpan, cell.ColumnSpan));
                     }
                 }
             }
             return true;
         }
 
-        /// <summary>
-        /// Clears every span in the range, pastes the saved cells back and then the saved spans.
-        /// </summary>
         public override bool Undo(object sender)
         {
-            if (this.snapshot == null)
+            if (!base.Undo(sender))
             {
                 return false;
             }
-            SheetView sheetView = this.activeSheet.KDSSheet;
-            for (int i = this.row; i < this.row + this.rowCount; i++)
+            foreach (CellRange span in this.spans)
             {
-                for (int j = this.column; j < this.column + this.columnCount; j++)
-                {
-                    sheetView.Cells[i, j].RowSpan = 1;
-                    sheetView.Cells[i, j].ColumnSpan = 1;
-                }
+                this.activeSheet.KDSSheet.AddSpanCell(span.Row, span.Column, span.RowCount, span.ColumnCount);
             }
-            this.snapshot.Restore();
-            foreach (int[] span in this.spans)
-            {
-                sheetView.AddSpanCell(span[0], span[1], span[2], span[3]);
-            }
-            this.Select();
             return true;
         }
 

@@ -1,4 +1,3 @@
-using System;
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.Model;
 using FarPoint.Win.Spread.UndoRedo;
@@ -24,9 +23,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         private string formula;
 
         /// <summary>
-        /// Each cell's formula and value before the edit.
+        /// The block before the edit.
         /// </summary>
-        private Tuple<string, object>[,] oldCells;
+        private CellRangeSnapshot snapshot;
 
         public FormulaEditorUndoAction(SheetView sheetView, int row, int column, int n1, int n2, string formula)
         {
@@ -65,43 +64,17 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             {
                 return false;
             }
-            this.oldCells = new Tuple<string, object>[this.rowCount, this.columnCount];
-            for (int i = 0; i < this.rowCount; i++)
-            {
-                for (int j = 0; j < this.columnCount; j++)
-                {
-                    Cell cell = this.sheetView.Cells[this.row + i, this.column + j];
-                    this.oldCells[i, j] = Tuple.Create(cell.Formula, cell.Value);
-                }
-            }
+            this.snapshot = new CellRangeSnapshot(this.sheetView, this.row, this.column, this.rowCount, this.columnCount);
             return true;
         }
 
-        /// <summary>
-        /// A cell that had a formula gets it back; any other gets its old value with no formula.
-        /// </summary>
         public override bool Undo(object sender)
         {
-            if (this.oldCells == null)
+            if (this.snapshot == null)
             {
                 return false;
             }
-            for (int i = 0; i < this.rowCount; i++)
-            {
-                for (int j = 0; j < this.columnCount; j++)
-                {
-                    Cell cell = this.sheetView.Cells[this.row + i, this.column + j];
-                    if (string.IsNullOrEmpty(this.oldCells[i, j].Item1))
-                    {
-                        cell.ResetFormula();
-                        cell.Value = this.oldCells[i, j].Item2;
-                    }
-                    else
-                    {
-                        cell.Formula = this.oldCells[i, j].Item1;
-                    }
-                }
-            }
+            this.snapshot.Restore();
             this.Select();
             return true;
         }

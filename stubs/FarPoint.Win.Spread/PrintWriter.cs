@@ -9,10 +9,10 @@ namespace FarPoint.Win.Spread
     internal static class PrintWriter
     {
         /// <summary>
-        /// Writes the sheet name and page settings, then each printed row as its visible cells' text
-        /// separated by tabs: into PdfStream with PrintToPdf, else to the file named by KDS_PRINT_FILE,
-        /// else to standard output. The whole sheet's used area, or RowStart..RowEnd x ColStart..ColEnd
-        /// for PrintType.CellRange.
+        /// Writes the sheet name and page settings (the layout ones are only stated), then each printed row
+        /// as its visible cells' text separated by tabs: into PdfStream with PrintToPdf, else to the file
+        /// named by KDS_PRINT_FILE, else to standard output. The whole sheet's used area, or
+        /// RowStart..RowEnd x ColStart..ColEnd for PrintType.CellRange.
         /// </summary>
         internal static void Print(SheetView sheet)
         {
@@ -26,7 +26,8 @@ namespace FarPoint.Win.Spread
             PrintMargin m = info.Margin;
             text.AppendLine("Job: " + info.JobName + "; Paper: " + info.PaperSize?.PaperName + "; Orientation: " + info.Orientation
                 + "; Margins: " + string.Join(",", m.Left, m.Top, m.Right, m.Bottom, m.Header, m.Footer) + "; Centering: " + info.Centering
-                + "; Page order: " + info.PageOrder + "; Type: " + info.PrintType);
+                + "; Page order: " + info.PageOrder + "; Type: " + info.PrintType + "; Headers: column " + info.ShowColumnHeader
+                + ", row " + info.ShowRowHeader + "; Title: " + info.ShowTitle + "; Notes: " + info.PrintNotes);
             for (int r = range ? info.RowStart : 0; r <= rowEnd; r++)
             {
                 if (sheet.GetRowVisible(r))
