@@ -109,7 +109,7 @@ namespace KDS20Lib.Tests
                 Type(book, "Totals");
                 Press(book, Keys.Enter);
                 Assert.Equal(new[] { "SheetName Totals" }, names);
-                Assert.NotNull(book.ActiveSheet);
+                Assert.Equal("Totals", book.ActiveSheet.Name);
                 Assert.Same(book.ActiveSheet, book.Sheets["Totals"]);
                 book.Undo();
                 Assert.Equal("Sheet1", book.ActiveSheet.Name);

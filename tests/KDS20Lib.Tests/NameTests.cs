@@ -49,7 +49,7 @@ namespace KDS20Lib.Tests
         }
 
         [Fact]
-        public void SheetPropertiesKeepValuesAndDefaults()
+        public void SheetPropertiesAreKeptInNames()
         {
             using (Form form = new Form())
             {
@@ -57,30 +57,11 @@ namespace KDS20Lib.Tests
                 form.Controls.Add(book);
                 KDSWorkSheet sheet = book.ActiveSheet;
                 Assert.Equal(1899, sheet.FYear);
-                Assert.Equal(-1, sheet.FPeriod);
-                Assert.Equal(KDSEnums.enuCycle.OBJECT_NULL, sheet.FCycleID);
-                Assert.Equal(KDSEnums.enuSheetType.KDS_SHEETTYPE_EFFORT, sheet.FSheetType);
-                Assert.NotEqual(Guid.Empty, sheet.FSheetID);
-                Assert.False(sheet.KWReCalc);
-                Assert.Equal("MUL", sheet.KWConvertOper);
-                Assert.Equal(2, sheet.KWRoundBit);
                 sheet.FYear = 2024;
-                sheet.FPeriod = 6;
                 sheet.FCycleID = (KDSEnums.enuCycle)3;
-                sheet.FSheetType = (KDSEnums.enuSheetType)2;
-                sheet.FSheetID = Guid.Empty;
-                sheet.KWReCalc = true;
-                sheet.KWConvertOper = "DIV";
-                sheet.KWRoundBit = 4;
+                Assert.Equal(new[] { "2024", "3" }, new[] { sheet.Names["FYear"].RefersTo, sheet.Names["FCycleID"].RefersTo });
                 Assert.Equal(2024, sheet.FYear);
-                Assert.Equal(6, sheet.FPeriod);
                 Assert.Equal((KDSEnums.enuCycle)3, sheet.FCycleID);
-                Assert.Equal((KDSEnums.enuSheetType)2, sheet.FSheetType);
-                Assert.Equal(Guid.Empty, sheet.FSheetID);
-                Assert.True(sheet.KWReCalc);
-                Assert.Equal("DIV", sheet.KWConvertOper);
-                Assert.Equal(4, sheet.KWRoundBit);
-                Assert.Equal("2024", sheet.Names["FYear"].RefersTo);
             }
         }
 

@@ -30,6 +30,8 @@ namespace KDS20Lib.Tests
                 first.SetValue(0, 0, 1234.5);
                 first.GetRange("A1").Format = new KDNumberFormat { DecimalPlaces = 2, ShowSeparator = true, Separator = "," };
                 first.SetNote(0, 0, "checked");
+                first.SetValue(0, 1, 1234.5);
+                first.GetRange("B1").Format = new KDAccountFormat { ShowCurrencySymbol = true, CurrencySymbol = "$", DecimalPlaces = 3 };
                 first.SetActiveCell(1, 1);
                 first.AddSelection(1, 1, 2, 3);
                 book.Selection.Merge(KDSEnums.enuHAlign.Center, KDSEnums.enuVAlign.Center);
@@ -42,6 +44,7 @@ namespace KDS20Lib.Tests
                 Assert.Equal(2, copy.Sheets.Count);
                 Assert.Equal(second.Name, copy.Sheets[1].Name);
                 Assert.Equal("1,234.50", copy.Sheets[0].GetText(0, 0));
+                Assert.Equal("$1,234.500", copy.Sheets[0].GetText(0, 1));
                 Assert.Equal("checked", copy.Sheets[0].GetNote(0, 0));
                 Assert.Equal(3, copy.Sheets[0].GetRange("B2").ColumnSpan);
                 Assert.Equal(second.GetFormula(0, 1), copy.Sheets[1].GetFormula(0, 1));

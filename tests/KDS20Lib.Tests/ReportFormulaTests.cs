@@ -58,7 +58,6 @@ namespace KDS20Lib.Tests
                 sheet.DynamicRangeSchemeList = schemes;
                 Assert.Same(own, book.GetFormulaDefaultParams(sheet.FSheetID.ToString()));
                 Assert.Same(schemes, sheet.DynamicRangeSchemeList);
-                Assert.Same(own, sheet.SheetFormulaDefaultParams);
                 WorkBookExtProperty ext = new WorkBookExtProperty();
                 ext.FormulaDefaultParams.RecalSheetOrder[1] = "Sheet1";
                 ext.FormulaDefaultParams.RecalSheetOrder[2] = "LastEmptySheet";

@@ -12,6 +12,7 @@ namespace KDS20Lib.Tests
         {
             Host.Run((book, sheet) =>
             {
+                Assert.Equal(new object[] { 1, "Sheet1", 50, 50 }, new object[] { book.Sheets.Count, sheet.Name, sheet.RowCount, sheet.ColumnCount });
                 var events = new List<string>();
                 book.SheetInsertedHandler += (s, e) => events.Add("inserted " + e.SheetName + " " + e.SheetIndex);
                 book.SheetDeletingHandler += (s, e) => events.Add("deleting " + e.SheetName);
@@ -32,6 +33,20 @@ namespace KDS20Lib.Tests
                 book.DisplayWorkbookTabs = false;
                 book.ClearSheets();
                 Assert.Equal(0, book.Sheets.Count);
+            });
+        }
+
+        [Fact]
+        public void GridRenameToATakenNameKeepsBothSheets()
+        {
+            Host.Run((book, sheet) =>
+            {
+                book.Sheets.Add();
+                book.Sheets[1].Name = "SHEET1";
+                Assert.Equal(2, book.Sheets.Count);
+                Assert.Same(sheet, book.Sheets["Sheet1"]);
+                book.Sheets[1].Name = "Totals";
+                Assert.Equal("Totals", book.Sheets["totals"].Name);
             });
         }
     }
