@@ -1,3 +1,4 @@
+using System;
 using FarPoint.Win.Spread;
 
 namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
@@ -11,6 +12,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
     /// </summary>
     public class CellRangeDeleteUndoAction : CellRangeInsertUndoAction
     {
+        /// <summary>
+        /// Size, visibility, lock and tag of each removed row or column, which the snapshot of
+        /// its cells does not hold.
+        /// </summary>
+        private Tuple<float, bool, bool, object>[] lines;
+
         public CellRangeDeleteUndoAction(SheetView sheetView, int activeRow, int actinveCol, int sRow, int sColumn, int dRow, int dColumn, int rowCount, int columnCount, CellRangeMoveType moveType, bool dataOnly)
             : base(sheetView, activeRow, actinveCol, sRow, sColumn, dRow, dColumn, rowCount, columnCount, moveType)
         {
@@ -39,7 +46,22 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         /// </summary>
         private protected override CellRangeSnapshot SaveLines()
         {
-            if (this.moveType == CellRangeMoveType.Rows)
+            bool rows = this.moveType == CellRangeMoveType.Rows;
+            this.lines = new Tuple<float, bool, bool, object>[rows ? this.rowCount : this.columnCount];
+            for (int i = 0; i < this.lines.Length; i++)
+            {
+                if (rows)
+                {
+                    Row row = this.sheetView.Rows[this.dRow + i];
+                    this.lines[i] = Tuple.Create(row.Height, this.sheetView.GetRowVisible(this.dRow + i), row.Locked, row.Tag);
+                }
+                else
+                {
+                    Column column = this.sheetView.Columns[this.dColumn + i];
+                    this.lines[i] = Tuple.Create(column.Width, this.sheetView.GetColumnVisible(this.dColumn + i), column.Locked, column.Tag);
+                }
+            }
+            if (rows)
             {
                 return new CellRangeSnapshot(this.sheetView, this.dRow, 0, this.rowCount, this.sheetView.ColumnCount);
             }
@@ -47,17 +69,39 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         }
 
         /// <summary>
-        /// Inserts empty rows or columns back, which the snapshot then fills.
+        /// Inserts the rows or columns back as they were (a lock only where there was one), for
+        /// the snapshot to fill.
         /// </summary>
         protected override void RestoreLines()
         {
-            if (this.moveType == CellRangeMoveType.Rows)
+            bool rows = this.moveType == CellRangeMoveType.Rows;
+            if (rows)
             {
                 this.sheetView.AddRows(this.dRow, this.rowCount);
             }
             else
             {
                 this.sheetView.AddColumns(this.dColumn, this.columnCount);
+            }
+            for (int i = 0; i < this.lines.Length; i++)
+            {
+                Tuple<float, bool, bool, object> line = this.lines[i];
+                if (rows)
+                {
+                    Row row = this.sheetView.Rows[this.dRow + i];
+                    row.Height = line.Item1;
+                    row.Visible = line.Item2;
+                    row.Locked |= line.Item3;
+                    row.Tag = line.Item4;
+                }
+                else
+                {
+                    Column column = this.sheetView.Columns[this.dColumn + i];
+                    column.Width = line.Item1;
+                    column.Visible = line.Item2;
+                    column.Locked |= line.Item3;
+                    column.Tag = line.Item4;
+                }
             }
         }
     }

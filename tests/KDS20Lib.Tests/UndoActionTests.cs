@@ -155,16 +155,22 @@ namespace KDS20Lib.Tests
                 {
                     sheet.SetValue(i, 0, i);
                 }
+                sheet.GetRange(1, 0).RowHeight = 40;
+                sheet.SetRowVisible(2, 2, false);
                 book.PerformRowsDeleteUndoAction();
                 AssertUndoRedo(book, () =>
                 {
                     Assert.Equal(rowCount - 2, sheet.RowCount);
                     Assert.Equal(3, Convert.ToInt32(sheet.GetValue(1, 0)));
+                    Assert.NotEqual(40, sheet.GetRange(1, 0).RowHeight);
+                    Assert.True(sheet.KDSSheet.GetRowVisible(2));
                 }, () =>
                 {
                     Assert.Equal(rowCount, sheet.RowCount);
                     Assert.Equal(1, Convert.ToInt32(sheet.GetValue(1, 0)));
                     Assert.Equal(2, Convert.ToInt32(sheet.GetValue(2, 0)));
+                    Assert.Equal(40, sheet.GetRange(1, 0).RowHeight);
+                    Assert.False(sheet.KDSSheet.GetRowVisible(2));
                 });
             });
         }
