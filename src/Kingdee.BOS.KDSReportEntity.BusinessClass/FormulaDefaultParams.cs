@@ -2,6 +2,10 @@ using System.Collections.Generic;
 
 namespace Kingdee.BOS.KDSReportEntity.BusinessClass
 {
+    /// <summary>
+    /// Kept in the sheet's and the grid's Tag, so saved with the workbook.
+    /// </summary>
+    [System.Serializable]
     public class FormulaDefaultParams
     {
         /// <summary>

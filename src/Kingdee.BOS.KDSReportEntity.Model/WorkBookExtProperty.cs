@@ -3,8 +3,9 @@ using Kingdee.BOS.KDSReportEntity.BusinessClass;
 namespace Kingdee.BOS.KDSReportEntity.Model
 {
     /// <summary>
-    /// Workbook-wide settings kept in the grid's Tag.
+    /// Workbook-wide settings kept in the grid's Tag, so saved with the workbook.
     /// </summary>
+    [System.Serializable]
     public class WorkBookExtProperty
     {
         public FormulaDefaultParams FormulaDefaultParams { get; set; } = new FormulaDefaultParams();

@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using Kingdee.BOS;
 using Kingdee.BOS.KDSReportCommon.Enums;
 using Kingdee.BOS.KDSReportEntity;
+using Kingdee.BOS.KDSReportEntity.BusinessClass;
+using Kingdee.BOS.KDSReportEntity.Model;
 using Kingdee.BOS.WinForm.KDS20Lib;
 using Xunit;
 
@@ -19,7 +21,7 @@ namespace KDS20Lib.Tests
         }
 
         [Fact]
-        public void BlobKeepsSheetsFormulasFormatsMergesAndNotes()
+        public void BlobKeepsSheetsFormulasFormatsMergesNotesAndReportSettings()
         {
             using (Form form = new Form())
             {
@@ -35,6 +37,11 @@ namespace KDS20Lib.Tests
                 first.SetActiveCell(1, 1);
                 first.AddSelection(1, 1, 2, 3);
                 book.Selection.Merge(KDSEnums.enuHAlign.Center, KDSEnums.enuVAlign.Center);
+                first.SheetFormulaDefaultParams = new FormulaDefaultParams();
+                WorkBookExtProperty ext = new WorkBookExtProperty();
+                ext.FormulaDefaultParams.RecalSheetOrder[1] = second.Name;
+                ext.FormulaDefaultParams.RecalSheetOrder[2] = first.Name;
+                book.KDSCtrlExtProperty = ext;
                 second.SetValue(0, 0, 2);
                 second.SetFormula(0, 1, "A1*10+" + first.Name + "!A1");
 
@@ -48,6 +55,8 @@ namespace KDS20Lib.Tests
                 Assert.Equal("checked", copy.Sheets[0].GetNote(0, 0));
                 Assert.Equal(3, copy.Sheets[0].GetRange("B2").ColumnSpan);
                 Assert.Equal(second.GetFormula(0, 1), copy.Sheets[1].GetFormula(0, 1));
+                Assert.NotNull(copy.Sheets[0].SheetFormulaDefaultParams);
+                Assert.Equal(second.Name, copy.KDSCtrlExtProperty.FormulaDefaultParams.RecalSheetOrder[1]);
                 Assert.Equal(1254.5, Convert.ToDouble(copy.Sheets[1].GetValue(0, 1)));
             }
         }
