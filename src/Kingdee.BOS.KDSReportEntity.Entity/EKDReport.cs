@@ -9,6 +9,6 @@ namespace Kingdee.BOS.KDSReportEntity.Entity
     {
         public byte[] Blob { get; set; }
 
-        public List<EKDSheet> Sheets { get; set; } = new List<EKDSheet>();
+        public List<EKDSheet> Sheets { get; } = new List<EKDSheet>();
     }
 }

@@ -54,7 +54,7 @@ namespace KDS20Lib.Tests
                 Assert.Equal("$1,234.500", copy.Sheets[0].GetText(0, 1));
                 Assert.Equal("checked", copy.Sheets[0].GetNote(0, 0));
                 Assert.Equal(3, copy.Sheets[0].GetRange("B2").ColumnSpan);
-                Assert.Equal(second.GetFormula(0, 1), copy.Sheets[1].GetFormula(0, 1));
+                Assert.Equal("A1*10+" + first.Name + "!A1", copy.Sheets[1].GetFormula(0, 1));
                 Assert.NotNull(copy.Sheets[0].SheetFormulaDefaultParams);
                 Assert.Equal(second.Name, copy.KDSCtrlExtProperty.FormulaDefaultParams.RecalSheetOrder[1]);
                 Assert.Equal(1254.5, Convert.ToDouble(copy.Sheets[1].GetValue(0, 1)));
