@@ -161,32 +161,32 @@ namespace FarPoint.CalcEngine
             }
         }
 
+        /// <summary>
+        /// Whether a cell holds a number; a date counts, as its serial number.
+        /// </summary>
         internal static bool IsNumber(object value)
         {
             TypeCode code = value is IConvertible convertible ? convertible.GetTypeCode() : TypeCode.Empty;
-            return code >= TypeCode.SByte && code <= TypeCode.Decimal;
+            return code >= TypeCode.SByte && code <= TypeCode.Decimal || code == TypeCode.DateTime;
         }
 
         /// <summary>
-        /// A value as a double (empty: 0, TRUE: 1, a date: its serial number, numeric text: its number), or a CalcError.
+        /// A value as a double (empty: 0, TRUE: 1, a date: its serial number, numeric text in the user's culture: its
+        /// number), or a CalcError.
         /// </summary>
         internal static object ToNumber(object value)
         {
-            if (value == null)
-            {
-                return 0.0;
-            }
-            if (IsNumber(value))
-            {
-                return Convert.ToDouble(value);
-            }
             switch (value)
             {
-                case bool flag:
-                    return flag ? 1.0 : 0.0;
+                case null:
+                    return 0.0;
                 case DateTime date:
                     return date.ToOADate();
-                case string text when double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double number):
+                case object n when IsNumber(n):
+                    return Convert.ToDouble(n);
+                case bool flag:
+                    return flag ? 1.0 : 0.0;
+                case string text when double.TryParse(text, NumberStyles.Float, CultureInfo.CurrentCulture, out double number):
                     return number;
                 case CalcError error:
                     return error;
@@ -201,7 +201,7 @@ namespace FarPoint.CalcEngine
             {
                 return flag ? "TRUE" : "FALSE";
             }
-            return Convert.ToString(value, CultureInfo.InvariantCulture);
+            return Convert.ToString(value, CultureInfo.CurrentCulture);
         }
     }
 }

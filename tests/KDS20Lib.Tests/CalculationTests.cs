@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Threading;
 using System.Windows.Forms;
 using FarPoint.CalcEngine;
 using Kingdee.BOS.KDSReportCommon.Enums;
@@ -95,24 +97,52 @@ namespace KDS20Lib.Tests
             }
         }
 
+        /// <summary>
+        /// The library hands the numbers over as text in the user's culture, here one with a decimal comma.
+        /// </summary>
         [Fact]
         public void GetRangeCalcResultGivesSumAverageMaxAndMinOfTheSelection()
         {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using (Form form = new Form())
+                {
+                    KDSWorkBook book = NewBook(form, KDSEnums.CalculationMode.Manual);
+                    KDSWorkSheet sheet = book.ActiveSheet;
+                    sheet.SetValue(0, 0, 1.5);
+                    sheet.SetValue(1, 0, 2.0);
+                    sheet.SetValue(2, 0, 5.5);
+                    sheet.SetValue(3, 0, "total");
+                    sheet.AddSelection(0, 0, 4, 1);
+                    var result = book.Selection.GetRangeCalcResult();
+                    Assert.Equal(9.0, result["Sum"]);
+                    Assert.Equal(3.0, result["Average"]);
+                    Assert.Equal(5.5, result["Max"]);
+                    Assert.Equal(1.5, result["Min"]);
+                    Assert.Equal(4, result["Count"]);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void DatesInARangeCountAsTheirSerialNumbers()
+        {
             using (Form form = new Form())
             {
-                KDSWorkBook book = NewBook(form, KDSEnums.CalculationMode.Manual);
-                KDSWorkSheet sheet = book.ActiveSheet;
-                sheet.SetValue(0, 0, 1.0);
-                sheet.SetValue(1, 0, 2.0);
-                sheet.SetValue(2, 0, 6.0);
-                sheet.SetValue(3, 0, "total");
-                sheet.AddSelection(0, 0, 4, 1);
-                var result = book.Selection.GetRangeCalcResult();
-                Assert.Equal(9.0, result["Sum"]);
-                Assert.Equal(3.0, result["Average"]);
-                Assert.Equal(6.0, result["Max"]);
-                Assert.Equal(1.0, result["Min"]);
-                Assert.Equal(4, result["Count"]);
+                KDSWorkSheet sheet = NewBook(form, KDSEnums.CalculationMode.Manual).ActiveSheet;
+                sheet.SetValue(0, 0, new DateTime(2024, 3, 5));
+                sheet.SetValue(1, 0, new DateTime(2024, 3, 9));
+                sheet.SetFormula(2, 0, "=MAX(A1:A2)-MIN(A1:A2)");
+                sheet.SetFormula(3, 0, "=COUNT(A1:A2)");
+                sheet.Recalculate();
+                Assert.Equal(4.0, sheet.GetValue(2, 0));
+                Assert.Equal(2.0, sheet.GetValue(3, 0));
             }
         }
 
