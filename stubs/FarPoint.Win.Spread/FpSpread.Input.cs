@@ -79,13 +79,17 @@ namespace FarPoint.Win.Spread
 
         public void StartCellEditing(EventArgs e, bool flag)
         {
-            BeginEdit(null, e ?? EventArgs.Empty);
+            BeginEdit(null, e ?? EventArgs.Empty, flag);
         }
 
+        /// <summary>
+        /// Ends the edit, keeping what was typed; false when no cell was being edited.
+        /// </summary>
         public bool StopCellEditing()
         {
+            bool editing = editMode;
             EndEdit(true);
-            return true;
+            return editing;
         }
 
         /// <summary>
@@ -149,9 +153,10 @@ namespace FarPoint.Win.Spread
 
         /// <summary>
         /// Opens an editor on the active cell: the cell type's editor control, or a text box with the cell's formula
-        /// (or text), or the typed text. Returns the editor; null when the cell is locked or a handler cancels.
+        /// (or text, or "=" when a formula is asked for), or the typed text. Returns the editor; null when the cell is
+        /// locked or a handler cancels.
         /// </summary>
-        private Control BeginEdit(string typed, EventArgs e)
+        private Control BeginEdit(string typed, EventArgs e, bool formula = false)
         {
             SheetView sheet = ActiveSheet;
             if (editMode || sheet == null)
@@ -160,11 +165,11 @@ namespace FarPoint.Win.Spread
             }
             int row = sheet.ActiveRow.Index, column = sheet.ActiveColumn.Index;
             Cell cell = sheet.Cells[row, column];
-            var starting = new EditModeStartingEventArgs();
             if (sheet.Protect && cell.Locked)
             {
                 return null;
             }
+            var starting = new EditModeStartingEventArgs { EditFormula = formula || cell.Formula != "" };
             OnEditModeStarting(starting);
             if (starting.Cancel)
             {
@@ -176,7 +181,7 @@ namespace FarPoint.Win.Spread
             if (control == null)
             {
                 Font font = cell.Font ?? Font;
-                editText = cell.Formula != "" ? "=" + cell.Formula : cell.Text;
+                editText = starting.EditFormula ? "=" + cell.Formula : cell.Text;
                 var box = new TextBox { BorderStyle = BorderStyle.None, AcceptsTab = true, Font = new Font(font.FontFamily, font.Size * sheet.ZoomFactor, font.Style) };
                 box.Text = typed != null && EditModeReplace ? typed : editText + typed;
                 box.SelectionStart = box.Text.Length;

@@ -96,6 +96,22 @@ namespace KDS20Lib.Tests
         }
 
         [Fact]
+        public void StartCellEditingForAFormulaOpensTheEditorOnIt()
+        {
+            Host.Run((book, sheet) =>
+            {
+                bool editFormula = false;
+                book.KDSEditModeStartingHandler += (s, e) => editFormula = e.EditFormula;
+                sheet.SetActiveCell(0, 1);
+                book.StartCellEditing(true);
+                Assert.True(editFormula);
+                Type(book, "A1*2");
+                Assert.True(book.StopCellEditing());
+                Assert.Equal("A1*2", sheet.GetFormula(0, 1));
+            });
+        }
+
+        [Fact]
         public void RenamingSheetOnItsTabIsUndone()
         {
             Host.Run((book, sheet) =>
