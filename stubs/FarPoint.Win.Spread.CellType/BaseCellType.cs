@@ -63,21 +63,26 @@ namespace FarPoint.Win.Spread.CellType
         }
 
         /// <summary>
-        /// Draws Format(value) in the rectangle in the appearance's font and colour; General alignment puts numbers
-        /// right and other values left, and text at the bottom.
+        /// Draws Format(value) in the rectangle in the appearance's font and colour (a negative number in red when the
+        /// cell type says so), on one line unless it wraps words; General alignment puts numbers right and other
+        /// values left, and text at the bottom.
         /// </summary>
         public virtual void PaintCell(Graphics g, Rectangle r, Appearance appearance, object value, bool isSelected, bool isLocked, float zoomFactor)
         {
             double number;
+            bool isNumber = TryNumber(value, out number);
+            EditBaseCellType edit = this as EditBaseCellType;
             CellHorizontalAlignment align = appearance == null ? CellHorizontalAlignment.General : appearance.HorizontalAlignment;
             if (align == CellHorizontalAlignment.General)
             {
-                align = TryNumber(value, out number) ? CellHorizontalAlignment.Right : CellHorizontalAlignment.Left;
+                align = isNumber ? CellHorizontalAlignment.Right : CellHorizontalAlignment.Left;
             }
             CellVerticalAlignment vertical = appearance == null ? CellVerticalAlignment.General : appearance.VerticalAlignment;
+            Color color = edit != null && edit.NegativeRed && number < 0 ? Color.Red
+                : appearance == null || appearance.ForeColor.IsEmpty ? Color.Black : appearance.ForeColor;
             using (Font font = ZoomedFont(appearance?.Font, zoomFactor))
-            using (StringFormat format = new StringFormat())
-            using (Brush brush = new SolidBrush(appearance == null || appearance.ForeColor.IsEmpty ? Color.Black : appearance.ForeColor))
+            using (StringFormat format = new StringFormat(edit != null && edit.WordWrap ? StringFormatFlags.LineLimit : StringFormatFlags.NoWrap))
+            using (Brush brush = new SolidBrush(color))
             {
                 format.Alignment = align == CellHorizontalAlignment.Right ? StringAlignment.Far
                     : align == CellHorizontalAlignment.Center ? StringAlignment.Center : StringAlignment.Near;

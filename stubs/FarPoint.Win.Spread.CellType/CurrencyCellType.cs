@@ -37,7 +37,6 @@ namespace FarPoint.Win.Spread.CellType
         public decimal MaximumValue { get; set; }
         public decimal MinimumValue { get; set; }
         public CurrencyNegativeFormat NegativeFormat { get; set; }
-        public bool NegativeRed { get; set; }
         public char OverflowCharacter { get; set; }
         public CurrencyPositiveFormat PositiveFormat { get; set; }
         public string Separator { get; set; }

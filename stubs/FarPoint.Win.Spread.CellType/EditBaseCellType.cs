@@ -16,6 +16,10 @@ namespace FarPoint.Win.Spread.CellType
         /// The text shown for an empty value.
         /// </summary>
         public string NullDisplay { get; set; }
+        /// <summary>
+        /// Whether negative numbers are painted in red.
+        /// </summary>
+        public bool NegativeRed { get; set; }
         public bool ReadOnly { get; set; }
         public TextOrientation TextOrientation { get; set; }
         public double TextRotationAngle { get; set; }

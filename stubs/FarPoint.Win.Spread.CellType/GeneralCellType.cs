@@ -33,7 +33,6 @@ namespace FarPoint.Win.Spread.CellType
         /// Whether the text last parsed was a formula (began with "=").
         /// </summary>
         public bool IsFormulaValue { get; private set; }
-        public bool NegativeRed { get; set; }
         /// <summary>
         /// Number symbols; null uses the current culture's.
         /// </summary>

@@ -27,7 +27,6 @@ namespace FarPoint.Win.Spread.CellType
         public double MaximumValue { get; set; }
         public double MinimumValue { get; set; }
         public NegativeFormat NegativeFormat { get; set; }
-        public bool NegativeRed { get; set; }
         public char OverflowCharacter { get; set; }
         public string Separator { get; set; }
         public bool ShowSeparator { get; set; }

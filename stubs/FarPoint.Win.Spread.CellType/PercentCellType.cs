@@ -35,7 +35,6 @@ namespace FarPoint.Win.Spread.CellType
         public double MaximumValue { get; set; }
         public double MinimumValue { get; set; }
         public PercentNegativeFormat NegativeFormat { get; set; }
-        public bool NegativeRed { get; set; }
         public string Separator { get; set; }
         public bool ShowSeparator { get; set; }
         public bool SpinWrap { get; set; }

@@ -46,14 +46,14 @@ namespace FarPoint.Win.Spread.Drawing
             {
                 g.DrawLine(Pens.LightGray, r.Left, r.Bottom - 1, r.Right - 1, r.Bottom - 1);
             }
-            Rectangle text = new Rectangle(r.X + 2, r.Y + 1, r.Width - 4, r.Height - 2);
+            Rectangle text = Rectangle.Inflate(r, -2, -1);
             ICellType type = cell.CellType ?? General;
             if (type is HyperLinkCellType link)
             {
                 Font font = cell.Font ?? Control.DefaultFont;
                 using (Font zoomed = new Font(font.FontFamily, font.Size * sheet.ZoomFactor, font.Style))
                 {
-                    FpHyperlink.DrawLink(g, text, string.IsNullOrEmpty(link.Text) ? link.Link : link.Text, zoomed,
+                    FpHyperlink.DrawLink(g, r, string.IsNullOrEmpty(link.Text) ? link.Link : link.Text, zoomed,
                         link.LinkColor.IsEmpty ? Color.Blue : link.LinkColor, cell.HorizontalAlignment, cell.VerticalAlignment);
                 }
             }
@@ -77,7 +77,7 @@ namespace FarPoint.Win.Spread.Drawing
         }
 
         /// <summary>
-        /// The drawn sides of a ComplexBorder, each on the cell's edge.
+        /// The drawn sides of a ComplexBorder, each on the cell's edge; a Double side as two lines.
         /// </summary>
         internal static void PaintBorder(Graphics g, Rectangle r, IBorder border)
         {
@@ -92,11 +92,14 @@ namespace FarPoint.Win.Spread.Drawing
 
         private static void Line(Graphics g, ComplexBorderSide side, int x1, int y1, int x2, int y2)
         {
+            // A Double side: thin lines a pixel to each side of the edge.
+            int gap = side.Style == ComplexBorderSideStyle.Double ? 1 : 0, dx = x1 == x2 ? gap : 0, dy = y1 == y2 ? gap : 0;
             if (side.Draw)
             {
-                using (Pen pen = new Pen(side.Color, side.Width) { DashStyle = side.DashStyle })
+                using (Pen pen = new Pen(side.Color, gap == 1 ? 1 : side.Width) { DashStyle = side.DashStyle })
                 {
-                    g.DrawLine(pen, x1, y1, x2, y2);
+                    g.DrawLine(pen, x1 - dx, y1 - dy, x2 - dx, y2 - dy);
+                    g.DrawLine(pen, x1 + dx, y1 + dy, x2 + dx, y2 + dy);
                 }
             }
         }

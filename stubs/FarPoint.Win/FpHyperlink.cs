@@ -25,10 +25,11 @@ namespace FarPoint.Win
         }
 
         /// <summary>
-        /// Where the text lies in the rectangle: General puts it left and at the bottom.
+        /// Where the text lies in the rectangle less a margin (as a cell's text): General puts it left and at the bottom.
         /// </summary>
         private static Rectangle LinkBounds(Graphics g, Rectangle r, string link, Font font, object horizontalAlignment, object verticalAlignment)
         {
+            r = Rectangle.Inflate(r, -2, -1);
             Size size = TextRenderer.MeasureText(g, link ?? "", font, r.Size, TextFormatFlags.NoPadding | TextFormatFlags.SingleLine);
             int left = horizontalAlignment is CellHorizontalAlignment h && h != CellHorizontalAlignment.Left && h != CellHorizontalAlignment.General
                 ? r.Right - (h == CellHorizontalAlignment.Center ? (r.Width + size.Width) / 2 : size.Width) : r.Left;
@@ -59,7 +60,7 @@ namespace FarPoint.Win
         protected override void OnPaint(PaintEventArgs e)
         {
             e.Graphics.Clear(BackColor);
-            DrawLink(e.Graphics, ClientRectangle, Link, Font, Visited ? VisitedLinkColor : LinkColor, HorizontalAlignment, VerticalAlignment);
+            DrawLink(e.Graphics, ClientRectangle, string.IsNullOrEmpty(Text) ? Link : Text, Font, Visited ? VisitedLinkColor : LinkColor, HorizontalAlignment, VerticalAlignment);
             OnPaint(e, Link);
         }
 
