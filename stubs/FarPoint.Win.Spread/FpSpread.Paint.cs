@@ -97,22 +97,11 @@ namespace FarPoint.Win.Spread
         }
 
         /// <summary>
-        /// The block as cells: whole rows or columns (-1) made concrete.
-        /// </summary>
-        private static CellRange Concrete(SheetView sheet, CellRange range)
-        {
-            return new CellRange(Math.Max(range.Row, 0), Math.Max(range.Column, 0),
-                range.Row < 0 ? sheet.RowCount : range.RowCount, range.Column < 0 ? sheet.ColumnCount : range.ColumnCount);
-        }
-
-        /// <summary>
-        /// The first selected block, else the active cell (with its merged cell).
+        /// The first selected block (whole rows or columns made concrete), else the active cell with its merged cell.
         /// </summary>
         private static CellRange Selected(SheetView sheet)
         {
-            CellRange range = sheet.GetSelection(0) ?? sheet.GetSpanCell(sheet.ActiveRow.Index, sheet.ActiveColumn.Index)
-                ?? new CellRange(sheet.ActiveRow.Index, sheet.ActiveColumn.Index, 1, 1);
-            return Concrete(sheet, range);
+            return (sheet.GetSelection(0) == null ? sheet.GetSpanCell(sheet.ActiveRow.Index, sheet.ActiveColumn.Index) : null) ?? sheet.SelectedRange();
         }
 
         /// <summary>
