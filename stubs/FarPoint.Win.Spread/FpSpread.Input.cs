@@ -56,7 +56,6 @@ namespace FarPoint.Win.Spread
         private TextBox noteEditor;
         private SheetView noteSheet;
         private CellRange noteCell;
-        private PSObject activeObject;
 
         /// <summary>
         /// Setting it starts editing the active cell (true) or ends the edit, keeping what was typed (false).
@@ -98,12 +97,10 @@ namespace FarPoint.Win.Spread
         /// </summary>
         public PSObject ActiveWindowlessObject
         {
-            get => activeObject;
             set
             {
                 CloseNote(true);
                 EndEdit(true);
-                activeObject = value;
                 Match m = Regex.Match(value?.Name ?? "", @"^n(\d+)_(\d+)$");
                 if (m.Success && value.Visible && ActiveSheet != null)
                 {
@@ -139,7 +136,6 @@ namespace FarPoint.Win.Spread
                 return;
             }
             noteEditor = null;
-            activeObject = null;
             EditingControl = null;
             Controls.Remove(box);
             if (keep && box.Text != noteSheet.GetNote(noteCell.Row, noteCell.Column))

@@ -283,7 +283,7 @@ namespace FarPoint.Win.Spread
         }
 
         /// <summary>
-        /// Every visible sheet's tab in its colour; the active one marked, in the renderer's active colour if set.
+        /// Every visible sheet's tab in view in its colour; the active one marked, in the renderer's active colour if set.
         /// </summary>
         private void PaintTabStrip(Graphics g)
         {
@@ -296,12 +296,13 @@ namespace FarPoint.Win.Spread
             Color activeColor = (InterfaceRenderer as EnhancedInterfaceRenderer)?.SheetTabUpperActiveColor ?? Color.Empty;
             for (int i = 0; i < Sheets.Count; i++)
             {
-                if (Sheets[i].Visible)
+                Rectangle tab = GetSheetTabRectangle(i);
+                if (Sheets[i].Visible && !tab.IsEmpty)
                 {
                     bool active = i == ActiveSheetIndex;
                     Color color = active && !activeColor.IsEmpty ? activeColor : !Sheets[i].TabColor.IsEmpty ? Sheets[i].TabColor
                         : active ? Color.White : SystemColors.Control;
-                    SpreadPainter.PaintTab(g, GetSheetTabRectangle(i), Sheets[i].SheetName, Font, color, active);
+                    SpreadPainter.PaintTab(g, tab, Sheets[i].SheetName, Font, color, active);
                 }
             }
             Rectangle insert = InsertTabRectangle();
