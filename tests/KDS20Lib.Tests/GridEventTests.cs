@@ -168,6 +168,23 @@ namespace KDS20Lib.Tests
         }
 
         [Fact]
+        public void FormulaBoxDoesNotWriteALockedCell()
+        {
+            Host.Run((book, sheet) =>
+            {
+                var box = new KDFormulaTextBox();
+                book.AttachFormulaTo(box);
+                sheet.SetValue(0, 0, 5.0);
+                sheet.LockRow(0);
+                Click(book, At(book, 0, 0));
+                box.Text = "7";
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new KeyEventArgs(Keys.Enter) });
+                Assert.Equal(5.0, sheet.GetValue(0, 0));
+                Assert.Equal("5", box.Text);
+            });
+        }
+
+        [Fact]
         public void ClickOnHyperlinkMovesToItsTarget()
         {
             Host.Run((book, sheet) =>
