@@ -44,8 +44,8 @@ namespace FarPoint.Win.Spread
         }
 
         /// <summary>
-        /// Enter writes the box's text to the active cell (as the grid's editor would, so not to a locked cell of a
-        /// protected sheet); Escape shows the cell again.
+        /// Enter writes the box's text to the active cell when it may change (as the grid's editor would); Escape shows
+        /// the cell again.
         /// </summary>
         protected override void OnKeyDown(KeyEventArgs e)
         {
@@ -55,7 +55,7 @@ namespace FarPoint.Win.Spread
             {
                 e.SuppressKeyPress = true;
                 spread.EndEdit(false);
-                if (e.KeyCode == Keys.Enter && !(sheet.Protect && sheet.ActiveCell.Locked))
+                if (e.KeyCode == Keys.Enter && FpSpread.CanChange(sheet, sheet.ActiveRow.Index, sheet.ActiveColumn.Index))
                 {
                     spread.Store(sheet, sheet.ActiveRow.Index, sheet.ActiveColumn.Index, Text);
                 }

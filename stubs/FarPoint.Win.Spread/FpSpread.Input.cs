@@ -148,9 +148,17 @@ namespace FarPoint.Win.Spread
         }
 
         /// <summary>
+        /// Whether the user may change the cell: not on a read-only sheet, nor a locked cell of a protected one.
+        /// </summary>
+        internal static bool CanChange(SheetView sheet, int row, int column)
+        {
+            return sheet.OperationMode != OperationMode.ReadOnly && !(sheet.Protect && sheet.Cells[row, column].Locked);
+        }
+
+        /// <summary>
         /// Opens an editor on the active cell: the cell type's editor control, or a text box with the cell's formula
-        /// (or text, or "=" when a formula is asked for), or the typed text. Returns the editor; null when the cell is
-        /// locked or a handler cancels.
+        /// (or text, or "=" when a formula is asked for), or the typed text. Returns the editor; null when the cell may
+        /// not change (a link cell always opens) or a handler cancels.
         /// </summary>
         private Control BeginEdit(string typed, EventArgs e, bool formula = false)
         {
@@ -161,7 +169,7 @@ namespace FarPoint.Win.Spread
             }
             int row = sheet.ActiveRow.Index, column = sheet.ActiveColumn.Index;
             Cell cell = sheet.Cells[row, column];
-            if (sheet.Protect && cell.Locked)
+            if (!(cell.CellType is HyperLinkCellType) && !CanChange(sheet, row, column))
             {
                 return null;
             }
@@ -386,7 +394,7 @@ namespace FarPoint.Win.Spread
 
         /// <summary>
         /// On a tab: activates it. On the selection's fill handle or edge: starts a fill or a move of the block. On
-        /// a header of selected whole rows (columns): starts moving them. Else selects the cell (its merged cell),
+        /// a header of selected whole rows (columns): starts moving them. (Neither on a read-only sheet.) Else selects the cell (its merged cell),
         /// row, column or all, raises CellClick and follows a hyperlink cell's link.
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
@@ -410,12 +418,12 @@ namespace FarPoint.Win.Spread
             }
             CellRange selection = Selected(sheet), selected = sheet.GetSelection(0);
             Rectangle bounds = CellBounds(sheet, selection.Row, selection.Column, selection.RowCount, selection.ColumnCount);
-            bool cell = !rowHeader && !columnHeader, left = e.Button == MouseButtons.Left;
+            bool cell = !rowHeader && !columnHeader, left = e.Button == MouseButtons.Left, change = sheet.OperationMode != OperationMode.ReadOnly;
             drag = !left ? Drag.None
-                : cell && AllowDragFill && new Rectangle(bounds.Right - 5, bounds.Bottom - 5, 9, 9).Contains(e.Location) ? Drag.Fill
-                : cell && AllowDragDrop && Rectangle.Inflate(bounds, 3, 3).Contains(e.Location) && !Rectangle.Inflate(bounds, -3, -3).Contains(e.Location) ? Drag.Block
-                : columnHeader && !rowHeader && AllowColumnMove && selected?.Row == -1 && selected.IntersectColumn(column) ? Drag.MoveColumns
-                : rowHeader && !columnHeader && AllowRowMove && selected?.Column == -1 && selected.IntersectRow(row) ? Drag.MoveRows
+                : change && cell && AllowDragFill && new Rectangle(bounds.Right - 5, bounds.Bottom - 5, 9, 9).Contains(e.Location) ? Drag.Fill
+                : change && cell && AllowDragDrop && Rectangle.Inflate(bounds, 3, 3).Contains(e.Location) && !Rectangle.Inflate(bounds, -3, -3).Contains(e.Location) ? Drag.Block
+                : change && columnHeader && !rowHeader && AllowColumnMove && selected?.Row == -1 && selected.IntersectColumn(column) ? Drag.MoveColumns
+                : change && rowHeader && !columnHeader && AllowRowMove && selected?.Column == -1 && selected.IntersectRow(row) ? Drag.MoveRows
                 : cell ? Drag.Cells : rowHeader == columnHeader ? Drag.None : rowHeader ? Drag.Rows : Drag.Columns;
             dragRow = row;
             dragColumn = column;
@@ -756,14 +764,14 @@ namespace FarPoint.Win.Spread
         }
 
         /// <summary>
-        /// Clears the values and formulas of the selection (only its unlocked cells on a protected sheet).
+        /// Clears the values and formulas of the selection's cells that may change.
         /// </summary>
         private void Clear(SheetView sheet)
         {
             CellRange s = Selected(sheet);
             sheet.Each(s.Row, s.Column, s.Row + s.RowCount - 1, s.Column + s.ColumnCount - 1, (r, c) =>
             {
-                if (!sheet.Protect || !sheet.Cells[r, c].Locked)
+                if (CanChange(sheet, r, c))
                 {
                     sheet.ClearRange(r, c, 1, 1, true);
                 }

@@ -185,6 +185,25 @@ namespace KDS20Lib.Tests
         }
 
         [Fact]
+        public void LockedSheetsRefuseTypingButFollowLinks()
+        {
+            Host.Run((book, sheet) =>
+            {
+                book.Sheets.Add();
+                Click(book, At(book, 0, 0));
+                book.PerforHyperLinkUndoAction("Go", "Sheet2", "C4", true);
+                book.LockSheets();
+                Click(book, At(book, 1, 1));
+                Type(book, "7");
+                Press(book, Keys.Enter);
+                Assert.Null(sheet.GetValue(1, 1));
+                Point cell = At(book, 0, 0);
+                Click(book, new Point(cell.X - (int)sheet.GetRange(0, 0).ColumnWidth / 2 + 4, cell.Y + 5));
+                Assert.Equal("Sheet2", book.ActiveSheet.Name);
+            });
+        }
+
+        [Fact]
         public void ClickOnHyperlinkMovesToItsTarget()
         {
             Host.Run((book, sheet) =>
