@@ -249,7 +249,7 @@ namespace FarPoint.Win.Spread
 
         /// <summary>
         /// Keeps text a user entered in a cell: "=..." as a formula (when user formulas are allowed and it parses),
-        /// else the value the cell type parses from it; raises Change.
+        /// else the value the cell type parses from it, unless the type finds the text invalid; raises Change.
         /// </summary>
         internal void Store(SheetView sheet, int row, int column, string text)
         {
@@ -267,6 +267,10 @@ namespace FarPoint.Win.Spread
             }
             if (!formula)
             {
+                if (sheet.Cells[row, column].CellType is IEditor editor && !editor.IsValid(text))
+                {
+                    return;
+                }
                 if (sheet.GetFormula(row, column) != "")
                 {
                     sheet.SetFormula(row, column, null);

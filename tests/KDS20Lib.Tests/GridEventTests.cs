@@ -96,6 +96,20 @@ namespace KDS20Lib.Tests
         }
 
         [Fact]
+        public void TextANumberCellCannotHoldIsRefused()
+        {
+            Host.Run((book, sheet) =>
+            {
+                sheet.SetValue(1, 1, 5.0);
+                sheet.GetRange(1, 1).Format = new KDNumberFormat { DecimalPlaces = 1 };
+                Click(book, At(book, 1, 1));
+                Type(book, "abc");
+                Press(book, Keys.Enter);
+                Assert.Equal("5.0", sheet.GetText(1, 1));
+            });
+        }
+
+        [Fact]
         public void StartCellEditingForAFormulaOpensTheEditorOnIt()
         {
             Host.Run((book, sheet) =>
