@@ -148,11 +148,13 @@ namespace FarPoint.Win.Spread
         }
 
         /// <summary>
-        /// Whether the user may change the cell: not on a read-only sheet, nor a locked cell of a protected one.
+        /// Whether the user may change the cell: not on a read-only sheet, nor a locked cell of a protected one, nor
+        /// one whose cell type is read-only.
         /// </summary>
         internal static bool CanChange(SheetView sheet, int row, int column)
         {
-            return sheet.OperationMode != OperationMode.ReadOnly && !(sheet.Protect && sheet.Cells[row, column].Locked);
+            Cell cell = sheet.Cells[row, column];
+            return sheet.OperationMode != OperationMode.ReadOnly && !(sheet.Protect && cell.Locked) && (cell.CellType as EditBaseCellType)?.ReadOnly != true;
         }
 
         /// <summary>

@@ -96,7 +96,7 @@ namespace KDS20Lib.Tests
         }
 
         [Fact]
-        public void TextANumberCellCannotHoldIsRefused()
+        public void FormatsRefuseTextTheyCannotHoldAndAllTextWhenReadOnly()
         {
             Host.Run((book, sheet) =>
             {
@@ -106,6 +106,11 @@ namespace KDS20Lib.Tests
                 Type(book, "abc");
                 Press(book, Keys.Enter);
                 Assert.Equal("5.0", sheet.GetText(1, 1));
+                sheet.GetRange(1, 1).Format = new KDPercentFormat { DecimalPlaces = 1, ReadOnly = true };
+                Click(book, At(book, 1, 1));
+                Type(book, "7");
+                Press(book, Keys.Enter);
+                Assert.Equal("500.0%", sheet.GetText(1, 1));
             });
         }
 
