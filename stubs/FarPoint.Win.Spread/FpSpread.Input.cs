@@ -154,7 +154,8 @@ namespace FarPoint.Win.Spread
         internal static bool CanChange(SheetView sheet, int row, int column)
         {
             Cell cell = sheet.Cells[row, column];
-            return sheet.OperationMode != OperationMode.ReadOnly && !(sheet.Protect && cell.Locked) && (cell.CellType as EditBaseCellType)?.ReadOnly != true;
+            return sheet.OperationMode != OperationMode.ReadOnly && !(sheet.Protect && cell.Locked)
+                && (cell.CellType as EditBaseCellType)?.ReadOnly != true;
         }
 
         /// <summary>
@@ -400,8 +401,8 @@ namespace FarPoint.Win.Spread
 
         /// <summary>
         /// On a tab: activates it. On the selection's fill handle or edge: starts a fill or a move of the block. On
-        /// a header of selected whole rows (columns): starts moving them. (Neither on a read-only sheet.) Else selects the cell (its merged cell),
-        /// row, column or all, raises CellClick and follows a hyperlink cell's link.
+        /// a header of selected whole rows (columns): starts moving them (neither on a read-only sheet). Else selects
+        /// the cell (its merged cell), row, column or all, raises CellClick and follows a hyperlink cell's link.
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
