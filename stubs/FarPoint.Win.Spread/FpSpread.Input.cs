@@ -752,8 +752,8 @@ namespace FarPoint.Win.Spread
         {
             int row = sheet.ActiveRow.Index, column = sheet.ActiveColumn.Index;
             CellRange span = sheet.GetSpanCell(row, column) ?? new CellRange(row, column, 1, 1);
-            row = rows > 0 ? span.Row + span.RowCount - 1 : row;
-            column = columns > 0 ? span.Column + span.ColumnCount - 1 : column;
+            row = rows > 0 ? span.Row + span.RowCount - 1 : rows < 0 ? span.Row : row;
+            column = columns > 0 ? span.Column + span.ColumnCount - 1 : columns < 0 ? span.Column : column;
             do
             {
                 row += rows;

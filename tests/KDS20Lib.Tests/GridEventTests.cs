@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
+using Kingdee.BOS.KDSReportCommon.Enums;
 using Kingdee.BOS.WinForm.KDS20Lib;
 using Xunit;
 
@@ -127,6 +128,19 @@ namespace KDS20Lib.Tests
                 Type(book, "A1*2");
                 Assert.True(book.StopCellEditing());
                 Assert.Equal("A1*2", sheet.GetFormula(0, 1));
+            });
+        }
+
+        [Fact]
+        public void ArrowKeyLeavesAMergedCellFromItsEdge()
+        {
+            Host.Run((book, sheet) =>
+            {
+                Host.Select(sheet, 1, 1, 2, 2);
+                book.Selection.Merge(KDSEnums.enuHAlign.Center, KDSEnums.enuVAlign.Center);
+                sheet.SetActiveCell(2, 2);
+                Press(book, Keys.Up);
+                Assert.Equal(new[] { 0, 2 }, new[] { sheet.ActiveCell.RowIndex, sheet.ActiveCell.ColumnIndex });
             });
         }
 
