@@ -1,6 +1,5 @@
 // Stand-in for the FarPoint grid's drawing namespace: paints cells, borders, headers, tabs and the selection of an FpSpread.
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using FarPoint.Win.Spread.CellType;
 
@@ -105,13 +104,13 @@ namespace FarPoint.Win.Spread.Drawing
         }
 
         /// <summary>
-        /// The selected block's outline, with the fill handle at its bottom right when drag fill is on.
+        /// The selected block's outline inside its cells, with the fill handle at its bottom right when drag fill is on.
         /// </summary>
         internal static void PaintSelection(Graphics g, Rectangle r, bool fillHandle)
         {
-            using (Pen pen = new Pen(SystemColors.Highlight, 2) { Alignment = PenAlignment.Inset })
+            using (Pen pen = new Pen(SystemColors.Highlight, 2))
             {
-                g.DrawRectangle(pen, r);
+                g.DrawRectangle(pen, r.X + 1, r.Y + 1, r.Width - 2, r.Height - 2);
             }
             if (fillHandle)
             {

@@ -400,9 +400,10 @@ namespace FarPoint.Win.Spread
         }
 
         /// <summary>
-        /// On a tab: activates it. On the selection's fill handle or edge: starts a fill or a move of the block. On
-        /// a header of selected whole rows (columns): starts moving them (neither on a read-only sheet). Else selects
-        /// the cell (its merged cell), row, column or all, raises CellClick and follows a hyperlink cell's link.
+        /// On a tab: activates it. On the selection's fill handle or edge (in the pane of its bottom right cell): starts
+        /// a fill or a move of the block. On a header of selected whole rows (columns): starts moving them (neither on
+        /// a read-only sheet). Else selects the cell (its merged cell), row, column or all, raises CellClick and
+        /// follows a hyperlink cell's link.
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
@@ -424,11 +425,13 @@ namespace FarPoint.Win.Spread
                 return;
             }
             CellRange selection = Selected(sheet), selected = sheet.GetSelection(0);
-            Rectangle bounds = CellBounds(sheet, selection.Row, selection.Column, selection.RowCount, selection.ColumnCount);
+            bool below = EndsScrolled(sheet, selection, true), beside = EndsScrolled(sheet, selection, false);
+            Rectangle bounds = PaneBounds(sheet, selection, below, beside);
             bool cell = !rowHeader && !columnHeader, left = e.Button == MouseButtons.Left, change = sheet.OperationMode != OperationMode.ReadOnly;
+            bool edge = change && cell && Pane(sheet, below, beside).Contains(e.Location);
             drag = !left ? Drag.None
-                : change && cell && AllowDragFill && new Rectangle(bounds.Right - 5, bounds.Bottom - 5, 9, 9).Contains(e.Location) ? Drag.Fill
-                : change && cell && AllowDragDrop && Rectangle.Inflate(bounds, 3, 3).Contains(e.Location) && !Rectangle.Inflate(bounds, -3, -3).Contains(e.Location) ? Drag.Block
+                : edge && AllowDragFill && new Rectangle(bounds.Right - 5, bounds.Bottom - 5, 9, 9).Contains(e.Location) ? Drag.Fill
+                : edge && AllowDragDrop && Rectangle.Inflate(bounds, 3, 3).Contains(e.Location) && !Rectangle.Inflate(bounds, -3, -3).Contains(e.Location) ? Drag.Block
                 : change && columnHeader && !rowHeader && AllowColumnMove && selected?.Row == -1 && selected.IntersectColumn(column) ? Drag.MoveColumns
                 : change && rowHeader && !columnHeader && AllowRowMove && selected?.Column == -1 && selected.IntersectRow(row) ? Drag.MoveRows
                 : cell ? Drag.Cells : rowHeader == columnHeader ? Drag.None : rowHeader ? Drag.Rows : Drag.Columns;

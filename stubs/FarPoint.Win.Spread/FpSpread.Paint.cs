@@ -97,6 +97,38 @@ namespace FarPoint.Win.Spread
         }
 
         /// <summary>
+        /// Where a pane (frozen or scrolled rows by frozen or scrolled columns) shows its part of the block; empty when
+        /// the block has no cells in it.
+        /// </summary>
+        private Rectangle PaneBounds(SheetView sheet, CellRange range, bool scrolledRows, bool scrolledColumns)
+        {
+            int top = Math.Max(range.Row, scrolledRows ? sheet.FrozenRowCount : 0);
+            int bottom = Math.Min(range.Row + range.RowCount, scrolledRows ? sheet.RowCount : sheet.FrozenRowCount);
+            int left = Math.Max(range.Column, scrolledColumns ? sheet.FrozenColumnCount : 0);
+            int right = Math.Min(range.Column + range.ColumnCount, scrolledColumns ? sheet.ColumnCount : sheet.FrozenColumnCount);
+            return top < bottom && left < right ? CellBounds(sheet, top, left, bottom - top, right - left) : Rectangle.Empty;
+        }
+
+        /// <summary>
+        /// Whether the block's bottom right cell, where its fill handle is, lies in the scrolled rows (columns).
+        /// </summary>
+        private static bool EndsScrolled(SheetView sheet, CellRange range, bool rows)
+        {
+            return rows ? range.Row + range.RowCount > sheet.FrozenRowCount : range.Column + range.ColumnCount > sheet.FrozenColumnCount;
+        }
+
+        /// <summary>
+        /// The part of the cell area showing a pane.
+        /// </summary>
+        private Rectangle Pane(SheetView sheet, bool scrolledRows, bool scrolledColumns)
+        {
+            Rectangle area = CellArea;
+            int height = Math.Min(area.Height, Sum(sheet, true, 0, sheet.FrozenRowCount)), width = Math.Min(area.Width, Sum(sheet, false, 0, sheet.FrozenColumnCount));
+            return Rectangle.FromLTRB(scrolledColumns ? area.X + width : area.X, scrolledRows ? area.Y + height : area.Y,
+                scrolledColumns ? area.Right : area.X + width, scrolledRows ? area.Bottom : area.Y + height);
+        }
+
+        /// <summary>
         /// The first selected block (whole rows or columns made concrete), else the active cell with its merged cell.
         /// </summary>
         private static CellRange Selected(SheetView sheet)
@@ -186,8 +218,8 @@ namespace FarPoint.Win.Spread
         {
             Rectangle area = CellArea;
             g.FillRectangle(Brushes.White, area);
-            int frozenHeight = Math.Min(area.Height, Sum(sheet, true, 0, sheet.FrozenRowCount));
-            int frozenWidth = Math.Min(area.Width, Sum(sheet, false, 0, sheet.FrozenColumnCount));
+            Rectangle corner = Pane(sheet, false, false);
+            int frozenHeight = corner.Height, frozenWidth = corner.Width;
             var rows = new[] { Lines(sheet, true, false, frozenHeight).ToList(), Lines(sheet, true, true, area.Height - frozenHeight).ToList() };
             var columns = new[] { Lines(sheet, false, false, frozenWidth).ToList(), Lines(sheet, false, true, area.Width - frozenWidth).ToList() };
             UpdateScrollBar(sheet, true, rows[1].Count - 1);
@@ -198,19 +230,20 @@ namespace FarPoint.Win.Spread
             {
                 for (int c = 0; c < 2; c++)
                 {
-                    g.SetClip(Rectangle.FromLTRB(c == 0 ? area.X : area.X + frozenWidth, r == 0 ? area.Y : area.Y + frozenHeight,
-                        c == 0 ? area.X + frozenWidth : area.Right, r == 0 ? area.Y + frozenHeight : area.Bottom));
+                    g.SetClip(Pane(sheet, r == 1, c == 1));
                     PaintPane(g, sheet, rows[r], columns[c], selection, borders);
                     foreach (var border in borders)
                     {
                         SpreadPainter.PaintBorder(g, border.Key, border.Value);
                     }
                     borders.Clear();
+                    Rectangle selected = PaneBounds(sheet, selection, r == 1, c == 1);
+                    if (!selected.IsEmpty)
+                    {
+                        SpreadPainter.PaintSelection(g, selected, AllowDragFill && EndsScrolled(sheet, selection, true) == (r == 1) && EndsScrolled(sheet, selection, false) == (c == 1));
+                    }
                 }
             }
-            g.SetClip(area);
-            Rectangle selected = CellBounds(sheet, selection.Row, selection.Column, selection.RowCount, selection.ColumnCount);
-            SpreadPainter.PaintSelection(g, selected, AllowDragFill);
             g.ResetClip();
             using (Pen frozen = new Pen(Color.DimGray))
             {

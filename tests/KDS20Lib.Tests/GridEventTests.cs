@@ -185,6 +185,22 @@ namespace KDS20Lib.Tests
         }
 
         [Fact]
+        public void FrozenRowHasNoFillHandleOfASelectionScrolledUnderIt()
+        {
+            Host.Run((book, sheet) =>
+            {
+                book.AllowDragFill = true;
+                book.FreezeFirstRow();
+                sheet.SetValue(3, 1, 5.0);
+                Click(book, At(book, 3, 1));
+                Send(book, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120));
+                Click(book, At(book, 0, 1) + new Size((int)sheet.GetRange(0, 1).ColumnWidth / 2 - 1, (int)sheet.GetRange(0, 1).RowHeight / 2 - 1));
+                Assert.Null(sheet.GetValue(0, 1));
+                Assert.Equal(0, sheet.ActiveCell.RowIndex);
+            });
+        }
+
+        [Fact]
         public void FormulaBoxShowsActiveCellFormula()
         {
             Host.Run((book, sheet) =>
