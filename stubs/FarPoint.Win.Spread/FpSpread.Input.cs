@@ -56,7 +56,6 @@ namespace FarPoint.Win.Spread
         private TextBox noteEditor;
         private SheetView noteSheet;
         private CellRange noteCell;
-        private PSObject activeObject;
 
         /// <summary>
         /// Setting it starts editing the active cell (true) or ends the edit, keeping what was typed (false).
@@ -79,13 +78,17 @@ namespace FarPoint.Win.Spread
 
         public void StartCellEditing(EventArgs e, bool flag)
         {
-            BeginEdit(null, e ?? EventArgs.Empty);
+            BeginEdit(null, e ?? EventArgs.Empty, flag);
         }
 
+        /// <summary>
+        /// Ends the edit, keeping what was typed; false when no cell was being edited.
+        /// </summary>
         public bool StopCellEditing()
         {
+            bool editing = editMode;
             EndEdit(true);
-            return true;
+            return editing;
         }
 
         /// <summary>
@@ -94,12 +97,10 @@ namespace FarPoint.Win.Spread
         /// </summary>
         public PSObject ActiveWindowlessObject
         {
-            get => activeObject;
             set
             {
                 CloseNote(true);
                 EndEdit(true);
-                activeObject = value;
                 Match m = Regex.Match(value?.Name ?? "", @"^n(\d+)_(\d+)$");
                 if (m.Success && value.Visible && ActiveSheet != null)
                 {
@@ -135,7 +136,6 @@ namespace FarPoint.Win.Spread
                 return;
             }
             noteEditor = null;
-            activeObject = null;
             EditingControl = null;
             Controls.Remove(box);
             if (keep && box.Text != noteSheet.GetNote(noteCell.Row, noteCell.Column))
@@ -148,10 +148,22 @@ namespace FarPoint.Win.Spread
         }
 
         /// <summary>
-        /// Opens an editor on the active cell: the cell type's editor control, or a text box with the cell's formula
-        /// (or text), or the typed text. Returns the editor; null when the cell is locked or a handler cancels.
+        /// Whether the user may change the cell: not on a read-only sheet, nor a locked cell of a protected one, nor
+        /// one whose cell type is read-only.
         /// </summary>
-        private Control BeginEdit(string typed, EventArgs e)
+        internal static bool CanChange(SheetView sheet, int row, int column)
+        {
+            Cell cell = sheet.Cells[row, column];
+            return sheet.OperationMode != OperationMode.ReadOnly && !(sheet.Protect && cell.Locked)
+                && (cell.CellType as EditBaseCellType)?.ReadOnly != true;
+        }
+
+        /// <summary>
+        /// Opens an editor on the active cell: the cell type's editor control, or a text box with the cell's formula
+        /// (or text, or "=" when a formula is asked for), or the typed text. Returns the editor; null when the cell may
+        /// not change (a link cell always opens) or a handler cancels.
+        /// </summary>
+        private Control BeginEdit(string typed, EventArgs e, bool formula = false)
         {
             SheetView sheet = ActiveSheet;
             if (editMode || sheet == null)
@@ -160,11 +172,11 @@ namespace FarPoint.Win.Spread
             }
             int row = sheet.ActiveRow.Index, column = sheet.ActiveColumn.Index;
             Cell cell = sheet.Cells[row, column];
-            var starting = new EditModeStartingEventArgs();
-            if (sheet.Protect && cell.Locked)
+            if (!(cell.CellType is HyperLinkCellType) && !CanChange(sheet, row, column))
             {
                 return null;
             }
+            var starting = new EditModeStartingEventArgs { EditFormula = formula || cell.Formula != "" };
             OnEditModeStarting(starting);
             if (starting.Cancel)
             {
@@ -176,7 +188,7 @@ namespace FarPoint.Win.Spread
             if (control == null)
             {
                 Font font = cell.Font ?? Font;
-                editText = cell.Formula != "" ? "=" + cell.Formula : cell.Text;
+                editText = starting.EditFormula ? "=" + cell.Formula : cell.Text;
                 var box = new TextBox { BorderStyle = BorderStyle.None, AcceptsTab = true, Font = new Font(font.FontFamily, font.Size * sheet.ZoomFactor, font.Style) };
                 box.Text = typed != null && EditModeReplace ? typed : editText + typed;
                 box.SelectionStart = box.Text.Length;
@@ -240,7 +252,7 @@ namespace FarPoint.Win.Spread
 
         /// <summary>
         /// Keeps text a user entered in a cell: "=..." as a formula (when user formulas are allowed and it parses),
-        /// else the value the cell type parses from it; raises Change.
+        /// else the value the cell type parses from it, unless the type finds the text invalid; raises Change.
         /// </summary>
         internal void Store(SheetView sheet, int row, int column, string text)
         {
@@ -258,6 +270,10 @@ namespace FarPoint.Win.Spread
             }
             if (!formula)
             {
+                if (sheet.Cells[row, column].CellType is IEditor editor && !editor.IsValid(text))
+                {
+                    return;
+                }
                 if (sheet.GetFormula(row, column) != "")
                 {
                     sheet.SetFormula(row, column, null);
@@ -384,9 +400,10 @@ namespace FarPoint.Win.Spread
         }
 
         /// <summary>
-        /// On a tab: activates it. On the selection's fill handle or edge: starts a fill or a move of the block. On
-        /// a header of selected whole rows (columns): starts moving them. Else selects the cell (its merged cell),
-        /// row, column or all, raises CellClick and follows a hyperlink cell's link.
+        /// On a tab: activates it. On the selection's fill handle or edge (in the pane of its bottom right cell): starts
+        /// a fill or a move of the block. On a header of selected whole rows (columns): starts moving them (neither on
+        /// a read-only sheet). Else selects the cell (its merged cell), row, column or all, raises CellClick and
+        /// follows a hyperlink cell's link.
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
@@ -408,13 +425,15 @@ namespace FarPoint.Win.Spread
                 return;
             }
             CellRange selection = Selected(sheet), selected = sheet.GetSelection(0);
-            Rectangle bounds = CellBounds(sheet, selection.Row, selection.Column, selection.RowCount, selection.ColumnCount);
-            bool cell = !rowHeader && !columnHeader, left = e.Button == MouseButtons.Left;
+            bool below = EndsScrolled(sheet, selection, true), beside = EndsScrolled(sheet, selection, false);
+            Rectangle bounds = PaneBounds(sheet, selection, below, beside);
+            bool cell = !rowHeader && !columnHeader, left = e.Button == MouseButtons.Left, change = sheet.OperationMode != OperationMode.ReadOnly;
+            bool edge = change && cell && Pane(sheet, below, beside).Contains(e.Location);
             drag = !left ? Drag.None
-                : cell && AllowDragFill && new Rectangle(bounds.Right - 5, bounds.Bottom - 5, 9, 9).Contains(e.Location) ? Drag.Fill
-                : cell && AllowDragDrop && Rectangle.Inflate(bounds, 3, 3).Contains(e.Location) && !Rectangle.Inflate(bounds, -3, -3).Contains(e.Location) ? Drag.Block
-                : columnHeader && !rowHeader && AllowColumnMove && selected?.Row == -1 && selected.IntersectColumn(column) ? Drag.MoveColumns
-                : rowHeader && !columnHeader && AllowRowMove && selected?.Column == -1 && selected.IntersectRow(row) ? Drag.MoveRows
+                : edge && AllowDragFill && new Rectangle(bounds.Right - 5, bounds.Bottom - 5, 9, 9).Contains(e.Location) ? Drag.Fill
+                : edge && AllowDragDrop && Rectangle.Inflate(bounds, 3, 3).Contains(e.Location) && !Rectangle.Inflate(bounds, -3, -3).Contains(e.Location) ? Drag.Block
+                : change && columnHeader && !rowHeader && AllowColumnMove && selected?.Row == -1 && selected.IntersectColumn(column) ? Drag.MoveColumns
+                : change && rowHeader && !columnHeader && AllowRowMove && selected?.Column == -1 && selected.IntersectRow(row) ? Drag.MoveRows
                 : cell ? Drag.Cells : rowHeader == columnHeader ? Drag.None : rowHeader ? Drag.Rows : Drag.Columns;
             dragRow = row;
             dragColumn = column;
@@ -736,8 +755,8 @@ namespace FarPoint.Win.Spread
         {
             int row = sheet.ActiveRow.Index, column = sheet.ActiveColumn.Index;
             CellRange span = sheet.GetSpanCell(row, column) ?? new CellRange(row, column, 1, 1);
-            row = rows > 0 ? span.Row + span.RowCount - 1 : row;
-            column = columns > 0 ? span.Column + span.ColumnCount - 1 : column;
+            row = rows > 0 ? span.Row + span.RowCount - 1 : rows < 0 ? span.Row : row;
+            column = columns > 0 ? span.Column + span.ColumnCount - 1 : columns < 0 ? span.Column : column;
             do
             {
                 row += rows;
@@ -755,14 +774,14 @@ namespace FarPoint.Win.Spread
         }
 
         /// <summary>
-        /// Clears the values and formulas of the selection (only its unlocked cells on a protected sheet).
+        /// Clears the values and formulas of the selection's cells that may change.
         /// </summary>
         private void Clear(SheetView sheet)
         {
             CellRange s = Selected(sheet);
             sheet.Each(s.Row, s.Column, s.Row + s.RowCount - 1, s.Column + s.ColumnCount - 1, (r, c) =>
             {
-                if (!sheet.Protect || !sheet.Cells[r, c].Locked)
+                if (CanChange(sheet, r, c))
                 {
                     sheet.ClearRange(r, c, 1, 1, true);
                 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
+using Kingdee.BOS.KDSReportCommon.Enums;
 using Kingdee.BOS.WinForm.KDS20Lib;
 using Xunit;
 
@@ -96,6 +97,54 @@ namespace KDS20Lib.Tests
         }
 
         [Fact]
+        public void FormatsRefuseTextTheyCannotHoldAndAllTextWhenReadOnly()
+        {
+            Host.Run((book, sheet) =>
+            {
+                sheet.SetValue(1, 1, 5.0);
+                sheet.GetRange(1, 1).Format = new KDNumberFormat { DecimalPlaces = 1 };
+                Click(book, At(book, 1, 1));
+                Type(book, "abc");
+                Press(book, Keys.Enter);
+                Assert.Equal("5.0", sheet.GetText(1, 1));
+                sheet.GetRange(1, 1).Format = new KDPercentFormat { DecimalPlaces = 1, ReadOnly = true };
+                Click(book, At(book, 1, 1));
+                Type(book, "7");
+                Press(book, Keys.Enter);
+                Assert.Equal("500.0%", sheet.GetText(1, 1));
+            });
+        }
+
+        [Fact]
+        public void StartCellEditingForAFormulaOpensTheEditorOnIt()
+        {
+            Host.Run((book, sheet) =>
+            {
+                bool editFormula = false;
+                book.KDSEditModeStartingHandler += (s, e) => editFormula = e.EditFormula;
+                sheet.SetActiveCell(0, 1);
+                book.StartCellEditing(true);
+                Assert.True(editFormula);
+                Type(book, "A1*2");
+                Assert.True(book.StopCellEditing());
+                Assert.Equal("A1*2", sheet.GetFormula(0, 1));
+            });
+        }
+
+        [Fact]
+        public void ArrowKeyLeavesAMergedCellFromItsEdge()
+        {
+            Host.Run((book, sheet) =>
+            {
+                Host.Select(sheet, 1, 1, 2, 2);
+                book.Selection.Merge(KDSEnums.enuHAlign.Center, KDSEnums.enuVAlign.Center);
+                sheet.SetActiveCell(2, 2);
+                Press(book, Keys.Up);
+                Assert.Equal(new[] { 0, 2 }, new[] { sheet.ActiveCell.RowIndex, sheet.ActiveCell.ColumnIndex });
+            });
+        }
+
+        [Fact]
         public void RenamingSheetOnItsTabIsUndone()
         {
             Host.Run((book, sheet) =>
@@ -136,6 +185,22 @@ namespace KDS20Lib.Tests
         }
 
         [Fact]
+        public void FrozenRowHasNoFillHandleOfASelectionScrolledUnderIt()
+        {
+            Host.Run((book, sheet) =>
+            {
+                book.AllowDragFill = true;
+                book.FreezeFirstRow();
+                sheet.SetValue(3, 1, 5.0);
+                Click(book, At(book, 3, 1));
+                Send(book, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120));
+                Click(book, At(book, 0, 1) + new Size((int)sheet.GetRange(0, 1).ColumnWidth / 2 - 1, (int)sheet.GetRange(0, 1).RowHeight / 2 - 1));
+                Assert.Null(sheet.GetValue(0, 1));
+                Assert.Equal(0, sheet.ActiveCell.RowIndex);
+            });
+        }
+
+        [Fact]
         public void FormulaBoxShowsActiveCellFormula()
         {
             Host.Run((book, sheet) =>
@@ -148,6 +213,42 @@ namespace KDS20Lib.Tests
                 Click(book, At(book, 1, 1));
                 Type(book, "4");
                 Assert.Equal("", box.Text);
+            });
+        }
+
+        [Fact]
+        public void FormulaBoxDoesNotWriteALockedCell()
+        {
+            Host.Run((book, sheet) =>
+            {
+                var box = new KDFormulaTextBox();
+                book.AttachFormulaTo(box);
+                sheet.SetValue(0, 0, 5.0);
+                sheet.LockRow(0);
+                Click(book, At(book, 0, 0));
+                box.Text = "7";
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new KeyEventArgs(Keys.Enter) });
+                Assert.Equal(5.0, sheet.GetValue(0, 0));
+                Assert.Equal("5", box.Text);
+            });
+        }
+
+        [Fact]
+        public void LockedSheetsRefuseTypingButFollowLinks()
+        {
+            Host.Run((book, sheet) =>
+            {
+                book.Sheets.Add();
+                Click(book, At(book, 0, 0));
+                book.PerforHyperLinkUndoAction("Go", "Sheet2", "C4", true);
+                book.LockSheets();
+                Click(book, At(book, 1, 1));
+                Type(book, "7");
+                Press(book, Keys.Enter);
+                Assert.Null(sheet.GetValue(1, 1));
+                Point cell = At(book, 0, 0);
+                Click(book, new Point(cell.X - (int)sheet.GetRange(0, 0).ColumnWidth / 2 + 4, cell.Y + 5));
+                Assert.Equal("Sheet2", book.ActiveSheet.Name);
             });
         }
 
