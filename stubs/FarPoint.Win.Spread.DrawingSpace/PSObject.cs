@@ -11,13 +11,14 @@ namespace FarPoint.Win.Spread.DrawingSpace
         public int Width { get; set; } = 120;
         public int Height { get; set; } = 80;
         public bool Visible { get; set; }
-        public bool Focused { get; private set; }
         public ArrayList StateNotifyList { get; } = new ArrayList();
         public PSObjectCollection ContainedObjects { get; internal set; }
 
+        /// <summary>
+        /// Nothing to do: the grid focuses a note when it becomes its ActiveWindowlessObject.
+        /// </summary>
         public void Focus(bool flag)
         {
-            Focused = flag;
         }
     }
 

@@ -67,10 +67,5 @@ namespace FarPoint.Win.Spread.Model
             bool columns = (Column == -1 && ColumnCount == -1) || (Column >= 0 && ColumnCount > 0 && Column + ColumnCount <= sheet.ColumnCount);
             return rows && columns && (!isSpan || sheet.spans.TrueForAll(s => !Intersects(s.Row, s.Column, s.RowCount, s.ColumnCount) || Contains(s)));
         }
-
-        public override string ToString()
-        {
-            return string.Format("{0},{1} {2}x{3}", Row, Column, RowCount, ColumnCount);
-        }
     }
 }

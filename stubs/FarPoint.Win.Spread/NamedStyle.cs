@@ -12,15 +12,6 @@ namespace FarPoint.Win.Spread
 {
     public class NamedStyle : StyleInfo
     {
-        public NamedStyle()
-        {
-        }
-
-        public NamedStyle(string name)
-        {
-            Name = name;
-        }
-
         public string Name { get; set; }
 
         /// <summary>
@@ -122,10 +113,6 @@ namespace FarPoint.Win.Spread
     public class NamedStyleCollection : IEnumerable
     {
         private readonly List<NamedStyle> styles = new List<NamedStyle>();
-
-        public int Count => styles.Count;
-
-        public NamedStyle this[int index] => styles[index];
 
         public NamedStyle this[string name] => styles.FirstOrDefault(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase));
 

@@ -78,7 +78,7 @@ namespace FarPoint.Win.Spread
         internal Axis columnAxis;
         internal Axis headerAxis;
         internal List<CellRange> spans;
-        internal readonly List<CellRange> selections = new List<CellRange>();
+        private readonly List<CellRange> selections = new List<CellRange>();
         internal readonly List<FunctionInfo> customFunctions = new List<FunctionInfo>();
         private int activeRow;
         private int activeColumn;
@@ -407,11 +407,6 @@ namespace FarPoint.Win.Spread
             spans.Add(new CellRange(row, column, rowCount, columnCount));
         }
 
-        public void RemoveSpanCell(int row, int column)
-        {
-            spans.RemoveAll(s => s.Contains(row, column));
-        }
-
         /// <summary>
         /// The merged cell covering the cell; null when it is in none.
         /// </summary>
@@ -525,26 +520,6 @@ namespace FarPoint.Win.Spread
             return dataOnly ? ClipboardPasteOptions.Values | ClipboardPasteOptions.Formulas : ClipboardPasteOptions.All;
         }
 
-        /// <summary>
-        /// Copies the block's first row (Down), last row (Up), first column (Right) or last column (Left) over the
-        /// rest of the block.
-        /// </summary>
-        public void FillRange(int row, int column, int rowCount, int columnCount, FillDirection direction, bool dataOnly = false)
-        {
-            bool down = direction == FillDirection.Down, up = direction == FillDirection.Up;
-            bool byRows = down || up;
-            int lines = byRows ? rowCount : columnCount;
-            int from = down || direction == FillDirection.Right ? 0 : lines - 1;
-            CellInfoRange source = byRows ? CellInfoRange.Take(this, row + from, column, 1, columnCount) : CellInfoRange.Take(this, row, column + from, rowCount, 1);
-            for (int i = 0; i < lines; i++)
-            {
-                if (i != from)
-                {
-                    source.Paste(this, byRows ? row + i : row, byRows ? column : column + i, Options(dataOnly));
-                }
-            }
-        }
-
         public bool SortRows(int keyColumn, bool ascending, bool showIndicator)
         {
             return SortRange(0, 0, RowCount, ColumnCount, true, new[] { new SortInfo(keyColumn, ascending, null) });
@@ -606,38 +581,19 @@ namespace FarPoint.Win.Spread
         /// <summary>
         /// Copies the selection (or the active cell) to the grid's clipboard, raising ClipboardChanging first.
         /// </summary>
-        public void ClipboardCopy()
+        public void ClipboardCopy(ClipboardCopyOptions options)
         {
             CellRange range = SelectedRange();
             spread?.OnClipboardChanging(EventArgs.Empty);
             FpSpread.Clipboard = CellInfoRange.Take(this, range.Row, range.Column, range.RowCount, range.ColumnCount);
         }
 
-        public void ClipboardCopy(ClipboardCopyOptions options) => ClipboardCopy();
-
         /// <summary>
-        /// Copies the selection (or the active cell) to the grid's clipboard and clears it.
-        /// </summary>
-        public void ClipboardCut()
-        {
-            ClipboardCopy();
-            CellRange range = SelectedRange();
-            ClearRange(range.Row, range.Column, range.RowCount, range.ColumnCount, false);
-        }
-
-        public void ClipboardPaste() => ClipboardPaste(ClipboardPasteOptions.All, null, null);
-
-        public void ClipboardPaste(ClipboardPasteOptions options) => ClipboardPaste(options, null, null);
-
-        /// <summary>
-        /// Pastes the CellInfoRange the data holds (the grid's clipboard when data is null) at the range's top left
-        /// (the selection's or the active cell's when range is null).
+        /// Pastes the CellInfoRange the data holds (if any) at the range's top left.
         /// </summary>
         public void ClipboardPaste(ClipboardPasteOptions options, IDataObject data, CellRange range)
         {
-            CellInfoRange block = data == null ? FpSpread.Clipboard : data.GetData(typeof(CellInfoRange)) as CellInfoRange;
-            range = range == null ? SelectedRange() : Whole(range.Row, range.Column, range.RowCount, range.ColumnCount);
-            block?.Paste(this, range.Row, range.Column, options);
+            (data.GetData(typeof(CellInfoRange)) as CellInfoRange)?.Paste(this, Math.Max(range.Row, 0), Math.Max(range.Column, 0), options);
         }
 
         public void AddCustomFunction(FunctionInfo functionInfo)

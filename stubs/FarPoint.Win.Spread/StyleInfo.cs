@@ -67,22 +67,10 @@ namespace FarPoint.Win.Spread
             set => font = value;
         }
 
-        public CellHorizontalAlignment HorizontalAlignment
-        {
-            get => horizontalAlignment ?? CellHorizontalAlignment.General;
-            set => horizontalAlignment = value;
-        }
-
         public CellVerticalAlignment VerticalAlignment
         {
             get => verticalAlignment ?? CellVerticalAlignment.General;
             set => verticalAlignment = value;
-        }
-
-        public IBorder Border
-        {
-            get => border;
-            set => border = value;
         }
 
         public ICellType CellType
@@ -95,18 +83,6 @@ namespace FarPoint.Win.Spread
         {
             get => locked ?? false;
             set => locked = value;
-        }
-
-        public NoteStyle NoteStyle
-        {
-            get => noteStyle ?? NoteStyle.PopupNote;
-            set => noteStyle = value;
-        }
-
-        public Size NoteIndicatorSize
-        {
-            get => noteIndicatorSize ?? new Size(5, 5);
-            set => noteIndicatorSize = value;
         }
     }
 }

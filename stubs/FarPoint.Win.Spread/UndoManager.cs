@@ -67,11 +67,5 @@ namespace FarPoint.Win.Spread
             }
             to.Add(action);
         }
-
-        public void Clear()
-        {
-            UndoList.Clear();
-            RedoList.Clear();
-        }
     }
 }
