@@ -115,32 +115,31 @@ namespace FarPoint.Win.Spread.UndoRedo
     }
 
     /// <summary>
-    /// Renames the sheet to the name given; undoing gives back the name it had (kept in oldName).
+    /// Renames the sheet to the name given; undoing gives back the name it had. Between steps oldName holds the
+    /// sheet's current name, the one the next undo or redo replaces (the workbook reads it by reflection).
     /// </summary>
     public class SheetRenameUndoAction : UndoAction
     {
         private readonly SheetView sheetView;
-        private readonly string newName;
+        private string name;
         private string oldName;
 
         public SheetRenameUndoAction(SheetView sheetView, string sheetName)
         {
             this.sheetView = sheetView;
-            newName = sheetName;
-            oldName = sheetView.SheetName;
+            name = sheetName;
         }
 
-        public override bool PerformUndoAction(object sender)
-        {
-            oldName = sheetView.SheetName;
-            sheetView.SheetName = newName;
-            return oldName != newName;
-        }
+        public override bool PerformUndoAction(object sender) => Swap();
 
-        public override bool Undo(object sender)
+        public override bool Undo(object sender) => Swap();
+
+        private bool Swap()
         {
+            oldName = name;
+            name = sheetView.SheetName;
             sheetView.SheetName = oldName;
-            return true;
+            return oldName != name;
         }
 
         public override string ToString()

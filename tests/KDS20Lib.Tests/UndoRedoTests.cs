@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
 using Kingdee.BOS.KDSReportCommon.Enums;
 using Kingdee.BOS.WinForm.KDS20Lib;
 using Xunit;
@@ -68,6 +70,34 @@ namespace KDS20Lib.Tests
                 }
                 Assert.False(book.CanRedo);
             });
+        }
+
+        /// <summary>
+        /// A host that is told each sheet rename, old name and new.
+        /// </summary>
+        private class RenameLogBook : KDSWorkBook
+        {
+            public readonly List<string> Renames = new List<string>();
+
+            public override bool ReNameSheetByKds(string sOldSheetName, string sNewSheetName)
+            {
+                Renames.Add(sOldSheetName + ">" + sNewSheetName);
+                return true;
+            }
+        }
+
+        [Fact]
+        public void SheetRenameUndoAndRedoTellTheHostTheNameTheyReplace()
+        {
+            using (Form form = new Form())
+            {
+                RenameLogBook book = new RenameLogBook();
+                form.Controls.Add(book);
+                book.PerformSheetRenameUndoAction("Cash");
+                book.Undo();
+                book.Redo();
+                Assert.Equal(new[] { "Sheet1>Cash", "Cash>Sheet1", "Sheet1>Cash" }, book.Renames);
+            }
         }
 
         private static object[] Cells(KDSWorkSheet sheet, params int[] cells)
