@@ -110,40 +110,19 @@ namespace FarPoint.Win.Spread.Model
         internal IEnumerable<DefaultSheetDataModel> Workbook => Sheet?.FpSpread != null
             ? Sheet.FpSpread.Sheets.Cast<SheetView>().Select(s => s.Data) : new[] { this };
 
+        /// <summary>
+        /// Setting it adds rows at the end or removes the last ones.
+        /// </summary>
         public int RowCount
         {
             get => rowCount;
-            set
-            {
-                if (value < rowCount)
-                {
-                    Shift(true, value, value - rowCount);
-                }
-                else if (value > rowCount)
-                {
-                    int old = rowCount;
-                    rowCount = value;
-                    Raise(SheetDataModelEventType.RowsAdded, old, -1, value - old, -1);
-                }
-            }
+            set => Shift(true, Math.Min(value, rowCount), value - rowCount);
         }
 
         public int ColumnCount
         {
             get => columnCount;
-            set
-            {
-                if (value < columnCount)
-                {
-                    Shift(false, value, value - columnCount);
-                }
-                else if (value > columnCount)
-                {
-                    int old = columnCount;
-                    columnCount = value;
-                    Raise(SheetDataModelEventType.ColumnsAdded, -1, old, -1, value - old);
-                }
-            }
+            set => Shift(false, Math.Min(value, columnCount), value - columnCount);
         }
 
         internal Item Get(int row, int column, bool create = false)
@@ -261,6 +240,10 @@ namespace FarPoint.Win.Spread.Model
         /// </summary>
         internal void Shift(bool rows, int index, int count)
         {
+            if (count == 0)
+            {
+                return;
+            }
             items = ShiftKeys(items, rows, index, count);
             if (rows)
             {

@@ -195,33 +195,19 @@ namespace FarPoint.Win.Spread
             Tag = null;
         }
 
+        /// <summary>
+        /// Setting it adds rows at the end or removes the last ones.
+        /// </summary>
         public int RowCount
         {
             get => Data.RowCount;
-            set => Resize(true, value);
+            set => Shift(true, Math.Min(value, RowCount), value - RowCount);
         }
 
         public int ColumnCount
         {
             get => Data.ColumnCount;
-            set => Resize(false, value);
-        }
-
-        private void Resize(bool rows, int count)
-        {
-            int old = rows ? RowCount : ColumnCount;
-            if (count < old)
-            {
-                Shift(rows, count, count - old);
-            }
-            else if (rows)
-            {
-                Data.RowCount = count;
-            }
-            else
-            {
-                Data.ColumnCount = count;
-            }
+            set => Shift(false, Math.Min(value, ColumnCount), value - ColumnCount);
         }
 
         public void AddRows(int row, int count) => Shift(true, row, count);
