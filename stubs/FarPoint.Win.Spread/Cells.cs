@@ -144,11 +144,7 @@ namespace FarPoint.Win.Spread
             get
             {
                 object value = Value;
-                if (value is DateTime)
-                {
-                    return DateTimeFormatInfo.CurrentInfo;
-                }
-                return value is IConvertible && !(value is string) && !(value is bool) && !(value is char) ? NumberFormatInfo.CurrentInfo : null;
+                return value is DateTime ? DateTimeFormatInfo.CurrentInfo : SheetView.IsNumber(value) ? NumberFormatInfo.CurrentInfo : (IFormatProvider)null;
             }
         }
 

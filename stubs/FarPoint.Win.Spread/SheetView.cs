@@ -289,7 +289,7 @@ namespace FarPoint.Win.Spread
         public string GetText(int row, int column)
         {
             object value = GetValue(row, column);
-            if (!DisplayZero && value is IConvertible && !(value is string) && !(value is bool) && !(value is char) && !(value is DateTime) && Convert.ToDouble(value) == 0)
+            if (!DisplayZero && IsNumber(value) && Convert.ToDouble(value) == 0)
             {
                 return "";
             }
@@ -559,9 +559,10 @@ namespace FarPoint.Win.Spread
             return info.Ascending ? result : -result;
         }
 
-        private static bool IsNumber(object value)
+        internal static bool IsNumber(object value)
         {
-            return value is IConvertible && !(value is string) && !(value is bool) && !(value is char) && !(value is DateTime);
+            TypeCode code = Convert.GetTypeCode(value);
+            return code >= TypeCode.SByte && code <= TypeCode.Decimal;
         }
 
         /// <summary>
