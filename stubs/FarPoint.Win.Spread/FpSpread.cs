@@ -70,18 +70,6 @@ namespace FarPoint.Win.Spread
             }
         }
 
-        internal void SheetInserted(int index)
-        {
-            if (activeSheetIndex < 0)
-            {
-                ActiveSheetIndex = 0;
-            }
-            else if (index <= activeSheetIndex)
-            {
-                activeSheetIndex++;
-            }
-        }
-
         internal void SheetRemoved(int index)
         {
             bool wasActive = index == activeSheetIndex;

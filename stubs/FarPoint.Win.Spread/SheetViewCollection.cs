@@ -46,12 +46,6 @@ namespace FarPoint.Win.Spread
             }
         }
 
-        public int Add(SheetView sheet)
-        {
-            Insert(sheets.Count, sheet);
-            return sheets.Count - 1;
-        }
-
         public void AddRange(SheetView[] sheets)
         {
             foreach (SheetView sheet in sheets)
@@ -61,9 +55,10 @@ namespace FarPoint.Win.Spread
         }
 
         /// <summary>
-        /// A sheet without a name or named like another gets the first free name "SheetN".
+        /// Adds the sheet at the end; a sheet without a name or named like another gets the first free name "SheetN".
+        /// The first sheet added becomes the active one.
         /// </summary>
-        public void Insert(int index, SheetView sheet)
+        public int Add(SheetView sheet)
         {
             Changing?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Add, sheet));
             if (string.IsNullOrEmpty(sheet.SheetName) || Find(sheet.SheetName) != null)
@@ -75,10 +70,14 @@ namespace FarPoint.Win.Spread
                 }
                 sheet.SheetName = "Sheet" + n;
             }
-            sheets.Insert(index, sheet);
+            sheets.Add(sheet);
             sheet.spread = spread;
-            spread.SheetInserted(index);
+            if (spread.ActiveSheetIndex < 0)
+            {
+                spread.ActiveSheetIndex = 0;
+            }
             Changed?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Add, sheet));
+            return sheets.Count - 1;
         }
 
         public void Remove(SheetView sheet)
