@@ -1,6 +1,5 @@
 // Stand-in for the FarPoint grid's drawing objects: the shapes over a sheet, such as its shown notes.
 using System.Collections;
-using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
 namespace FarPoint.Win.Spread.DrawingSpace
@@ -23,30 +22,24 @@ namespace FarPoint.Win.Spread.DrawingSpace
     }
 
     /// <summary>
-    /// The note boxes of a sheet, named "n{row}_{column}"; a cell's box exists while the cell has a note.
+    /// The note boxes of a sheet, named "n{row}_{column}"; a cell has a box while it has a note.
     /// </summary>
     public class PSObjectCollection
     {
         private readonly SheetView sheet;
-        private readonly Dictionary<string, PSObject> notes = new Dictionary<string, PSObject>();
 
         internal PSObjectCollection(SheetView sheet)
         {
             this.sheet = sheet;
         }
 
+        /// <summary>
+        /// A box for the named note (its default size, hidden); null when the cell has no note.
+        /// </summary>
         public object Find(string name)
         {
             Match m = Regex.Match(name ?? "", @"^n(\d+)_(\d+)$");
-            if (!m.Success || sheet.GetNote(int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value)) == "")
-            {
-                return null;
-            }
-            if (!notes.TryGetValue(name, out PSObject note))
-            {
-                notes[name] = note = new PSObject { Name = name };
-            }
-            return note;
+            return m.Success && sheet.GetNote(int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value)) != "" ? new PSObject { Name = name } : null;
         }
     }
 }
