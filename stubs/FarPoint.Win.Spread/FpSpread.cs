@@ -172,34 +172,31 @@ namespace FarPoint.Win.Spread
         }
 
         /// <summary>
-        /// The last row shown (even in part) from the sheet's top row down, given the control's height.
+        /// The last row shown (even in part), given the control's height and the sheet's frozen and top rows.
         /// </summary>
         public int GetViewportBottomRow(int sheetIndex, int rowViewportIndex)
         {
             SheetView sheet = Sheets[sheetIndex];
-            return LastRow(sheet, sheet.TopRow + sheet.FrozenRowCount);
+            return LastLine(sheet, true, sheet.TopRow + sheet.FrozenRowCount);
         }
 
         public int GetViewportRightColumn(int sheetIndex, int columnViewportIndex)
         {
             SheetView sheet = Sheets[sheetIndex];
-            return LastColumn(sheet, sheet.LeftColumn + sheet.FrozenColumnCount);
+            return LastLine(sheet, false, sheet.LeftColumn + sheet.FrozenColumnCount);
         }
 
-        private int LastRow(SheetView sheet, int first) => Last(first, sheet.RowCount, Height - ColumnHeaderHeight - BottomBar, sheet.GetRowHeight, sheet.GetRowVisible, sheet.ZoomFactor);
-
-        private int LastColumn(SheetView sheet, int first) => Last(first, sheet.ColumnCount, Width - RowHeaderWidth - RightBar, sheet.GetColumnWidth, sheet.GetColumnVisible, sheet.ZoomFactor);
-
-        private static int Last(int first, int count, int room, Func<int, float> size, Func<int, bool> visible, float zoom)
+        /// <summary>
+        /// The last row (column) shown, even in part, when the scrolled ones start at first; the frozen ones
+        /// take their room first.
+        /// </summary>
+        private int LastLine(SheetView sheet, bool rows, int first)
         {
-            int last = first;
-            for (float used = 0; last < count - 1; last++)
+            int count = rows ? sheet.RowCount : sheet.ColumnCount, last = first;
+            int room = (rows ? CellArea.Height : CellArea.Width) - Sum(sheet, rows, 0, rows ? sheet.FrozenRowCount : sheet.FrozenColumnCount);
+            for (int used = LineSize(sheet, rows, last); used < room && last < count - 1;)
             {
-                used += visible(last) ? size(last) * zoom : 0;
-                if (used >= room)
-                {
-                    break;
-                }
+                used += LineSize(sheet, rows, ++last);
             }
             return Math.Min(last, Math.Max(count - 1, 0));
         }
@@ -223,9 +220,9 @@ namespace FarPoint.Win.Spread
                 return;
             }
             int rows = sheet.FrozenRowCount, columns = sheet.FrozenColumnCount;
-            sheet.TopRow = Scroll(sheet.TopRow, row - rows, first => LastRow(sheet, first + rows) - rows,
+            sheet.TopRow = Scroll(sheet.TopRow, row - rows, first => LastLine(sheet, true, first + rows) - rows,
                 vPosition == VerticalPosition.Top ? 0 : vPosition == VerticalPosition.Center ? 1 : vPosition == VerticalPosition.Bottom ? 2 : -1);
-            sheet.LeftColumn = Scroll(sheet.LeftColumn, column - columns, first => LastColumn(sheet, first + columns) - columns,
+            sheet.LeftColumn = Scroll(sheet.LeftColumn, column - columns, first => LastLine(sheet, false, first + columns) - columns,
                 hPosition == HorizontalPosition.Left ? 0 : hPosition == HorizontalPosition.Center ? 1 : hPosition == HorizontalPosition.Right ? 2 : -1);
             Invalidate();
         }

@@ -119,6 +119,19 @@ namespace KDS20Lib.Tests
         }
 
         [Fact]
+        public void FrozenRowsAndColumnsTakeTheirRoomInTheViewport()
+        {
+            Host.Run((book, sheet) =>
+            {
+                int bottom = book.GetViewportBottomRow(0, 0), right = book.GetViewportRightColumn(0, 0);
+                Host.Select(sheet, 3, 2, 1, 1);
+                book.FreezeSplitWindow();
+                Assert.Equal(bottom, book.GetViewportBottomRow(0, 0));
+                Assert.Equal(right, book.GetViewportRightColumn(0, 0));
+            });
+        }
+
+        [Fact]
         public void ZoomIsUndone()
         {
             Host.Run((book, sheet) =>
