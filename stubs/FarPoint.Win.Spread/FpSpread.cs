@@ -133,7 +133,7 @@ namespace FarPoint.Win.Spread
 
         private int ColumnHeaderHeight => ActiveSheet?.ColumnHeaderVisible == true ? (int)ActiveSheet.rowAxis.DefaultSize : 0;
         private int RowHeaderWidth => ActiveSheet?.RowHeaderVisible == true ? (int)ActiveSheet.RowHeader.Columns[0].Width : 0;
-        private int BottomBar => Math.Max(HorizontalScrollBarPolicy == ScrollBarPolicy.Never ? 0 : HorizontalScrollBarHeight, TabStripPolicy == TabStripPolicy.Never ? 0 : HorizontalScrollBarHeight);
+        private int BottomBar => HorizontalScrollBarPolicy == ScrollBarPolicy.Never && TabStripPolicy == TabStripPolicy.Never ? 0 : HorizontalScrollBarHeight;
         private int RightBar => VerticalScrollBarPolicy == ScrollBarPolicy.Never ? 0 : VerticalScrollBarWidth;
 
         public int GetRowViewportCount() => 1;
@@ -145,9 +145,9 @@ namespace FarPoint.Win.Spread
         {
         }
 
-        public Rectangle GetColumnHeaderRectangle(int columnViewportIndex) => new Rectangle(RowHeaderWidth, 0, Math.Max(0, Width - RowHeaderWidth - RightBar), ColumnHeaderHeight);
+        public Rectangle GetColumnHeaderRectangle(int columnViewportIndex) => new Rectangle(CellArea.X, 0, CellArea.Width, CellArea.Y);
 
-        public Rectangle GetRowHeaderRectangle(int rowViewportIndex) => new Rectangle(0, ColumnHeaderHeight, RowHeaderWidth, Math.Max(0, Height - ColumnHeaderHeight - BottomBar));
+        public Rectangle GetRowHeaderRectangle(int rowViewportIndex) => new Rectangle(0, CellArea.Y, CellArea.X, CellArea.Height);
 
         public Rectangle GetTabStripRectangle() => TabStripPolicy == TabStripPolicy.Never ? Rectangle.Empty
             : new Rectangle(0, Height - BottomBar, (int)(Width * TabStripRatio), BottomBar);
