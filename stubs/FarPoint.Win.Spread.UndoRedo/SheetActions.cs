@@ -24,7 +24,7 @@ namespace FarPoint.Win.Spread.UndoRedo
 
         public override bool PerformUndoAction(object sender)
         {
-            sheet = sheet ?? sender as SheetView ?? (sender as FpSpread)?.ActiveSheet;
+            sheet = sheet ?? (sender as FpSpread)?.ActiveSheet;
             block = block ?? FpSpread.Clipboard;
             if (sheet == null || block == null)
             {

@@ -149,7 +149,7 @@ namespace FarPoint.Win.Spread
         }
 
         /// <summary>
-        /// The cell's own cell type or its named style's; null when neither sets one.
+        /// The cell type set by the cell, its named style, row, column or the sheet's default; null when none sets one.
         /// </summary>
         public ICellType CellType
         {
