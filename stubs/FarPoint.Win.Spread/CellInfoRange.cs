@@ -64,7 +64,8 @@ namespace FarPoint.Win.Spread
 
         /// <summary>
         /// Puts the block with its top left at the cell, empty cells included. Values: the values, no formulas;
-        /// Formulas: formulas with their values; Formatting: styles and merged cells; All: also notes and tags.
+        /// Formulas: formulas with their values; Formatting: styles and merged cells (those inside the block's
+        /// place give way to the block's, as Take takes only those inside); All: also notes and tags.
         /// </summary>
         internal void Paste(SheetView sheet, int row, int column, ClipboardPasteOptions options)
         {
@@ -95,8 +96,8 @@ namespace FarPoint.Win.Spread
             });
             if (formatting)
             {
-                sheet.spans.RemoveAll(s => s.Intersects(row, column, rowCount, columnCount));
-                sheet.spans.AddRange(spans.Select(s => new CellRange(s.Row + row, s.Column + column, s.RowCount, s.ColumnCount)));
+                sheet.spans.RemoveAll(new CellRange(row, column, rowCount, columnCount).Contains);
+                spans.ForEach(s => sheet.AddSpanCell(s.Row + row, s.Column + column, s.RowCount, s.ColumnCount));
             }
             if (formulas || values)
             {

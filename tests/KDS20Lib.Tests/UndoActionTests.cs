@@ -90,15 +90,19 @@ namespace KDS20Lib.Tests
             {
                 sheet.SetValue(1, 1, "x");
                 sheet.SetNote(1, 2, "note");
+                // A merged cell the block cuts is not cleared, nor lost by the undo.
+                sheet.GetRange(1, 2).RowSpan = 2;
                 book.PerformClearRangeUndoAction(sheet, 1, 1, 1, 1, 1, 2, CellRangeClearType.All);
                 AssertUndoRedo(book, () =>
                 {
                     Assert.Null(sheet.GetValue(1, 1));
                     Assert.True(string.IsNullOrEmpty(sheet.GetNote(1, 2)));
+                    Assert.Equal(2, sheet.GetRange(1, 2).RowSpan);
                 }, () =>
                 {
                     Assert.Equal("x", sheet.GetValue(1, 1));
                     Assert.Equal("note", sheet.GetNote(1, 2));
+                    Assert.Equal(2, sheet.GetRange(1, 2).RowSpan);
                 });
             });
         }
