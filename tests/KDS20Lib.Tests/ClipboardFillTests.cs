@@ -63,6 +63,7 @@ namespace KDS20Lib.Tests
                 sheet.SetValue(0, 0, "x");
                 sheet.SetItemFormula(0, 0, "Item(A)");
                 sheet.SetItemFormula(1, 0, "Item(B)");
+                sheet.SetFormula(1, 0, "1+1");
                 Host.Select(sheet, 0, 0, 2, 1);
                 Assert.True(sheet.Cut(false));
                 Assert.True(book.ItemFormulaSourceRange.Equals(0, 0, 2, 1));
@@ -77,6 +78,8 @@ namespace KDS20Lib.Tests
                 Assert.Equal("x", sheet.GetValue(5, 3));
                 Assert.Equal("Item(C)", sheet.GetItemFormula(5, 3));
                 Assert.Equal("Item(D)", sheet.GetItemFormula(6, 3));
+                // Its formulas step then values step leave the formulas in place.
+                Assert.Equal("1+1", sheet.GetFormula(6, 3));
             });
         }
 
