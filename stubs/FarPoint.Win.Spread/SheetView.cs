@@ -439,9 +439,10 @@ namespace FarPoint.Win.Spread
         /// </summary>
         public void RemoveSelection(int row, int column, int rowCount, int columnCount)
         {
-            if (selections.RemoveAll(s => new CellRange(row, column, rowCount, columnCount).Contains(s)) > 0)
+            var range = new CellRange(row, column, rowCount, columnCount);
+            if (selections.RemoveAll(range.Contains) > 0)
             {
-                SelectionChanged(new CellRange(row, column, rowCount, columnCount));
+                SelectionChanged(range);
             }
         }
 
