@@ -64,8 +64,9 @@ namespace FarPoint.Win.Spread
 
         /// <summary>
         /// Puts the block with its top left at the cell, empty cells included. Values: the values, leaving formulas as
-        /// they are (so a values step after a formulas step keeps them); Formulas: formulas with their values; Formatting: styles and merged cells (those inside the block's
-        /// place give way to the block's, as Take takes only those inside); All: also notes and tags.
+        /// they are (so a values step after a formulas step keeps them); Formulas: formulas with their values;
+        /// Formatting: styles and merged cells (those inside the block's place give way to the block's, as Take takes
+        /// only those inside); All: also notes and tags.
         /// </summary>
         internal void Paste(SheetView sheet, int row, int column, ClipboardPasteOptions options)
         {
