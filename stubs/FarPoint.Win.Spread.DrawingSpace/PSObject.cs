@@ -1,6 +1,5 @@
 // Stand-in for the FarPoint grid's drawing objects: the shapes over a sheet, such as its shown notes.
 using System.Collections;
-using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
 namespace FarPoint.Win.Spread.DrawingSpace
@@ -11,41 +10,36 @@ namespace FarPoint.Win.Spread.DrawingSpace
         public int Width { get; set; } = 120;
         public int Height { get; set; } = 80;
         public bool Visible { get; set; }
-        public bool Focused { get; private set; }
         public ArrayList StateNotifyList { get; } = new ArrayList();
         public PSObjectCollection ContainedObjects { get; internal set; }
 
+        /// <summary>
+        /// Nothing to do: the grid focuses a note when it becomes its ActiveWindowlessObject.
+        /// </summary>
         public void Focus(bool flag)
         {
-            Focused = flag;
         }
     }
 
     /// <summary>
-    /// The note boxes of a sheet, named "n{row}_{column}"; a cell's box exists while the cell has a note.
+    /// The note boxes of a sheet, named "n{row}_{column}"; a cell has a box while it has a note.
     /// </summary>
     public class PSObjectCollection
     {
         private readonly SheetView sheet;
-        private readonly Dictionary<string, PSObject> notes = new Dictionary<string, PSObject>();
 
         internal PSObjectCollection(SheetView sheet)
         {
             this.sheet = sheet;
         }
 
+        /// <summary>
+        /// A box for the named note (its default size, hidden); null when the cell has no note.
+        /// </summary>
         public object Find(string name)
         {
             Match m = Regex.Match(name ?? "", @"^n(\d+)_(\d+)$");
-            if (!m.Success || sheet.GetNote(int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value)) == "")
-            {
-                return null;
-            }
-            if (!notes.TryGetValue(name, out PSObject note))
-            {
-                notes[name] = note = new PSObject { Name = name };
-            }
-            return note;
+            return m.Success && sheet.GetNote(int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value)) != "" ? new PSObject { Name = name } : null;
         }
     }
 }

@@ -63,8 +63,10 @@ namespace FarPoint.Win.Spread
         }
 
         /// <summary>
-        /// Puts the block with its top left at the cell, empty cells included. Values: the values, no formulas;
-        /// Formulas: formulas with their values; Formatting: styles and merged cells; All: also notes and tags.
+        /// Puts the block with its top left at the cell, empty cells included. Values: the values, leaving formulas as
+        /// they are (so a values step after a formulas step keeps them); Formulas: formulas with their values;
+        /// Formatting: styles and merged cells (those inside the block's place give way to the block's, as Take takes
+        /// only those inside); All: also notes and tags.
         /// </summary>
         internal void Paste(SheetView sheet, int row, int column, ClipboardPasteOptions options)
         {
@@ -77,7 +79,10 @@ namespace FarPoint.Win.Spread
                 if (formulas || values)
                 {
                     target.Value = source?.Value;
-                    target.Formula = formulas ? source?.Formula : null;
+                }
+                if (formulas)
+                {
+                    target.Formula = source?.Formula;
                 }
                 if (all)
                 {
@@ -95,8 +100,8 @@ namespace FarPoint.Win.Spread
             });
             if (formatting)
             {
-                sheet.spans.RemoveAll(s => s.Intersects(row, column, rowCount, columnCount));
-                sheet.spans.AddRange(spans.Select(s => new CellRange(s.Row + row, s.Column + column, s.RowCount, s.ColumnCount)));
+                sheet.spans.RemoveAll(new CellRange(row, column, rowCount, columnCount).Contains);
+                spans.ForEach(s => sheet.AddSpanCell(s.Row + row, s.Column + column, s.RowCount, s.ColumnCount));
             }
             if (formulas || values)
             {

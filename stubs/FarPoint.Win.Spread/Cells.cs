@@ -144,16 +144,12 @@ namespace FarPoint.Win.Spread
             get
             {
                 object value = Value;
-                if (value is DateTime)
-                {
-                    return DateTimeFormatInfo.CurrentInfo;
-                }
-                return value is IConvertible && !(value is string) && !(value is bool) && !(value is char) ? NumberFormatInfo.CurrentInfo : null;
+                return value is DateTime ? DateTimeFormatInfo.CurrentInfo : SheetView.IsNumber(value) ? NumberFormatInfo.CurrentInfo : (IFormatProvider)null;
             }
         }
 
         /// <summary>
-        /// The cell's own cell type or its named style's; null when neither sets one.
+        /// The cell type set by the cell, its named style, row, column or the sheet's default; null when none sets one.
         /// </summary>
         public ICellType CellType
         {

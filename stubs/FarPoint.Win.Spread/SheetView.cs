@@ -78,7 +78,7 @@ namespace FarPoint.Win.Spread
         internal Axis columnAxis;
         internal Axis headerAxis;
         internal List<CellRange> spans;
-        internal readonly List<CellRange> selections = new List<CellRange>();
+        private readonly List<CellRange> selections = new List<CellRange>();
         internal readonly List<FunctionInfo> customFunctions = new List<FunctionInfo>();
         private int activeRow;
         private int activeColumn;
@@ -195,33 +195,19 @@ namespace FarPoint.Win.Spread
             Tag = null;
         }
 
+        /// <summary>
+        /// Setting it adds rows at the end or removes the last ones.
+        /// </summary>
         public int RowCount
         {
             get => Data.RowCount;
-            set => Resize(true, value);
+            set => Shift(true, Math.Min(value, RowCount), value - RowCount);
         }
 
         public int ColumnCount
         {
             get => Data.ColumnCount;
-            set => Resize(false, value);
-        }
-
-        private void Resize(bool rows, int count)
-        {
-            int old = rows ? RowCount : ColumnCount;
-            if (count < old)
-            {
-                Shift(rows, count, count - old);
-            }
-            else if (rows)
-            {
-                Data.RowCount = count;
-            }
-            else
-            {
-                Data.ColumnCount = count;
-            }
+            set => Shift(false, Math.Min(value, ColumnCount), value - ColumnCount);
         }
 
         public void AddRows(int row, int count) => Shift(true, row, count);
@@ -303,7 +289,7 @@ namespace FarPoint.Win.Spread
         public string GetText(int row, int column)
         {
             object value = GetValue(row, column);
-            if (!DisplayZero && value is IConvertible && !(value is string) && !(value is bool) && !(value is char) && !(value is DateTime) && Convert.ToDouble(value) == 0)
+            if (!DisplayZero && IsNumber(value) && Convert.ToDouble(value) == 0)
             {
                 return "";
             }
@@ -407,11 +393,6 @@ namespace FarPoint.Win.Spread
             spans.Add(new CellRange(row, column, rowCount, columnCount));
         }
 
-        public void RemoveSpanCell(int row, int column)
-        {
-            spans.RemoveAll(s => s.Contains(row, column));
-        }
-
         /// <summary>
         /// The merged cell covering the cell; null when it is in none.
         /// </summary>
@@ -458,9 +439,10 @@ namespace FarPoint.Win.Spread
         /// </summary>
         public void RemoveSelection(int row, int column, int rowCount, int columnCount)
         {
-            if (selections.RemoveAll(s => new CellRange(row, column, rowCount, columnCount).Contains(s)) > 0)
+            var range = new CellRange(row, column, rowCount, columnCount);
+            if (selections.RemoveAll(range.Contains) > 0)
             {
-                SelectionChanged(new CellRange(row, column, rowCount, columnCount));
+                SelectionChanged(range);
             }
         }
 
@@ -525,26 +507,6 @@ namespace FarPoint.Win.Spread
             return dataOnly ? ClipboardPasteOptions.Values | ClipboardPasteOptions.Formulas : ClipboardPasteOptions.All;
         }
 
-        /// <summary>
-        /// Copies the block's first row (Down), last row (Up), first column (Right) or last column (Left) over the
-        /// rest of the block.
-        /// </summary>
-        public void FillRange(int row, int column, int rowCount, int columnCount, FillDirection direction, bool dataOnly = false)
-        {
-            bool down = direction == FillDirection.Down, up = direction == FillDirection.Up;
-            bool byRows = down || up;
-            int lines = byRows ? rowCount : columnCount;
-            int from = down || direction == FillDirection.Right ? 0 : lines - 1;
-            CellInfoRange source = byRows ? CellInfoRange.Take(this, row + from, column, 1, columnCount) : CellInfoRange.Take(this, row, column + from, rowCount, 1);
-            for (int i = 0; i < lines; i++)
-            {
-                if (i != from)
-                {
-                    source.Paste(this, byRows ? row + i : row, byRows ? column : column + i, Options(dataOnly));
-                }
-            }
-        }
-
         public bool SortRows(int keyColumn, bool ascending, bool showIndicator)
         {
             return SortRange(0, 0, RowCount, ColumnCount, true, new[] { new SortInfo(keyColumn, ascending, null) });
@@ -598,46 +560,28 @@ namespace FarPoint.Win.Spread
             return info.Ascending ? result : -result;
         }
 
-        private static bool IsNumber(object value)
+        internal static bool IsNumber(object value)
         {
-            return value is IConvertible && !(value is string) && !(value is bool) && !(value is char) && !(value is DateTime);
+            TypeCode code = Convert.GetTypeCode(value);
+            return code >= TypeCode.SByte && code <= TypeCode.Decimal;
         }
 
         /// <summary>
         /// Copies the selection (or the active cell) to the grid's clipboard, raising ClipboardChanging first.
         /// </summary>
-        public void ClipboardCopy()
+        public void ClipboardCopy(ClipboardCopyOptions options)
         {
             CellRange range = SelectedRange();
             spread?.OnClipboardChanging(EventArgs.Empty);
             FpSpread.Clipboard = CellInfoRange.Take(this, range.Row, range.Column, range.RowCount, range.ColumnCount);
         }
 
-        public void ClipboardCopy(ClipboardCopyOptions options) => ClipboardCopy();
-
         /// <summary>
-        /// Copies the selection (or the active cell) to the grid's clipboard and clears it.
-        /// </summary>
-        public void ClipboardCut()
-        {
-            ClipboardCopy();
-            CellRange range = SelectedRange();
-            ClearRange(range.Row, range.Column, range.RowCount, range.ColumnCount, false);
-        }
-
-        public void ClipboardPaste() => ClipboardPaste(ClipboardPasteOptions.All, null, null);
-
-        public void ClipboardPaste(ClipboardPasteOptions options) => ClipboardPaste(options, null, null);
-
-        /// <summary>
-        /// Pastes the CellInfoRange the data holds (the grid's clipboard when data is null) at the range's top left
-        /// (the selection's or the active cell's when range is null).
+        /// Pastes the CellInfoRange the data holds (if any) at the range's top left.
         /// </summary>
         public void ClipboardPaste(ClipboardPasteOptions options, IDataObject data, CellRange range)
         {
-            CellInfoRange block = data == null ? FpSpread.Clipboard : data.GetData(typeof(CellInfoRange)) as CellInfoRange;
-            range = range == null ? SelectedRange() : Whole(range.Row, range.Column, range.RowCount, range.ColumnCount);
-            block?.Paste(this, range.Row, range.Column, options);
+            (data.GetData(typeof(CellInfoRange)) as CellInfoRange)?.Paste(this, Math.Max(range.Row, 0), Math.Max(range.Column, 0), options);
         }
 
         public void AddCustomFunction(FunctionInfo functionInfo)
