@@ -5,7 +5,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
     /// <summary>
     /// Undo step for filling the selection from its edge row or column: Down copies the top row
     /// into the rows below it, Up the bottom row, Right the left column, Left the right column.
-    /// Formulas are copied as the grid's CopyRange copies them (relative references follow).
+    /// Formulas are copied as the grid's CopyRange copies them, as their text.
     /// </summary>
     public class CellRangeFillUndoAction : SelectedRangeUndoAction
     {
