@@ -13,6 +13,11 @@ namespace KDS20Lib.Tests
             Host.Run((book, sheet) =>
             {
                 Assert.Equal(new object[] { 1, "Sheet1", 50, 50 }, new object[] { book.Sheets.Count, sheet.Name, sheet.RowCount, sheet.ColumnCount });
+                sheet.SetValue(0, 0, "kept");
+                KDSWorkSheet copy = sheet.CopySheet();
+                Assert.Equal("kept", copy.GetText(0, 0));
+                copy.SetValue(0, 0, "changed");
+                Assert.Equal(new[] { "kept", "changed" }, new[] { sheet.GetText(0, 0), copy.GetText(0, 0) });
                 var events = new List<string>();
                 book.SheetInsertedHandler += (s, e) => events.Add("inserted " + e.SheetName + " " + e.SheetIndex);
                 book.SheetDeletingHandler += (s, e) => events.Add("deleting " + e.SheetName);
