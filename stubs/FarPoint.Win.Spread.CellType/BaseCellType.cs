@@ -143,10 +143,15 @@ namespace FarPoint.Win.Spread.CellType
         /// </summary>
         protected static bool TryNumber(object value, out double number)
         {
-            TypeCode code = value == null ? TypeCode.Empty : Type.GetTypeCode(value.GetType());
-            bool numeric = code >= TypeCode.SByte && code <= TypeCode.Decimal;
+            bool numeric = IsNumber(value);
             number = numeric ? Convert.ToDouble(value, CultureInfo.InvariantCulture) : 0;
             return numeric;
+        }
+
+        internal static bool IsNumber(object value)
+        {
+            TypeCode code = Convert.GetTypeCode(value);
+            return code >= TypeCode.SByte && code <= TypeCode.Decimal;
         }
 
         private static Font ZoomedFont(Font font, float zoomFactor)

@@ -144,7 +144,7 @@ namespace FarPoint.Win.Spread
             get
             {
                 object value = Value;
-                return value is DateTime ? DateTimeFormatInfo.CurrentInfo : SheetView.IsNumber(value) ? NumberFormatInfo.CurrentInfo : (IFormatProvider)null;
+                return value is DateTime ? DateTimeFormatInfo.CurrentInfo : BaseCellType.IsNumber(value) ? NumberFormatInfo.CurrentInfo : (IFormatProvider)null;
             }
         }
 

@@ -289,7 +289,7 @@ namespace FarPoint.Win.Spread
         public string GetText(int row, int column)
         {
             object value = GetValue(row, column);
-            if (!DisplayZero && IsNumber(value) && Convert.ToDouble(value) == 0)
+            if (!DisplayZero && BaseCellType.IsNumber(value) && Convert.ToDouble(value) == 0)
             {
                 return "";
             }
@@ -554,16 +554,10 @@ namespace FarPoint.Win.Spread
             {
                 return emptyA == emptyB ? 0 : emptyA ? 1 : -1;
             }
-            bool numberA = IsNumber(a), numberB = IsNumber(b);
+            bool numberA = BaseCellType.IsNumber(a), numberB = BaseCellType.IsNumber(b);
             int result = numberA && numberB ? Convert.ToDouble(a).CompareTo(Convert.ToDouble(b))
                 : numberA != numberB ? (numberA ? -1 : 1) : info.Comparer.Compare(a, b);
             return info.Ascending ? result : -result;
-        }
-
-        internal static bool IsNumber(object value)
-        {
-            TypeCode code = Convert.GetTypeCode(value);
-            return code >= TypeCode.SByte && code <= TypeCode.Decimal;
         }
 
         /// <summary>
