@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Kingdee.BOS.KDSReportCommon.Enums;
 using Kingdee.BOS.WinForm.KDS20Lib;
 
 namespace KDS20Lib.Example
@@ -16,6 +17,7 @@ namespace KDS20Lib.Example
             Form form = new Form { Text = "KDS20Lib", Width = 800, Height = 500 };
             KDSWorkBook book = new KDSWorkBook { Dock = DockStyle.Fill };
             form.Controls.Add(book);
+            book.CalculationMode = KDSEnums.CalculationMode.Automatic;
             KDSWorkSheet sheet = book.ActiveSheet;
             sheet.SetValue(0, 0, "Total");
             sheet.SetValue(0, 1, 12);

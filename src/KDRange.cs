@@ -1477,7 +1477,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                         case KDFontProperty.Size:
                             // The value's boxed type must match the property exactly: float for
                             // Size and bool for the style flags. Any other type throws
-                            // InvalidCastException. Regular leaves the font unchanged.
+                            // InvalidCastException. Regular clears the four style flags.
                             currentFont.Size = (float)value;
                             break;
                         case KDFontProperty.Name:
@@ -1496,6 +1496,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                             currentFont.Bold = (bool)value;
                             break;
                         case KDFontProperty.Regular:
+                            currentFont.Bold = currentFont.Italic = currentFont.Underline = currentFont.Strikeout = false;
                             break;
                         default:
                             break;

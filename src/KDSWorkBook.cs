@@ -2098,8 +2098,6 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		/// </summary>
 		public virtual void OpenExcel(string fileName)
 		{
-			//添加一个新的FarPoint.Win.Spread.FpSpread对象
-			this.mKDSCtrl = new FpSpread();
 			KDSCtrl.OpenExcel(fileName, ExcelOpenFlags.DecodeFormula);
 			this.NamedStyles = new KDNamedStyles(this);
 			this.mSheets = null;
@@ -2110,8 +2108,6 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		/// </summary>
 		public virtual void OpenExcel(Stream stream)
 		{
-			//添加一个新的FarPoint.Win.Spread.FpSpread对象
-			this.mKDSCtrl = new FpSpread();
 			KDSCtrl.OpenExcel(stream, ExcelOpenFlags.DecodeFormula);
 			this.NamedStyles = new KDNamedStyles(this);
 			// mSheets is waiting for Refreshing.
@@ -5350,6 +5346,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 						this.mKDSCtrl.NamedStyles.Add(style);
 					}
 				}
+				this.NamedStyles = new KDNamedStyles(this);
 				JSONArray cellStyles = null;
 				try
 				{

@@ -54,6 +54,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             FSheetID = System.Guid.NewGuid();
             mWorkBook = kds;
             mKDSSheet = sheet;
+            CalculationMode = kds.CalculationMode;
             _sheetDataModel = (DefaultSheetDataModel)sheet.Models.Data;
             // The data model does not calculate by itself. Calculation is driven by
             // CellDataChanged according to CalculationMode.

@@ -75,9 +75,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         {
             this.isSample = isSample;
             this.pasteType = pasteType;
-            // Any paste type other than AllUsingSourceTheme goes to the two-step list, where only
-            // two types fill the first slot.
-            if (pasteType == KDSEnums.enuPasteType.AllUsingSourceTheme)
+            // AllUsingSourceTheme and FormulasValueAndNumberFormats take formulas, values and
+            // formatting; the others go to the two-step list.
+            if (pasteType == KDSEnums.enuPasteType.AllUsingSourceTheme || pasteType == KDSEnums.enuPasteType.FormulasValueAndNumberFormats)
             {
                 InitUndoActionsFormulaValueFormatting();
             }

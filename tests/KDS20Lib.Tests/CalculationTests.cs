@@ -56,6 +56,12 @@ namespace KDS20Lib.Tests
                 Assert.Equal(10.0, sheet.GetValue(2, 1));
                 Assert.Equal("SUM(A1:B2)", sheet.GetFormula(2, 1));
                 Assert.True(sheet.IsValidFormula(2, 1));
+                // A sheet added later keeps the workbook's Manual mode.
+                book.Sheets.Add();
+                KDSWorkSheet added = book.Sheets[1];
+                added.SetValue(0, 0, 1.0);
+                added.SetFormula(0, 1, "=A1+1");
+                Assert.Null(added.GetValue(0, 1));
             }
         }
 

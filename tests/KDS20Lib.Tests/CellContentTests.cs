@@ -95,5 +95,27 @@ namespace KDS20Lib.Tests
                 Assert.Equal(" ", sheet.GetNote(5, 3));
             });
         }
+
+        [Fact]
+        public void ReportFormulaResultsStayClearedOnEverySheet()
+        {
+            Host.Run((book, sheet) =>
+            {
+                book.Sheets.Add();
+                KDSWorkSheet second = book.Sheets[1];
+                sheet.SetValue(0, 0, 2);
+                sheet.SetFormula(0, 1, "A1&\"x\"");
+                second.SetValue(0, 0, 4);
+                second.SetFormula(0, 1, "A1*A1");
+                sheet.Recalculate();
+                second.Recalculate();
+                Assert.Equal("2x", sheet.GetValue(0, 1));
+                Assert.Equal(16.0, second.GetValue(0, 1));
+                book.ClearReportFormulaResult();
+                Assert.Equal("", sheet.GetValue(0, 1));
+                Assert.Equal(0, second.GetValue(0, 1));
+                Assert.Equal("A1*A1", second.GetFormula(0, 1));
+            });
+        }
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Text;
 using Kingdee.BOS.WinForm.KDS20Lib;
 using Newtonsoft.Json;
@@ -76,7 +77,9 @@ namespace KDS20Lib.Tests
             };
             Host.Run((book, sheet) =>
             {
+                book.NamedStyles.Add(new KDNamedStyle { Name = "Money" });
                 book.InitKDSStyle(Zip(new[] { namedStyles, byCell }));
+                Assert.Equal(new[] { "Head", "Total" }, book.NamedStyles.Cast<KDNamedStyle>().Select(style => style.Name));
                 KDRange b2 = sheet.GetRange("B2");
                 Assert.True(b2.Font.Italic);
                 Assert.Equal(Color.Red, b2.ForeColor);

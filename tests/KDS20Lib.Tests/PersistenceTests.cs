@@ -17,6 +17,7 @@ namespace KDS20Lib.Tests
         {
             KDSWorkBook book = new KDSWorkBook();
             form.Controls.Add(book);
+            book.CalculationMode = KDSEnums.CalculationMode.Automatic;
             return book;
         }
 
@@ -100,9 +101,16 @@ namespace KDS20Lib.Tests
                 book.SaveExcel(book.KDSCtrl, null, "xlsx", new[] { book.ActiveSheet.Name }, stream, true);
 
                 KDSWorkBook copy = NewBook(form);
+                FarPoint.Win.Spread.FpSpread grid = copy.KDSCtrl;
                 copy.OpenExcel(new MemoryStream(stream.ToArray()));
 
+                // The file opens into the grid the control shows, and a file that is not Excel
+                // leaves its sheets as they were.
                 KDSWorkSheet sheet = copy.Sheets[0];
+                Assert.Same(grid, copy.KDSCtrl);
+                Assert.Same(grid.Sheets[0], sheet.KDSSheet);
+                Assert.ThrowsAny<Exception>(() => copy.OpenExcel(new MemoryStream(new byte[] { 1, 2, 3 })));
+                Assert.Equal(1, copy.Sheets.Count);
                 Assert.Equal(book.ActiveSheet.Name, sheet.Name);
                 Assert.Equal(3.0, sheet.GetValue(0, 0));
                 Assert.Equal("text", sheet.GetValue(0, 1));

@@ -45,6 +45,17 @@ namespace KDS20Lib.Tests
                 Assert.Equal(Color.Empty, cell.BackColor);
                 Assert.Equal(KDSEnums.enuHAlign.General, cell.HorizontalAlignment);
                 Assert.Equal(KDSEnums.enuVAlign.Bottom, cell.VerticalAlignment);
+
+                book.Selection.SetFontSize(14f, false);
+                book.Selection.SetFontBold(true, false);
+                book.Selection.SetFontItalic(true, false);
+                book.Selection.SetFontUnderLine(true, false);
+                book.Selection.SetFontStrikeout(true, false);
+                string name = cell.Font.Name;
+                book.Selection.SetFontRegular(false);
+                Assert.Equal(FontStyle.Regular, cell.Font.KDSFont.Style);
+                Assert.Equal(14f, cell.Font.Size);
+                Assert.Equal(name, cell.Font.Name);
             });
         }
 

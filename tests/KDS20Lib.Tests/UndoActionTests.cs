@@ -236,5 +236,27 @@ namespace KDS20Lib.Tests
                 });
             });
         }
+
+        [Fact]
+        public void PasteFormulasValuesAndFormats()
+        {
+            OnSheet(4, 1, 1, 1, (book, sheet) =>
+            {
+                sheet.SetValue(4, 1, 12);
+                sheet.GetRange(4, 1).BackColor = Color.Yellow;
+                Assert.True(sheet.Copy());
+                Host.Select(sheet, 4, 4, 1, 1);
+                book.PerofrmFormulasValueAndFormatsUndoAction(false);
+                AssertUndoRedo(book, () =>
+                {
+                    Assert.Equal(12, Convert.ToInt32(sheet.GetValue(4, 4)));
+                    Assert.Equal(Color.Yellow, sheet.GetRange(4, 4).BackColor);
+                }, () =>
+                {
+                    Assert.Null(sheet.GetValue(4, 4));
+                    Assert.NotEqual(Color.Yellow, sheet.GetRange(4, 4).BackColor);
+                });
+            });
+        }
     }
 }
