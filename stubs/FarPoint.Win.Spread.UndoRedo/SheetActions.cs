@@ -1,4 +1,4 @@
-// Stand-in for the FarPoint grid's own undo actions: paste, row and column resize, sheet rename and zoom.
+// Stand-in for the FarPoint grid's own undo actions: paste, cell edit, row and column resize, sheet rename and zoom.
 using System.Collections.Generic;
 using System.Linq;
 using FarPoint.Win.Spread.Model;
@@ -40,6 +40,46 @@ namespace FarPoint.Win.Spread.UndoRedo
         {
             before?.Paste(sheet, target.Row, target.Column, ClipboardPasteOptions.All);
             return before != null;
+        }
+    }
+
+    /// <summary>
+    /// A cell edit the grid ended, recorded by the grid itself: the cell as it was before the edit was kept and after.
+    /// </summary>
+    internal class CellEditUndoAction : UndoAction
+    {
+        private readonly SheetView sheet;
+        private readonly int row;
+        private readonly int column;
+        private readonly CellInfoRange before;
+        private CellInfoRange after;
+
+        internal CellEditUndoAction(SheetView sheet, int row, int column)
+        {
+            this.sheet = sheet;
+            this.row = row;
+            this.column = column;
+            before = CellInfoRange.Take(sheet, row, column, 1, 1);
+        }
+
+        /// <summary>
+        /// Takes the cell as the edit left it.
+        /// </summary>
+        internal void Kept()
+        {
+            after = CellInfoRange.Take(sheet, row, column, 1, 1);
+        }
+
+        public override bool PerformUndoAction(object sender)
+        {
+            after.Paste(sheet, row, column, ClipboardPasteOptions.All);
+            return true;
+        }
+
+        public override bool Undo(object sender)
+        {
+            before.Paste(sheet, row, column, ClipboardPasteOptions.All);
+            return true;
         }
     }
 

@@ -217,7 +217,8 @@ namespace FarPoint.Win.Spread
         }
 
         /// <summary>
-        /// Closes the editor; when committing, what was typed in the grid's text box (if changed) goes to the cell.
+        /// Closes the editor; when committing, what was typed in the grid's text box (if changed) goes to the cell, and
+        /// the edit (a change typed, or any edit in a cell type's own editor) is kept as an undo step.
         /// </summary>
         internal void EndEdit(bool commit)
         {
@@ -228,6 +229,7 @@ namespace FarPoint.Win.Spread
             Control control = EditingControl;
             editMode = false;
             EditingControl = null;
+            CellEditUndoAction step = commit && (editText == null || control.Text != editText) ? new CellEditUndoAction(editSheet, editRow, editColumn) : null;
             if (commit)
             {
                 editType?.StopEditing();
@@ -239,11 +241,16 @@ namespace FarPoint.Win.Spread
             Controls.Remove(control);
             if (editText != null)
             {
-                if (commit && control.Text != editText)
+                if (step != null)
                 {
                     Store(editSheet, editRow, editColumn, control.Text);
                 }
                 control.Dispose();
+            }
+            if (step != null)
+            {
+                step.Kept();
+                UndoManager.Record(step);
             }
             EditModeOff?.Invoke(this, EventArgs.Empty);
             Focus();

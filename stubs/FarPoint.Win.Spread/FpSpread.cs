@@ -57,6 +57,9 @@ namespace FarPoint.Win.Spread
             }
         }
 
+        /// <summary>
+        /// Changing it ends a cell edit first, as the other ways out of a cell do.
+        /// </summary>
         public int ActiveSheetIndex
         {
             get => activeSheetIndex;
@@ -64,6 +67,7 @@ namespace FarPoint.Win.Spread
             {
                 if (value != activeSheetIndex && value >= 0 && value < Sheets.Count)
                 {
+                    EndEdit(true);
                     activeSheetIndex = value;
                     ActiveSheetChanged?.Invoke(this, EventArgs.Empty);
                 }

@@ -39,6 +39,15 @@ namespace FarPoint.Win.Spread
             }
         }
 
+        /// <summary>
+        /// Keeps a change the grid has already made.
+        /// </summary>
+        internal void Record(UndoAction action)
+        {
+            UndoList.Add(action);
+            RedoList.Clear();
+        }
+
         public void Undo()
         {
             Step(UndoList, RedoList, true);

@@ -93,6 +93,13 @@ namespace KDS20Lib.Tests
                 Assert.Equal(new[] { "on 1", "changed 1,1", "off" }, seen);
                 Assert.Equal(12.0, sheet.GetValue(1, 1));
                 Assert.Equal(2, sheet.ActiveCell.RowIndex);
+                // The typed change is an undo step; an edit that changes nothing is none.
+                book.StartCellEditing(false);
+                Assert.True(book.StopCellEditing());
+                book.Undo();
+                Assert.Null(sheet.GetValue(1, 1));
+                book.Redo();
+                Assert.Equal(12.0, sheet.GetValue(1, 1));
             });
         }
 
@@ -258,12 +265,29 @@ namespace KDS20Lib.Tests
             Host.Run((book, sheet) =>
             {
                 book.Sheets.Add();
+                Action<int, int, int, int> follow = (row, column, targetRow, targetColumn) =>
+                {
+                    Point cell = At(book, row, column);
+                    Click(book, new Point(cell.X - (int)sheet.GetRange(row, column).ColumnWidth / 2 + 4, cell.Y + 5));
+                    Assert.Equal("Sheet2", book.ActiveSheet.Name);
+                    Assert.Equal(new[] { targetRow, targetColumn }, new[] { book.ActiveSheet.ActiveCell.RowIndex, book.ActiveSheet.ActiveCell.ColumnIndex });
+                    Assert.Equal(new[] { targetRow, targetColumn }, new[] { book.Selection.RowIndex, book.Selection.ColumnIndex });
+                    Assert.False(book.EditMode);
+                };
+                // A link set with no undo step: the click leaves the undo list empty.
+                Click(book, At(book, 1, 0));
+                sheet.GetRange(1, 0).SetHyperLinkRange("Back", "Sheet2", "B2", true);
+                Assert.False(book.CanUndo);
+                follow(1, 0, 1, 1);
+                Assert.False(book.CanUndo);
+
+                // A link set as an undo step keeps its step after the click.
+                book.ActiveSheet = sheet;
                 Click(book, At(book, 0, 0));
                 book.PerforHyperLinkUndoAction("Go", "Sheet2", "C4", true);
-                Point cell = At(book, 0, 0);
-                Click(book, new Point(cell.X - (int)sheet.GetRange(0, 0).ColumnWidth / 2 + 4, cell.Y + 5));
-                Assert.Equal("Sheet2", book.ActiveSheet.Name);
-                Assert.Equal(new[] { 3, 2 }, new[] { book.ActiveSheet.ActiveCell.RowIndex, book.ActiveSheet.ActiveCell.ColumnIndex });
+                object step = book.GetPendingUndoAction();
+                follow(0, 0, 3, 2);
+                Assert.Same(step, book.GetPendingUndoAction());
             });
         }
     }
