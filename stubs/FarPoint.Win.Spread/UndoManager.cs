@@ -34,8 +34,7 @@ namespace FarPoint.Win.Spread
         {
             if (action.PerformUndoAction(spread))
             {
-                UndoList.Add(action);
-                RedoList.Clear();
+                Record(action);
             }
         }
 
