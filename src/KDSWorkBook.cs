@@ -71,6 +71,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		/// </summary>
 		private string oldSheetName = "";
 
+		/// <summary>
+		/// Index of the sheet being removed; set by Sheets_Changing, read by Sheets_Changed.
+		/// </summary>
+		private int removingSheetIndex = -1;
+
 		private Dictionary<string, object> dctItemFormula = new Dictionary<string, object>();
 
 		private string strActiveCellOldFormula = "";
@@ -2682,12 +2687,13 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
 		/// <summary>
 		/// Maps the found-flags to the text of the matched field: display text for Value, the
-		/// formula, the note, or the tag's string. Any other flag value returns "".
+		/// formula, the note, or the tag's string. Where several fields matched, the lowest flag
+		/// counts. None returns "".
 		/// </summary>
 		private string GetSearchErrorResult(KDSEnums.KDSearchFoundFlags error, int sheetIndex, int foundRowIndex, int foundColumnIndex)
 		{
 			string result = "";
-			KDSEnums.KDSearchFoundFlags kdsearchFoundFlags = error;
+			KDSEnums.KDSearchFoundFlags kdsearchFoundFlags = error & (KDSEnums.KDSearchFoundFlags)(-(int)error);
 			switch (kdsearchFoundFlags)
 			{
 			case KDSEnums.KDSearchFoundFlags.Value:
@@ -3472,7 +3478,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			// On Add: subscribes to the sheet's PropertyChanged for rename handling, registers a
 			// wrapper under its name, raises SheetInsertedHandler with its index when the sheet is
 			// found, and resyncs the recalculation order. On Remove: drops the wrapper by name and
-			// does the same with SheetDeletedHandler.
+			// does the same with SheetDeletedHandler, giving the index the sheet had before.
 			SheetView sheetView = null;
 			int activeSheetIndex = -1;
 			switch (e.Action)
@@ -3500,7 +3506,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 				this.Sheets.Remove(sheetView.SheetName);
 				if (this.abKDSSheetDeletedHandler != null)
 				{
-					activeSheetIndex = this.mKDSCtrl.Sheets.IndexOf(sheetView);
+					activeSheetIndex = this.removingSheetIndex;
 					if (activeSheetIndex > -1)
 					{
 						object sender3 = sender;
@@ -3682,8 +3688,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		/// </summary>
 		private void Sheets_Changing(object sender, CollectionChangeEventArgs e)
 		{
-			// Raised before the collection changes; handlers are called only when the sheet is
-			// found in the collection, with its current index.
+			// Raised before the collection changes. A sheet being added gets the index at the end
+			// of the collection, where the add puts it; a sheet being removed has its current
+			// index, which is kept for the deleted handler.
 			SheetView sheetView = null;
 			int activeSheetIndex = -1;
 			switch (e.Action)
@@ -3692,7 +3699,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 				if (this.abKDSSheetInsertingHandler != null)
 				{
 					sheetView = (e.Element as SheetView);
-					activeSheetIndex = this.mKDSCtrl.Sheets.IndexOf(sheetView);
+					activeSheetIndex = this.mKDSCtrl.Sheets.Count;
 					if (activeSheetIndex > -1)
 					{
 						object sender2 = sender;
@@ -3702,10 +3709,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 				}
 				break;
 			case CollectionChangeAction.Remove:
+				this.removingSheetIndex = this.mKDSCtrl.Sheets.IndexOf(e.Element as SheetView);
 				if (this.abKDSSheetDeletingHandler != null)
 				{
 					sheetView = (e.Element as SheetView);
-					activeSheetIndex = this.mKDSCtrl.Sheets.IndexOf(sheetView);
+					activeSheetIndex = this.removingSheetIndex;
 					if (activeSheetIndex > -1)
 					{
 						object sender3 = sender;
@@ -4814,6 +4822,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 						if (num2 > endColumnIndex)
 						{
 							num++;
+							num2 = startColumnIndex;
 						}
 					}
 				}

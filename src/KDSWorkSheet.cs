@@ -118,9 +118,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             set
             {
                 // Loads a blob produced by the getter. If Deserialize fails, the current model
-                // stays in place. On success, formulas are loaded again, and automatic calculation
+                // stays in place. On success, formulas are loaded again, automatic calculation
                 // is switched off on the new model, because the CellDataChanged rules expect it to
-                // be off.
+                // be off, and CellDataChanged moves to the new model.
                 DefaultSheetDataModel newModel = new DefaultSheetDataModel();
 
                 using (MemoryStream stream = new MemoryStream(value))
@@ -133,10 +133,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                     bool ok = newModel.Deserialize(reader);
                     if (ok)
                     {
+                        KDSSheet.Models.Data.Changed -= new SheetDataModelEventHandler(this.CellDataChanged);
                         KDSSheet.Models.Data = newModel;
                         KDSSheet.LoadFormulas(false);
                         _sheetDataModel = (DefaultSheetDataModel)KDSSheet.Models.Data;
                         _sheetDataModel.AutoCalculation = false;
+                        _sheetDataModel.Changed += new SheetDataModelEventHandler(this.CellDataChanged);
                     }
                 }
             }
@@ -487,7 +489,16 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             get {
                 return new KDDefaultSheetDataModel(mKDSSheet.Models.Data);
             }
-            set { mKDSSheet.AutoCalculation = false; mKDSSheet.Models.Data = value.DataModel; }
+            set
+            {
+                // Like the DataBlob setter: the new model does not calculate by itself and
+                // CellDataChanged moves to it.
+                mKDSSheet.Models.Data.Changed -= new SheetDataModelEventHandler(this.CellDataChanged);
+                mKDSSheet.Models.Data = value.DataModel;
+                mKDSSheet.AutoCalculation = false;
+                _sheetDataModel = value.DataModel;
+                _sheetDataModel.Changed += new SheetDataModelEventHandler(this.CellDataChanged);
+            }
         }
 
         public KDSelectionStyle SelectionStyle
@@ -1491,6 +1502,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             workBook.ClearLockedCellStyle(mKDSSheet, isShowColor);
 
             mKDSSheet.PrintInfo.PrintType = FarPoint.Win.Spread.PrintType.All;
+            mKDSSheet.PrintInfo.Preview = false;
             mKDSSheet.PrintInfo.ShowPrintDialog = true;
             mKDSSheet.FpSpread.PrintSheet(mKDSSheet);
             workBook.ResetLockedCellStyle(mKDSSheet, isShowColor);
@@ -1563,8 +1575,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
         public void UnLockSplitLine()
         {
-            mKDSSheet.Rows[0, this.FrozenRowCount].BackColor = Color.White;
-            mKDSSheet.Columns[0, this.FrozenColumnCount].BackColor = Color.White;
+            mKDSSheet.Rows[0, this.FrozenRowCount - 1].BackColor = Color.White;
+            mKDSSheet.Columns[0, this.FrozenColumnCount - 1].BackColor = Color.White;
 
             // The shading is set back to white first, while FrozenRowCount and FrozenColumnCount
             // still hold the old counts.

@@ -76,6 +76,16 @@ namespace KDS20Lib.Tests
                 Assert.Equal(10.0, sheet.GetValue(0, 2));
                 sheet.SetValue(0, 0, 2.0);
                 Assert.Equal(20.0, sheet.GetValue(0, 2));
+                // A sheet loaded from its blob, or given another data model, still recalculates.
+                sheet.DataBlob = sheet.DataBlob;
+                sheet.SetValue(0, 0, 3.0);
+                Assert.Equal(30.0, sheet.GetValue(0, 2));
+                KDSWorkSheet source = NewBook(form, KDSEnums.CalculationMode.Manual).ActiveSheet;
+                source.SetValue(0, 0, 1.0);
+                source.SetFormula(0, 2, "=A1*5");
+                sheet.DataModel = source.DataModel;
+                sheet.SetValue(0, 0, 4.0);
+                Assert.Equal(20.0, sheet.GetValue(0, 2));
             }
         }
 

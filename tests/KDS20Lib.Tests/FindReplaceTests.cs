@@ -96,6 +96,11 @@ namespace KDS20Lib.Tests
                 book.Undo();
                 Assert.Equal("SUM(B1:B3)", data.GetFormula(1, 0));
                 Assert.Equal(new[] { "kiwi", "kiwi pie", "kiwi kiwi", "pineapple" }, new[] { first.GetText(0, 0), first.GetText(2, 2), first.GetText(4, 0), data.GetText(3, 1) });
+                // Column by column, a match in a row's last column goes on to the next row.
+                first.SetValue(0, 49, "fig");
+                first.SetValue(1, 0, "fig");
+                Assert.Equal(2, book.ReplaceAll(true, "fig", "date", false, false, true, false, true, false, false, false, 0, 0, -1, -1, -1, -1, KDSReplaceType.Text));
+                Assert.Equal(new[] { "date", "date" }, new[] { first.GetText(0, 49), first.GetText(1, 0) });
             });
         }
     }

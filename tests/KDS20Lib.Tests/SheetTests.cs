@@ -20,7 +20,9 @@ namespace KDS20Lib.Tests
                 Assert.Equal(new[] { "kept", "changed" }, new[] { sheet.GetText(0, 0), copy.GetText(0, 0) });
                 var events = new List<string>();
                 book.SheetInsertedHandler += (s, e) => events.Add("inserted " + e.SheetName + " " + e.SheetIndex);
+                book.SheetInsertingHandler += (s, e) => events.Add("inserting " + e.SheetIndex);
                 book.SheetDeletingHandler += (s, e) => events.Add("deleting " + e.SheetName);
+                book.SheetDeletedHandler += (s, e) => events.Add("deleted " + e.SheetName + " " + e.SheetIndex);
                 book.Sheets.Add();
                 book.InsertEmptySheet();
                 Assert.Equal(new[] { "Sheet3", "Sheet1", "Sheet2" }, new[] { book.Sheets[0].Name, book.Sheets[1].Name, book.Sheets[2].Name });
@@ -34,7 +36,7 @@ namespace KDS20Lib.Tests
                 book.Sheets.Remove("Sheet1");
                 Assert.Equal(new[] { "Sheet2", "Totals" }, new[] { book.Sheets[0].Name, book.Sheets[1].Name });
                 Assert.Equal(1, book.Sheets.VisibleCount);
-                Assert.Equal(new[] { "inserted Sheet2 1", "inserted Sheet3 2", "deleting Sheet1" }, events);
+                Assert.Equal(new[] { "inserting 1", "inserted Sheet2 1", "inserting 2", "inserted Sheet3 2", "deleting Sheet1", "deleted Sheet1 2" }, events);
                 book.DisplayWorkbookTabs = false;
                 book.ClearSheets();
                 Assert.Equal(0, book.Sheets.Count);
