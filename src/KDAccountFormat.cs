@@ -52,9 +52,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// </summary>
         public override object Clone()
         {
-            // Returns a clone of the cell type, not of this format object, the same as the base
-            // Clone does.
-            return KDSAccountCellType.Clone();
+            return new KDAccountFormat((KDAccountCellType)KDSAccountCellType.Clone());
         }
 
         /// <summary>

@@ -100,9 +100,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// </summary>
         public virtual object Clone()
         {
-            // Returns a clone of the wrapped cell type, not a KDBaseFormat. Callers who cast the
-            // result to a format type will fail.
-            return this.baseCellType.Clone();
+            // A new format over a clone of the wrapped cell type; each format class returns its own.
+            return new KDBaseFormat((EditBaseCellType)this.baseCellType.Clone());
         }
 
         /// <summary>

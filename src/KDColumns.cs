@@ -86,9 +86,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// </summary>
         public void Add()
         {
-            // Inserts at Count - 1, so the new column goes before the last existing column, not
-            // after it.
-            _sheet.Columns.Add(_sheet.Columns.Count - 1, 1);
+            // Inserts at Count, after the last existing column.
+            _sheet.Columns.Add(_sheet.Columns.Count, 1);
         }
 
         /// <summary>
@@ -97,8 +96,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <param name="count"></param>
         public void Add(int count)
         {
-            // Like Add(), the columns go in before the last column.
-            _sheet.Columns.Add(_sheet.Columns.Count - 1, count);
+            // Like Add(), the columns go in after the last column.
+            _sheet.Columns.Add(_sheet.Columns.Count, count);
         }
 
         /// <summary>
@@ -123,10 +122,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         public void RemoveEnd(int count)
         {
             int index = _sheet.Columns.Count - count;
-            // When count exceeds the column count the start is clamped to 0, but count is still
-            // passed unchanged.
+            // When count exceeds the column count the start is clamped to 0 and every column goes.
             index = index >= 0 ? index : 0;
-            _sheet.Columns.Remove(index, count);
+            _sheet.Columns.Remove(index, _sheet.Columns.Count - index);
         }
 
         public IEnumerator<KDColumn> GetEnumerator()

@@ -350,7 +350,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <returns>An <see cref="T:System.Object"></see> that is a copy of this instance.</returns>
         public override object Clone()
         {
-            return cyCellType.Clone();
+            return new KDCurrencyFormat((CurrencyCellType)cyCellType.Clone());
         }
 
         /// <summary>

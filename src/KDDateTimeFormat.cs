@@ -406,22 +406,21 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         {
             get
             {
-                // This read mapping is kept separately from the write mapping in the setter and
-                // the two are not inverses. For example, setting xlGregorianDateFormat stores
-                // Calendar, which reads back as xlNormalDateFormat. Edit both switches together.
+                // This read mapping is the inverse of the write mapping in the setter: each value
+                // reads back as it was set. Edit both switches together.
                 switch (dateTimeCellType.DateTimeFormat)
                 {
                     case DateTimeFormat.ShortTime:
                         {
-                            return KDSEnums.enumXlDateTimeFormat.xlGregorianDateFormat;
+                            return KDSEnums.enumXlDateTimeFormat.xlTimeFormate;
                         }
                     case DateTimeFormat.Calendar:
                         {
-                            return KDSEnums.enumXlDateTimeFormat.xlNormalDateFormat;
+                            return KDSEnums.enumXlDateTimeFormat.xlGregorianDateFormat;
                         }
                     case DateTimeFormat.General:
                         {
-                            return KDSEnums.enumXlDateTimeFormat.xlTimeFormate;
+                            return KDSEnums.enumXlDateTimeFormat.xlGeneralDateTimeFormat;
                         }
                     case DateTimeFormat.LongTime:
                         {
@@ -429,7 +428,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                         }
                     case DateTimeFormat.Normal:
                         {
-                            return KDSEnums.enumXlDateTimeFormat.xlGeneralDateTimeFormat;
+                            return KDSEnums.enumXlDateTimeFormat.xlNormalDateFormat;
                         }
                     case DateTimeFormat.UserDefined:
                         {
@@ -614,8 +613,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <returns>对象的拷贝</returns>
         public override object Clone()
         {
-            // Returns a clone of the Spread cell type itself, not a new KDDateTimeFormat.
-            return dateTimeCellType.Clone();
+            return new KDDateTimeFormat((DateTimeCellType)dateTimeCellType.Clone());
         }
         /// <summary>
         /// 用特定的默认数据格式显示特定的日期和时间单元。

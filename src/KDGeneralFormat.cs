@@ -111,8 +111,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// </summary>
         public override object Clone()
         {
-            // Returns a clone of the cell type, not a KDGeneralFormat.
-            return this.gerCellType.Clone();
+            // A copy of the same format class, derived ones included, over a clone of the cell type.
+            KDGeneralFormat format = (KDGeneralFormat)this.MemberwiseClone();
+            format.gerCellType = (GeneralCellType)this.gerCellType.Clone();
+            return format;
         }
         /// <summary>
         /// 格式化

@@ -167,12 +167,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             // Switching the active sheet first makes the later ActiveCell and ShowCell calls refer
             // to the target sheet.
             Spread.ActiveSheet = LinkSheetView; 
-            FarPoint.Win.Spread.Cell TempCell = Spread.ActiveSheet.Cells[Spread.ActiveSheet.ActiveCell.Row.Index, Spread.ActiveSheet.ActiveCell.Column.Index];
-            // Clears the value of whatever cell is active on the target sheet before the jump.
-            TempCell.Value = null;
             LinkSheetView.SetActiveCell(Cell.Row.Index, Cell.Column.Index); 
-            // Drops the newest undo entry, so the value change just made does not show in the undo
-            // list; an empty list would throw here.
+            // Drops the newest undo entry, the edit of the link cell that the sheet change ended,
+            // so it does not show in the undo list; an empty list would throw here.
             Spread.UndoManager.UndoList.RemoveAt(Spread.UndoManager.UndoList.Count - 1); 
             // Scrolls so the target cell is shown in the active viewport, placed by the stored
             // bottom and right positions.

@@ -97,8 +97,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <returns>拷贝单元格类型</returns>
         public override object Clone()
         {
-            // Returns a clone of the Spread cell type, not a new KDMaskFormat.
-            return maskCellType.Clone();
+            return new KDMaskFormat((MaskCellType)maskCellType.Clone());
         }
         /// <summary>
         /// 将数据格式显示在Spread（控件格式）

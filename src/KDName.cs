@@ -20,16 +20,19 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
         private KDSWorkBook mKDSWorkBook;    //工作簿对象
         private Dictionary<string, object> mKDSName;      //KDName实体
+        private KDNames mKDNames;    //所属名称集合
 
         
 
-        internal KDName(KDSWorkBook vKDSWorkBook, Dictionary<string, object> vKDSName)
+        internal KDName(KDSWorkBook vKDSWorkBook, Dictionary<string, object> vKDSName, KDNames vKDNames)
 
         {
 
             mKDSWorkBook = vKDSWorkBook;
 
             mKDSName = vKDSName;
+
+            mKDNames = vKDNames;
 
 
 
@@ -52,8 +55,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         public bool Delete()
 
         {
-            // Clears the entry's fields but leaves it in the collection. Afterwards Name and
-            // RefersTo read as "" and Visible reads as false.
+            // Takes the entry out of the owning collection and clears its fields. Afterwards Name
+            // and RefersTo read as "" and Visible reads as false.
+            mKDNames.Remove(mKDSName);
             mKDSName.Clear();
 
             return true;

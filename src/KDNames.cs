@@ -5,6 +5,8 @@ using System.Collections.Generic;
 
 using System.Collections;
 
+using System.Linq;
+
 
 
 using Kingdee.BOS.KDSReportEntity.Model;
@@ -83,7 +85,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
                 // The index runs over listNames; an index outside 0 to Count-1 throws
                 // ArgumentOutOfRangeException.
-                return new KDName(this.mKDSWorkBook, listNames[index]);
+                return new KDName(this.mKDSWorkBook, listNames[index], this);
 
             }
 
@@ -127,7 +129,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
 
 
-                return new KDName(this.mKDSWorkBook,vKDName);
+                return new KDName(this.mKDSWorkBook,vKDName, this);
 
             }
 
@@ -202,7 +204,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             // dictionary and the list stay in step.
             mNames.Add(vName, vDicKDName);
             listNames.Add(vDicKDName);
-            KdsName = new KDName(mKDSWorkBook, vDicKDName);
+            KdsName = new KDName(mKDSWorkBook, vDicKDName, this);
 
             return KdsName;
 
@@ -217,6 +219,19 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             {
                 return Convert.ToInt32(mNames.Count);
             }
+        }
+
+        /// <summary>
+        /// Takes one entry out of both views; used by KDName.Delete.
+        /// </summary>
+        internal void Remove(Dictionary<string, object> vKDName)
+        {
+            string sKey = mNames.FirstOrDefault(p => p.Value == vKDName).Key;
+            if (sKey != null)
+            {
+                mNames.Remove(sKey);
+            }
+            listNames.Remove(vKDName);
         }
 
         /// <summary>
@@ -246,7 +261,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
             {
 
-                yield return new KDName(mKDSWorkBook, listNames[iInd]);
+                yield return new KDName(mKDSWorkBook, listNames[iInd], this);
 
             }
 

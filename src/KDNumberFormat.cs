@@ -261,7 +261,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <returns></returns>
         public override object Clone()
         {
-            return numCellType.Clone();
+            return new KDNumberFormat((NumberCellType)numCellType.Clone());
         }
         /// <summary>
         /// 格式化该对象

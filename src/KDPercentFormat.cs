@@ -187,11 +187,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib {
 
         #region public method
         /// <summary>
-        /// Returns a clone of the wrapped cell type, not a new KDPercentFormat, so callers must not
-        /// cast the result to this class.
+        /// Returns a new KDPercentFormat over a clone of the wrapped cell type.
         /// </summary>
         public override object Clone() {
-            return perCellType.Clone();
+            return new KDPercentFormat((KDPercentCellType)perCellType.Clone());
         }
         
         /// <summary>

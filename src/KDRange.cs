@@ -1025,8 +1025,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                         secondValue = secondValue.Replace("%", "");
                         // This counts digits after the last "." in the displayed text, with "%"
                         // stripped first. For "12.345%" the cleaned text is "12.345" and digit = 6
-                        // - 2 - 1 = 3. The value of digit carries over to later cells that have no
-                        // "." in their text.
+                        // - 2 - 1 = 3. A cell with no "." in its text has 0.
+                        digit = 0;
                         if (secondValue.Trim().LastIndexOf(".") > 0)
                         {
                             digit = secondValue.Length - secondValue.LastIndexOf(".") - 1;
@@ -1049,9 +1049,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                                     kdCurFormat.DecimalPlaces = digit;
                                     if (addDesc)
                                     {
-                                        // The cap allows up to 17 decimal places after the
-                                        // increment, since 16 passes the check and becomes 17.
-                                        if (kdCurFormat.DecimalPlaces <= 16)
+                                        // The cap allows up to 16 decimal places after the
+                                        // increment.
+                                        if (kdCurFormat.DecimalPlaces < 16)
                                         {
                                             kdCurFormat.DecimalPlaces += 1;
                                             mWorkSheet.KDSSheet.Cells[row, col].CellType = kdCurFormat.KDSCurrencyCellType;
@@ -1098,7 +1098,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
                                     if (addDesc)
                                     {
-                                        if (kdAccFormat.DecimalPlaces <= 16)
+                                        if (kdAccFormat.DecimalPlaces < 16)
                                         {
                                             kdAccFormat.DecimalPlaces += 1;
                                             mWorkSheet.KDSSheet.Cells[row, col].CellType = kdAccFormat.KDSAccountCellType;
@@ -1199,7 +1199,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                                     kdNum.DecimalPlaces = digit;
                                     if (addDesc)
                                     {
-                                        if (kdNum.DecimalPlaces <= 16)
+                                        if (kdNum.DecimalPlaces < 16)
                                         {
                                             kdNum.DecimalPlaces += 1;
                                             mWorkSheet.KDSSheet.Cells[row, col].CellType = kdNum.KDSNumberCellType;
@@ -1245,7 +1245,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                                     kdPer.FixedPoint = true;
                                     if (addDesc)
                                     {
-                                        if (kdPer.DecimalPlaces <= 16)
+                                        if (kdPer.DecimalPlaces < 16)
                                         {
                                             kdPer.DecimalPlaces += 1;
                                             mWorkSheet.KDSSheet.Cells[row, col].CellType = kdPer.KDSPercentCellType;
@@ -1306,7 +1306,6 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             string firstValue = "";
             ICellType cellTypes = null;
             string cellType = "";
-            string prefix = "0";
             string str = "";
 
 
@@ -1383,8 +1382,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                                 }
                                 KDGeneralFormat currentFormat1 = new KDGeneralFormat(cellTypes as GeneralCellType);
                                 // Uses "###0." plus digit zeros. With digit = 3 the pattern is
-                                // "###0.000". With digit = 0 it is "###0.", which keeps the point.
-                                str = "###0." + prefix.PadRight(digit, '0');
+                                // "###0.000". With digit = 0 it is "###0.", which shows no decimals.
+                                str = "###0." + new string('0', digit);
                                 currentFormat1.FormatString = str.Trim();
                                 mWorkSheet.KDSSheet.Cells[row, col].CellType = currentFormat1.KDGeneralCellType;
                                 break;
@@ -1974,7 +1973,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                     {
                         if (row != mWorkBook.ActiveCell.RowIndex || col != mWorkBook.ActiveCell.ColumnIndex)
                         {
-                            fontUnderline2 = mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].Font.Underline;
+                            // A cell with no font of its own shows the control's, as the active cell's does.
+                            fontUnderline2 = (mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].Font ?? mWorkBook.KDSCtrl.Font).Underline;
                             if (fontUnderline != fontUnderline2)
                             {
                                 return false;
@@ -2007,7 +2007,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                     {
                         if (row != mWorkBook.ActiveCell.RowIndex || col != mWorkBook.ActiveCell.ColumnIndex)
                         {
-                            fontStrickout2 = mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].Font.Strikeout;
+                            fontStrickout2 = (mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].Font ?? mWorkBook.KDSCtrl.Font).Strikeout;
                             if (fontStrickout != fontStrickout2)
                             {
                                 return false;

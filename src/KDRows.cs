@@ -76,7 +76,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// </summary>
         public void Add()
         {
-            // Unlike KDColumns.Add, rows are added at Count, after the last row.
+            // Like KDColumns.Add, rows are added at Count, after the last row.
             _sheet.Rows.Add(_sheet.Rows.Count, 1);
         }
         /// <summary>
@@ -108,10 +108,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         public void RemoveEnd(int count)
         {
             int index = _sheet.Rows.Count - count;
-            // Clamps the start to 0 when count exceeds the row count; count is passed on
-            // unchanged.
+            // Clamps the start to 0 when count exceeds the row count, and every row goes.
             index = index >= 0 ? index : 0;
-            _sheet.Rows.Remove(index, count);
+            _sheet.Rows.Remove(index, _sheet.Rows.Count - index);
         }
 
 

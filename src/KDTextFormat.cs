@@ -154,12 +154,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         }
 
         /// <summary>
-        /// The result is a copy of the Spread cell type, not a KDTextFormat, so callers must cast
-        /// to TextCellType.
+        /// The result is a new KDTextFormat over a copy of the Spread cell type.
         /// </summary>
         public override Object Clone()
         {
-            return txtCellType.Clone();
+            return new KDTextFormat((TextCellType)txtCellType.Clone());
         }
 
         /// <summary>

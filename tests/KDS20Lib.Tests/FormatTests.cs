@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using FarPoint.Win.Spread;
 using Kingdee.BOS.KDSReportCommon.Enums;
@@ -26,6 +27,17 @@ namespace KDS20Lib.Tests
             KDPercentFormat percent = new KDPercentFormat { DecimalPlaces = 1 };
             percent.KDPercentNegativeFormat = KDSEnums.enumXlPercentNegativeFormat.Format3;
             Assert.Equal("(50.0%)", percent.Format(-0.5));
+        }
+
+        [Fact]
+        public void DateTimeFormatReadsBackWhatWasSet()
+        {
+            KDDateTimeFormat format = new KDDateTimeFormat();
+            foreach (KDSEnums.enumXlDateTimeFormat kind in Enum.GetValues(typeof(KDSEnums.enumXlDateTimeFormat)))
+            {
+                format.KDSDateTimeFormat = kind;
+                Assert.Equal(kind, format.KDSDateTimeFormat);
+            }
         }
 
         [Fact]

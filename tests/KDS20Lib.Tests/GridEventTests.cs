@@ -265,6 +265,8 @@ namespace KDS20Lib.Tests
             Host.Run((book, sheet) =>
             {
                 book.Sheets.Add();
+                // The target sheet's active cell keeps its value.
+                book.Sheets[1].SetValue(0, 0, "kept");
                 Action<int, int, int, int> follow = (row, column, targetRow, targetColumn) =>
                 {
                     Point cell = At(book, row, column);
@@ -273,6 +275,7 @@ namespace KDS20Lib.Tests
                     Assert.Equal(new[] { targetRow, targetColumn }, new[] { book.ActiveSheet.ActiveCell.RowIndex, book.ActiveSheet.ActiveCell.ColumnIndex });
                     Assert.Equal(new[] { targetRow, targetColumn }, new[] { book.Selection.RowIndex, book.Selection.ColumnIndex });
                     Assert.False(book.EditMode);
+                    Assert.Equal("kept", book.ActiveSheet.GetValue(0, 0));
                 };
                 // A link set with no undo step: the click leaves the undo list empty.
                 Click(book, At(book, 1, 0));

@@ -39,9 +39,11 @@ namespace KDS20Lib.Tests
                 var exported = names.ToKDNames();
                 Assert.Equal("=Sheet1!$A$1", exported["Total"].RefersTo);
                 Assert.True(exported["Rate"].Hidden);
-                names["Rate"].Delete();
-                Assert.Equal("", names["Rate"].Name);
-                Assert.False(names["Rate"].Visible);
+                Assert.True(names["Rate"].Delete());
+                Assert.Null(names["Rate"]);
+                Assert.Equal(2, names.Count);
+                Assert.Equal("Blank", names[1].Name);
+                Assert.False(names.ToKDNames().ContainsKey("Rate"));
                 names.ClearAll();
                 Assert.Equal(0, names.Count);
                 Assert.Empty(names.ToKDNames());

@@ -43,6 +43,10 @@ namespace KDS20Lib.Tests
                     Assert.Equal(cases[row].Text, sheet.GetText(row, 1));
                     Assert.Equal(cases[row].Type, cell.FormatType);
                     Assert.Equal(cases[row].Format.GetType(), cell.Format.GetType());
+                    // A clone is a format of the same kind, giving the same text.
+                    sheet.SetValue(row, 2, cases[row].Value);
+                    sheet.GetRange(row, 2).Format = (KDBaseFormat)cases[row].Format.Clone();
+                    Assert.Equal(cases[row].Text, sheet.GetText(row, 2));
                 }
 
                 // Text does not suit a number format: the cell keeps its type, and a number cell refuses text.
@@ -70,6 +74,9 @@ namespace KDS20Lib.Tests
                 Assert.Equal("3.142", sheet.GetText(0, 0));
                 Assert.Equal(KDSEnums.enumXlKDBaseFormatType.Number, sheet.GetRange("A1").FormatType);
                 Assert.Equal(KDSEnums.enumXlKDBaseFormatType.General, sheet.GetRange("B1").FormatType);
+                sheet.SetValue(1, 0, 3.14159);
+                sheet.GetRange("A2").SetDesc(0);
+                Assert.Equal("3", sheet.GetText(1, 0));
 
                 sheet.SetValue(2, 0, 1005.5);
                 sheet.SetValue(2, 1, 12);

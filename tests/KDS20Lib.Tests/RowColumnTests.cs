@@ -32,6 +32,13 @@ namespace KDS20Lib.Tests
                 Assert.Equal(columns, sheet.Columns.Count);
                 sheet.Rows.Add(3);
                 Assert.Equal(rows + 3, sheet.RowCount);
+                // Added columns go after the last one.
+                sheet.SetValue(0, columns - 1, "end");
+                sheet.Columns.Add();
+                Assert.Equal("end", sheet.GetValue(0, columns - 1));
+                sheet.Columns.Add(2);
+                Assert.Equal("end", sheet.GetValue(0, columns - 1));
+                Assert.Equal(columns + 3, sheet.ColumnCount);
                 sheet.SetValue(rows - 1, 0, "last");
                 // More rows than the sheet has left: only the rest of the sheet goes.
                 sheet.RemoveRows(rows - 2, 10);
