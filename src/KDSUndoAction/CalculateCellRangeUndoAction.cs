@@ -58,8 +58,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
 
         public override bool PerformUndoAction(object sender)
         {
-            // The old selection is restored first because CalcRange works on the current selection
-            // of the active sheet.
+            // The action's sheet is made active and its old selection restored first, because
+            // CalcRange works on the current selection of the active sheet.
+            currWorkBook.KDSCtrl.ActiveSheet = sheetview;
             currWorkBook.ActiveSheet.ClearSelection();  
             sheetview.SetActiveCell(oldActiveCellRow, oldActiveCellCol);
             currWorkBook.ActiveSheet.AddSelection(oldSelectionRow, oldSelectionColumn, oldSelectionRowCount, oldSelectionColCount);
@@ -134,14 +135,15 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             {
                 clipboardData.SetData(this.cellInfo);
             }
-            // The paste target uses the original selection size, while PasteItemFormula restores
-            // Tags over the enlarged range.
-            FarPoint.Win.Spread.Model.CellRange cells = new FarPoint.Win.Spread.Model.CellRange(oldSelectionRow, oldSelectionColumn, oldSelectionRowCount, oldSelectionColCount);
+            // The paste target is the enlarged range that was saved, holding the results, the same
+            // range over which PasteItemFormula restores Tags.
+            FarPoint.Win.Spread.Model.CellRange cells = new FarPoint.Win.Spread.Model.CellRange(oldSelectionRow, oldSelectionColumn, rangeRowCount, rangColCount);
             sheetview.ClipboardPaste(ClipboardPasteOptions.All, clipboardData, cells);
             // The Tags are restored after the paste so the pasted data does not overwrite the
             // restored Item and Formula values.
             PasteItemFormula();
 
+            sheetview.ClearSelection();
             sheetview.SetActiveCell(oldActiveCellRow, oldActiveCellCol);
             sheetview.AddSelection(oldSelectionRow, oldSelectionColumn, oldSelectionRowCount, oldSelectionColCount);
 

@@ -196,7 +196,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                     actions = new UndoAction[3]
                     {
                         new ClipboardPasteUndoAction(ClipboardPasteOptions.Formulas),
-                        new ClipboardPasteUndoAction(ClipboardPasteOptions.Values),
+                        new ClipboardPasteUndoAction(ClipboardPasteOptions.Formatting),
                         null
                     };
                     break;

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.UndoRedo;
 using Kingdee.BOS.KDSReportCommon.Enums;
@@ -33,6 +35,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         private int replaceCount;
 
         private int iActiveSheetIndex;
+
+        /// <summary>
+        /// The replaced field of the cells the replace changed, by "sheet:row:column".
+        /// </summary>
+        private Dictionary<string, string> changedCells;
 
         public int ReplaceCount
         {
@@ -79,6 +86,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                 // The sheet saved just before the replace is made active again, since ReplaceAll
                 // may move between sheets.
                 currWorkBook.ActiveSheet = currWorkBook.Sheets[iActiveSheetIndex];
+                Dictionary<string, string> newCells = ReadCells();
+                changedCells = changedCells.Where(p => newCells[p.Key] != p.Value).ToDictionary(p => p.Key, p => p.Value);
 
                 return true;
             }
@@ -87,22 +96,49 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         }
 
         /// <summary>
-        /// Only the active sheet index is recorded; no cell contents are saved, so undo depends on
-        /// reversing the text swap.
+        /// Records the active sheet index and the replaced field of every cell the replace may
+        /// reach; PerformUndoAction keeps those it changed.
         /// </summary>
         protected override bool SaveUndoState()
         {
             iActiveSheetIndex = currWorkBook.ActiveSheet.SheetIndex;
+            changedCells = ReadCells();
             return true;
+        }
+
+        /// <summary>
+        /// The replaced field (text, formula, note or item formula) of every cell of the sheets
+        /// the replace covers, by "sheet:row:column".
+        /// </summary>
+        private Dictionary<string, string> ReadCells()
+        {
+            Dictionary<string, string> cells = new Dictionary<string, string>();
+            for (int i = 0; i < currWorkBook.Sheets.Count; i++)
+            {
+                SheetView sheet = currWorkBook.Sheets[i].KDSSheet;
+                for (int row = 0; row < sheet.RowCount && (!replaceBySheet || i == iActiveSheetIndex); row++)
+                {
+                    for (int column = 0; column < sheet.ColumnCount; column++)
+                    {
+                        Cell cell = sheet.Cells[row, column];
+                        cells[string.Format("{0}:{1}:{2}", i, row, column)] = replaceType == KDSReplaceType.Text ? cell.Text
+                            : replaceType == KDSReplaceType.Formula ? cell.Formula : replaceType == KDSReplaceType.Note ? cell.Note : Convert.ToString(cell.Tag);
+                    }
+                }
+            }
+            return cells;
         }
 
         public override bool Undo(object sender)
         {
-            // Undo runs ReplaceAll with find and replace text swapped, so any cell that already
-            // held the replace text before the action is turned into the find text too.
-            currWorkBook.ReplaceAll(replaceBySheet, replaceText, findText, caseSensitive, exactMatch, alternateSearch, useWildcards, includeCellText,
-                    includeNotes, includeTags, includeFormula, startRowIndex, startColumnIndex, endRowIndex, endColumnIndex, foundRowIndex, foundColumnIndex,
-                    replaceType);
+            // Undo swaps find and replace text back in the cells the replace changed, and only
+            // there, so a cell that already held the replace text stays as it was.
+            foreach (string key in changedCells.Keys)
+            {
+                string[] cell = key.Split(':');
+                currWorkBook.ActiveSheet = currWorkBook.Sheets[Convert.ToInt32(cell[0])];
+                currWorkBook.DoReplace(Convert.ToInt32(cell[1]), Convert.ToInt32(cell[2]), replaceText, findText, replaceType, caseSensitive);
+            }
             currWorkBook.ActiveSheet = currWorkBook.Sheets[iActiveSheetIndex];
             return true;
         }

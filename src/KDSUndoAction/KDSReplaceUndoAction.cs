@@ -41,8 +41,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         {
             if (SaveUndoState())
             {
-                // DoReplace acts on the workbook's current active sheet; only Undo switches to the
-                // stored sheet first.
+                // DoReplace acts on the workbook's current active sheet, so the stored sheet is
+                // made active first, as Undo does.
+                this.SetActiveSheet();
                 currWorkBook.DoReplace(row, column, findText, replaceText, replaceType, caseSencitive);
                 return true;
             }
@@ -82,8 +83,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         }
 
         /// <summary>
-        /// Makes the stored sheet active before undo so the workbook and sheetView point at the
-        /// sheet where the replace happened.
+        /// Makes the stored sheet active before redo and undo so the workbook and sheetView point
+        /// at the sheet where the replace happened.
         /// </summary>
         private void SetActiveSheet()
         {

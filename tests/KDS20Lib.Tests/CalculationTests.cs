@@ -194,6 +194,12 @@ namespace KDS20Lib.Tests
                 Assert.Equal("", sheet.GetFormula(3, 0));
                 Assert.Null(sheet.GetValue(3, 0));
                 Assert.Equal(3.0, sheet.GetValue(2, 0));
+                // Redone from another sheet, it calculates on its own sheet again.
+                book.Sheets.Add();
+                book.ActiveSheet = book.Sheets[1];
+                book.Redo();
+                Assert.Equal("SUM(A1:A3)", sheet.GetFormula(3, 0));
+                Assert.Equal("", book.Sheets[1].GetFormula(3, 0));
             }
         }
     }

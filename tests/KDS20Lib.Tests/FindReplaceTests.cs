@@ -76,6 +76,10 @@ namespace KDS20Lib.Tests
                 Assert.Equal("green plum", first.GetNote(1, 1));
                 book.Undo();
                 Assert.Equal("green APPLE", first.GetNote(1, 1));
+                // Redone from another sheet, it replaces on its own sheet again.
+                book.ActiveSheet = data;
+                book.Redo();
+                Assert.Equal("green plum", first.GetNote(1, 1));
             });
         }
 
@@ -87,6 +91,7 @@ namespace KDS20Lib.Tests
                 first.SetValue(4, 0, "apple apple");
                 Assert.Equal(4, book.ReplaceAll(true, "apple", "kiwi", false, false, false, false, true, false, false, false, 0, 0, -1, -1, -1, -1, KDSReplaceType.Text));
                 Assert.Equal(new[] { "kiwi", "kiwi pie", "kiwi kiwi", "pineapple" }, new[] { first.GetText(0, 0), first.GetText(2, 2), first.GetText(4, 0), data.GetText(3, 1) });
+                first.SetValue(6, 0, "Ice");
                 Assert.Equal(10, book.PerformReplaceUndoAction(false, "i", "I", true, false, false, false, true, false, false, false, 0, 0, -1, -1, -1, -1, KDSReplaceType.Text));
                 Assert.Equal(new[] { "kIwI", "kIwI pIe", "kIwI kIwI", "pIneapple" }, new[] { first.GetText(0, 0), first.GetText(2, 2), first.GetText(4, 0), data.GetText(3, 1) });
                 Assert.Same(first, book.ActiveSheet);
@@ -96,6 +101,8 @@ namespace KDS20Lib.Tests
                 book.Undo();
                 Assert.Equal("SUM(B1:B3)", data.GetFormula(1, 0));
                 Assert.Equal(new[] { "kiwi", "kiwi pie", "kiwi kiwi", "pineapple" }, new[] { first.GetText(0, 0), first.GetText(2, 2), first.GetText(4, 0), data.GetText(3, 1) });
+                // Undo leaves a cell the replace did not change as it was.
+                Assert.Equal("Ice", first.GetText(6, 0));
                 // Column by column, a match in a row's last column goes on to the next row.
                 first.SetValue(0, 49, "fig");
                 first.SetValue(1, 0, "fig");

@@ -256,6 +256,10 @@ namespace KDS20Lib.Tests
                     Assert.Null(sheet.GetValue(4, 4));
                     Assert.NotEqual(Color.Yellow, sheet.GetRange(4, 4).BackColor);
                 });
+                // Formulas and formats, with the item formulas of the cells pasted to.
+                book.PerformPasteIncludeItemFormulaUndoAction(ForCells(4, 6, 1, 1, "Item(A)"), KDSEnums.enuPasteType.FormulasAndNumberFormats, false);
+                Assert.Equal(Color.Yellow, sheet.GetRange(4, 6).BackColor);
+                Assert.Equal("Item(A)", sheet.GetItemFormula(4, 6));
             });
         }
     }
