@@ -120,7 +120,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                 // Loads a blob produced by the getter. If Deserialize fails, the current model
                 // stays in place. On success, formulas are loaded again, automatic calculation
                 // is switched off on the new model, because the CellDataChanged rules expect it to
-                // be off, and CellDataChanged moves to the new model.
+                // be off, and CellDataChanged and the row and column lists move to the new model.
                 DefaultSheetDataModel newModel = new DefaultSheetDataModel();
 
                 using (MemoryStream stream = new MemoryStream(value))
@@ -139,6 +139,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                         _sheetDataModel = (DefaultSheetDataModel)KDSSheet.Models.Data;
                         _sheetDataModel.AutoCalculation = false;
                         _sheetDataModel.Changed += new SheetDataModelEventHandler(this.CellDataChanged);
+                        _columns = new KDColumns(mKDSSheet);
+                        _rows = new KDRows(mKDSSheet);
                     }
                 }
             }
@@ -491,13 +493,15 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             }
             set
             {
-                // Like the DataBlob setter: the new model does not calculate by itself and
-                // CellDataChanged moves to it.
+                // Like the DataBlob setter: the new model does not calculate by itself, and
+                // CellDataChanged and the row and column lists move to it.
                 mKDSSheet.Models.Data.Changed -= new SheetDataModelEventHandler(this.CellDataChanged);
                 mKDSSheet.Models.Data = value.DataModel;
                 mKDSSheet.AutoCalculation = false;
                 _sheetDataModel = value.DataModel;
                 _sheetDataModel.Changed += new SheetDataModelEventHandler(this.CellDataChanged);
+                _columns = new KDColumns(mKDSSheet);
+                _rows = new KDRows(mKDSSheet);
             }
         }
 

@@ -115,8 +115,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             Dictionary<string, string> cells = new Dictionary<string, string>();
             for (int i = 0; i < currWorkBook.Sheets.Count; i++)
             {
+                if (replaceBySheet && i != iActiveSheetIndex)
+                {
+                    continue;
+                }
                 SheetView sheet = currWorkBook.Sheets[i].KDSSheet;
-                for (int row = 0; row < sheet.RowCount && (!replaceBySheet || i == iActiveSheetIndex); row++)
+                for (int row = 0; row < sheet.RowCount; row++)
                 {
                     for (int column = 0; column < sheet.ColumnCount; column++)
                     {

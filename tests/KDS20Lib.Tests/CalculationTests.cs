@@ -76,10 +76,13 @@ namespace KDS20Lib.Tests
                 Assert.Equal(10.0, sheet.GetValue(0, 2));
                 sheet.SetValue(0, 0, 2.0);
                 Assert.Equal(20.0, sheet.GetValue(0, 2));
-                // A sheet loaded from its blob, or given another data model, still recalculates.
+                // A sheet loaded from its blob, or given another data model, still recalculates
+                // and keeps its row list.
                 sheet.DataBlob = sheet.DataBlob;
                 sheet.SetValue(0, 0, 3.0);
                 Assert.Equal(30.0, sheet.GetValue(0, 2));
+                sheet.Rows.Add(1);
+                Assert.Equal(sheet.RowCount, sheet.Rows.Count);
                 KDSWorkSheet source = NewBook(form, KDSEnums.CalculationMode.Manual).ActiveSheet;
                 source.SetValue(0, 0, 1.0);
                 source.SetFormula(0, 2, "=A1*5");
