@@ -37,9 +37,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         private int iActiveSheetIndex;
 
         /// <summary>
-        /// The replaced field of the cells the replace changed, by "sheet:row:column".
+        /// The replaced field of the cells the replace changed, by (sheet, row, column).
         /// </summary>
-        private Dictionary<string, string> changedCells;
+        private Dictionary<Tuple<int, int, int>, string> changedCells;
 
         public int ReplaceCount
         {
@@ -86,7 +86,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                 // The sheet saved just before the replace is made active again, since ReplaceAll
                 // may move between sheets.
                 currWorkBook.ActiveSheet = currWorkBook.Sheets[iActiveSheetIndex];
-                Dictionary<string, string> newCells = ReadCells();
+                Dictionary<Tuple<int, int, int>, string> newCells = ReadCells();
                 changedCells = changedCells.Where(p => newCells[p.Key] != p.Value).ToDictionary(p => p.Key, p => p.Value);
 
                 return true;
@@ -108,11 +108,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
 
         /// <summary>
         /// The replaced field (text, formula, note or item formula) of every cell of the sheets
-        /// the replace covers, by "sheet:row:column".
+        /// the replace covers, by (sheet, row, column).
         /// </summary>
-        private Dictionary<string, string> ReadCells()
+        private Dictionary<Tuple<int, int, int>, string> ReadCells()
         {
-            Dictionary<string, string> cells = new Dictionary<string, string>();
+            Dictionary<Tuple<int, int, int>, string> cells = new Dictionary<Tuple<int, int, int>, string>();
             for (int i = 0; i < currWorkBook.Sheets.Count; i++)
             {
                 if (replaceBySheet && i != iActiveSheetIndex)
@@ -125,7 +125,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                     for (int column = 0; column < sheet.ColumnCount; column++)
                     {
                         Cell cell = sheet.Cells[row, column];
-                        cells[string.Format("{0}:{1}:{2}", i, row, column)] = replaceType == KDSReplaceType.Text ? cell.Text
+                        cells[Tuple.Create(i, row, column)] = replaceType == KDSReplaceType.Text ? cell.Text
                             : replaceType == KDSReplaceType.Formula ? cell.Formula : replaceType == KDSReplaceType.Note ? cell.Note : Convert.ToString(cell.Tag);
                     }
                 }
@@ -137,11 +137,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         {
             // Undo swaps find and replace text back in the cells the replace changed, and only
             // there, so a cell that already held the replace text stays as it was.
-            foreach (string key in changedCells.Keys)
+            foreach (Tuple<int, int, int> cell in changedCells.Keys)
             {
-                string[] cell = key.Split(':');
-                currWorkBook.ActiveSheet = currWorkBook.Sheets[Convert.ToInt32(cell[0])];
-                currWorkBook.DoReplace(Convert.ToInt32(cell[1]), Convert.ToInt32(cell[2]), replaceText, findText, replaceType, caseSensitive);
+                currWorkBook.ActiveSheet = currWorkBook.Sheets[cell.Item1];
+                currWorkBook.DoReplace(cell.Item2, cell.Item3, replaceText, findText, replaceType, caseSensitive);
             }
             currWorkBook.ActiveSheet = currWorkBook.Sheets[iActiveSheetIndex];
             return true;
