@@ -26,7 +26,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// Looks up the column by the current index on each call, so the result follows index
         /// changes made by the collection.
         /// </summary>
-        private Column GetRow()
+        private Column GetColumn()
         {
             return _sheet.Columns[_index];
         }
@@ -53,11 +53,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         {
             get
             {
-                return GetRow().Locked;
+                return GetColumn().Locked;
             }
             set
             {
-                GetRow().Locked = value;
+                GetColumn().Locked = value;
             }
         }
 
@@ -74,14 +74,14 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         {
             // Tags live in a dictionary stored in the column's Tag; any other object in Tag is
             // treated as no tags.
-            Dictionary<string, object> houses = GetRow().Tag as Dictionary<string, object>;
-            if (houses == null)
+            Dictionary<string, object> tags = GetColumn().Tag as Dictionary<string, object>;
+            if (tags == null)
                return null;
             else
             {
-                if (houses.ContainsKey(key))
+                if (tags.ContainsKey(key))
                 {
-                    return houses[key];
+                    return tags[key];
                 }
                 else
                 {
@@ -98,23 +98,23 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <returns>操作是否成功</returns>
         public bool AddTag(KeyValuePair<string, object> keyValue, bool update = false)
         {
-            Dictionary<string, object> houses = GetRow().Tag as Dictionary<string, object>;
+            Dictionary<string, object> tags = GetColumn().Tag as Dictionary<string, object>;
 
-            if (houses == null)
+            if (tags == null)
             {
                 // New tag dictionaries ignore case, so keys "A" and "a" are the same; a dictionary
                 // placed in Tag by other code keeps its own comparer.
-                houses = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+                tags = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             }
 
             bool isChange = false;
             // An existing key is overwritten only when update is true; otherwise nothing changes
             // and false is returned.
-            if (houses.ContainsKey(keyValue.Key))
+            if (tags.ContainsKey(keyValue.Key))
             {
                 if (update)
                 {
-                    houses[keyValue.Key] = keyValue.Value;
+                    tags[keyValue.Key] = keyValue.Value;
                     isChange = true;
                 }
                 else
@@ -124,14 +124,14 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             }
             else
             {
-                houses.Add(keyValue.Key, keyValue.Value);
+                tags.Add(keyValue.Key, keyValue.Value);
                 isChange = true;
             }
             if (isChange)
             {
                 // Writing back is needed only for a new dictionary; an existing one was already
                 // changed in place.
-                GetRow().Tag = houses;
+                GetColumn().Tag = tags;
             }
 
             return isChange;
@@ -143,11 +143,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <param name="key"></param>
         public void DeleteTag(string key)
         {
-            Dictionary<string, object> houses = GetRow().Tag as Dictionary<string, object>;
-            if (houses != null && houses.ContainsKey(key))
+            Dictionary<string, object> tags = GetColumn().Tag as Dictionary<string, object>;
+            if (tags != null && tags.ContainsKey(key))
             {
                 // Deleting a missing key, or deleting when there are no tags, does nothing.
-                houses.Remove(key);
+                tags.Remove(key);
             }
             
 

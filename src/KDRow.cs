@@ -64,14 +64,14 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <returns></returns>
         public object GetTag(string key)
         {
-            Dictionary<string, object> houses = GetRow().Tag as Dictionary<string, object>;
-            if (houses == null)
+            Dictionary<string, object> tags = GetRow().Tag as Dictionary<string, object>;
+            if (tags == null)
                 return null;
             else
             {
-                if (houses.ContainsKey(key))
+                if (tags.ContainsKey(key))
                 {
-                    return houses[key];
+                    return tags[key];
                 }
                 else
                 {
@@ -89,21 +89,21 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         public bool AddTag(KeyValuePair<string, object> keyValue, bool update = false)
         {
             Row currRow = GetRow();
-            Dictionary<string, object> houses = currRow.Tag as Dictionary<string, object>;
+            Dictionary<string, object> tags = currRow.Tag as Dictionary<string, object>;
 
-            if (houses == null)
+            if (tags == null)
             {
                 // Tag keys ignore case, so "Key" and "key" refer to the same entry.
-                houses = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+                tags = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             }
 
             bool isChange = false;
             // Without update, an existing key is left as it is and false is returned.
-            if (houses.ContainsKey(keyValue.Key))
+            if (tags.ContainsKey(keyValue.Key))
             {
                 if (update)
                 {
-                    houses[keyValue.Key] = keyValue.Value;
+                    tags[keyValue.Key] = keyValue.Value;
                     isChange = true;
                 }
                 else
@@ -113,13 +113,13 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             }
             else
             {
-                houses.Add(keyValue.Key, keyValue.Value);
+                tags.Add(keyValue.Key, keyValue.Value);
                 isChange = true;
             }
             if (isChange)
             {
                 // Stores a new dictionary; an existing one was already changed in place.
-                currRow.Tag = houses;
+                currRow.Tag = tags;
             }
 
             return isChange;
@@ -131,10 +131,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <param name="key"></param>
         public void DeleteTag(string key)
         {
-            Dictionary<string, object> houses = GetRow().Tag as Dictionary<string, object>;
-            if (houses != null && houses.ContainsKey(key))
+            Dictionary<string, object> tags = GetRow().Tag as Dictionary<string, object>;
+            if (tags != null && tags.ContainsKey(key))
             {
-                houses.Remove(key);
+                tags.Remove(key);
             }
         }
 
