@@ -59,11 +59,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
         public override void PaintCell(Graphics g, Rectangle r, FarPoint.Win.Spread.Appearance appearance, object value, bool isSelected, bool isLocked, float zoomFactor)
         {
-            string strbase = this.FormatValue(value);
+            string formatted = this.FormatValue(value);
             // Sets right alignment on the appearance object that was passed in, and then paints
             // the text that was already formatted.
             appearance.HorizontalAlignment = CellHorizontalAlignment.Right;
-            base.PaintCell(g, r, appearance, strbase, isSelected, isLocked, zoomFactor);
+            base.PaintCell(g, r, appearance, formatted, isSelected, isLocked, zoomFactor);
         }
         public override string Format(object obj)
         {
@@ -110,14 +110,14 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             string result;
             if (!ObjectUtils.IsNullOrEmpty(value))
             {
-                object obj = value;
+                object shown = value;
                 // This is a plain text check. "0.00" or a zero double whose text is not "0" goes
                 // on to the number path below.
                 if (value.ToString() == "0")
                 {
                     // For example, with the symbol shown and set to "$", zero is displayed as "$-
                     // ". The trailing spaces are part of the text.
-                    obj = this.ShowCurrencySymbol ? (this.CurrencySymbol + "-   ") : "-   ";
+                    shown = this.ShowCurrencySymbol ? (this.CurrencySymbol + "-   ") : "-   ";
                 }
                 else
                 {
@@ -125,25 +125,25 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                     // This writes to the NumberFormat of the CultureInfo that was returned. If
                     // that object is shared or read-only, this affects it or throws.
                     cultureInfo.NumberFormat.CurrencyNegativePattern = 2;
-                    double len;
+                    double number;
                     // Text that does not parse as a double is shown as it is, with no formatting.
-                    bool isNum = double.TryParse(value.ToString(), out len);
+                    bool isNum = double.TryParse(value.ToString(), out number);
                     if (isNum)
                     {
                         if (this.ShowCurrencySymbol)
                         {
-                            obj = len.ToString("C" + this.DecimalPlaces, cultureInfo);
+                            shown = number.ToString("C" + this.DecimalPlaces, cultureInfo);
                         }
                         else
                         {
                             // Uses the current culture for separators, not the culture worked out
                             // from the currency symbol. For example, 1234.5 with 2 places gives
                             // "1,234.50".
-                            obj = len.ToString("N" + this.DecimalPlaces);
+                            shown = number.ToString("N" + this.DecimalPlaces);
                         }
                     }
                 }
-                result = obj.ToString();
+                result = shown.ToString();
             }
             else
             {

@@ -54,18 +54,18 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             if (!ObjectUtils.IsNullOrEmpty(value) && Tools.IsNumeric(value.ToString()))
             {
                 // Can throw if Tools.IsNumeric accepts text that Convert.ToDecimal cannot parse.
-                decimal pValue = Convert.ToDecimal(value);
+                decimal number = Convert.ToDecimal(value);
                 int decimalPlace = this.DecimalPlaces;
                 if (decimalPlace > 0)
                 {
                     // Values of 0 or less skip rounding, so the decimal is converted with all of
                     // its digits.
-                    pValue = MathUtil.Round(pValue, decimalPlace, 0);
+                    number = MathUtil.Round(number, decimalPlace, 0);
                 }
                 NumberConvert numConvert = new NumberConvert();
                 // The conversion works on the decimal's text form. The value shown changes, but
                 // the value stored in the cell does not.
-                result = numConvert.ConvertToChnText(pValue.ToString(), this.ToUpper);
+                result = numConvert.ConvertToChnText(number.ToString(), this.ToUpper);
             }
             base.PaintCell(g, r, appearance, result, isSelected, isLocked, zoomFactor);
         }

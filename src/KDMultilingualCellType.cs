@@ -46,18 +46,18 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             // An LCID of 0 or less turns translation off, and the raw value is painted as it is.
             if (!KDSReportCommon.Util.ObjectUtils.IsNullOrEmpty(value) && this.LCID > 0)
             {
-                string strVal = value.ToString();
+                string text = value.ToString();
                 try
                 {
                     // Text that is not valid JSON throws here. The catch below lets the raw value
                     // be painted instead.
-                    JSONObject jValue = StringUtils.ToJSONObject(strVal);
-                    string desStr = "";
+                    JSONObject translations = StringUtils.ToJSONObject(text);
+                    string translation = "";
                     // The key is the LCID written as decimal text. When that key is missing, the
                     // result keeps the original value.
-                    if (jValue.TryGetValue(this.LCID.ToString(), "", ref desStr))
+                    if (translations.TryGetValue(this.LCID.ToString(), "", ref translation))
                     {
-                        result = desStr;
+                        result = translation;
                     }
                 }
                 catch (Exception)
