@@ -95,8 +95,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             set
             {
                 // A null value throws here, before the cell type is touched.
-                KDFont tKDFont = value;
-                dateTimeCellType.CalendarDayFont = (System.Drawing.Font)tKDFont.KDSFont;
+                dateTimeCellType.CalendarDayFont = value.KDSFont;
             }
         }
         /// <summary>
@@ -138,8 +137,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             }
             set
             {
-                KDFont tKDFont = value;
-                dateTimeCellType.CalendarMonthFont = (System.Drawing.Font)tKDFont.KDSFont;
+                dateTimeCellType.CalendarMonthFont = value.KDSFont;
             }
         }
         /// <summary>
@@ -225,7 +223,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             }
             set
             {
-                dateTimeCellType.CalendarWeekdayFont = (System.Drawing.Font)value.KDSFont;
+                dateTimeCellType.CalendarWeekdayFont = value.KDSFont;
             }
         }
         /// <summary>
@@ -283,7 +281,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             }
             set
             {
-                dateTimeCellType.CalendarYearFont = (System.Drawing.Font)value.KDSFont;
+                dateTimeCellType.CalendarYearFont = value.KDSFont;
             }
         }
         /// <summary>
@@ -443,9 +441,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             }
             set
             {
-                Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enumXlDateTimeFormat tKDSDateTimeFormat = value;
                 // Enum values not listed here leave the current grid format unchanged.
-                switch (tKDSDateTimeFormat)
+                switch (value)
                 {
                     case KDSEnums.enumXlDateTimeFormat.xlGeneralDateTimeFormat:
                         {

@@ -149,12 +149,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             set
             {
 
-                Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enumXlNumNegativeFormat kdNegativeFormat = value;
-
                 // On write, Format2 maps to Sign, Format3 to Symbol, Format4 to SignSymbol and
                 // Format5 to SymbolSign. Keep this in line with the offsets read by the getter.
                 // Values not listed leave the grid format unchanged.
-                switch (kdNegativeFormat)
+                switch (value)
                 {
 
                     case KDSEnums.enumXlNumNegativeFormat.enumXlNumNegativeFormat0:

@@ -86,8 +86,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// </summary>
         public override string Format(object obj)
         {
-            string value = base.Format(obj);
-            return value;
+            return base.Format(obj);
         }
 
     }
