@@ -46,17 +46,16 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             {
                 // Link is split on '!'; the first part is the sheet name and the second the cell
                 // address, so a link without '!' fails when the address is read.
-                string[] sa = mctl.Link.Split('!');
-                FarPoint.Win.Spread.SheetView sheet = mctl.Spread.Sheets[sa[0]];
-                return sheet;
+                string[] parts = mctl.Link.Split('!');
+                return mctl.Spread.Sheets[parts[0]];
             }
         }
         private string LinkCellAddress
         {
             get
             {
-                string[] sa = mctl.Link.Split('!');
-                return sa[1];
+                string[] parts = mctl.Link.Split('!');
+                return parts[1];
             }
         }
         private HorizontalPosition HPos

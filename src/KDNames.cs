@@ -47,10 +47,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
             // Builds the ordered list from the dictionary as it stands at construction. Entries
             // added later to vNames outside this class do not appear in listNames.
-            foreach (Dictionary<string, object> key in vNames.Values)
+            foreach (Dictionary<string, object> entry in vNames.Values)
             {
 
-                listNames.Add(key);
+                listNames.Add(entry);
 
             }
 
@@ -190,8 +190,6 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
         {
 
-            KDName KdsName = null;
-
             Dictionary<string, object> vDicKDName = new Dictionary<string, object>();
             vDicKDName["Name"] = vName;
             vDicKDName["Style"] = "A1";
@@ -204,9 +202,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             // dictionary and the list stay in step.
             mNames.Add(vName, vDicKDName);
             listNames.Add(vDicKDName);
-            KdsName = new KDName(mKDSWorkBook, vDicKDName, this);
-
-            return KdsName;
+            return new KDName(mKDSWorkBook, vDicKDName, this);
 
         }
 
@@ -217,7 +213,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         {
             get
             {
-                return Convert.ToInt32(mNames.Count);
+                return mNames.Count;
             }
         }
 
@@ -255,7 +251,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
             // The count comes from mNames but the items come from listNames, so this relies on the
             // two having the same length.
-            int iCount = Convert.ToInt32(mNames.Count);
+            int iCount = mNames.Count;
 
             for (int iInd = 0; iInd < iCount; iInd++)
 
@@ -290,7 +286,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                 kdName.MacroType = 1;
                 dicName.TryGetValue("RefersTo", out value);
                 kdName.RefersTo = (value == null ? "" : value.ToString());
-                ((Dictionary<string, Kingdee.BOS.KDSReportEntity.Model.KDName>)kdNames).Add(sKey, kdName);
+                kdNames.Add(sKey, kdName);
             }
             return kdNames;
         }
