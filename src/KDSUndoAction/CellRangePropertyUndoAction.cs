@@ -43,12 +43,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         /// </summary>
         public override bool PerformUndoAction(object sender)
         {
-            bool flag = false;
+            bool result = false;
             if (this.SaveUndoState() && this.activeSheet != null)
             {
-                flag = this.UndoProperty(this.dctNewProperty);
+                result = this.UndoProperty(this.dctNewProperty);
             }
-            return flag;
+            return result;
         }
 
         protected override bool SaveUndoState()
@@ -68,12 +68,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         /// </summary>
         public override bool Undo(object sender)
         {
-            bool flag = false;
+            bool result = false;
             if (this.IsValidRange())
             {
-                flag = this.UndoProperty(this.dctOldProperty);
+                result = this.UndoProperty(this.dctOldProperty);
             }
-            return flag;
+            return result;
         }
 
         public override string ToString()
@@ -87,21 +87,21 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             // keys are relative to the top-left of the selection.
             if (this.propertyType == CellPropertyUndoType.ItemFormulaFromCut)
             {
-                System.Collections.Generic.Dictionary<string, object> dictionary = Kingdee.BOS.KDSReportCommon.Util.ObjectUtils.CreateCopy(this.activeSheet.KDSWorkBook.DctItemFormula) as System.Collections.Generic.Dictionary<string, object>;
-                if (dictionary != null)
+                System.Collections.Generic.Dictionary<string, object> copiedItemFormula = Kingdee.BOS.KDSReportCommon.Util.ObjectUtils.CreateCopy(this.activeSheet.KDSWorkBook.DctItemFormula) as System.Collections.Generic.Dictionary<string, object>;
+                if (copiedItemFormula != null)
                 {
                     for (int i = this.startRow; i <= this.endRow; i++)
                     {
                         for (int j = this.startColumn; j <= this.endColumn; j++)
                         {
-                            string text = string.Format("{0}:{1}", i, j);
+                            string key = string.Format("{0}:{1}", i, j);
                             // Relative key: with the selection starting at 5:2, cell 6:4 is looked
                             // up as "1:2".
-                            string text2 = string.Format("{0}:{1}", i - this.startRow, j - this.startColumn);
-                            object obj;
+                            string relativeKey = string.Format("{0}:{1}", i - this.startRow, j - this.startColumn);
+                            object copiedTag;
                             // Cells with no entry in the table get an empty string, so every cell
                             // in the range still has a key.
-                            this.dctOldProperty[text] = (dictionary.TryGetValue(text2, out obj) ? dictionary[text2] : "");
+                            this.dctOldProperty[key] = (copiedItemFormula.TryGetValue(relativeKey, out copiedTag) ? copiedItemFormula[relativeKey] : "");
                         }
                     }
                     // If the copy is not a Dictionary<string, object>, nothing is saved and
@@ -111,12 +111,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             }
             else
             {
-                for (int k = this.startRow; k <= this.endRow; k++)
+                for (int i = this.startRow; i <= this.endRow; i++)
                 {
-                    for (int l = this.startColumn; l <= this.endColumn; l++)
+                    for (int j = this.startColumn; j <= this.endColumn; j++)
                     {
-                        string key = string.Format("{0}:{1}", k, l);
-                        this.dctOldProperty[key] = this.GetOldProperty(k, l);
+                        string key = string.Format("{0}:{1}", i, j);
+                        this.dctOldProperty[key] = this.GetOldProperty(i, j);
                     }
                 }
             }
@@ -194,15 +194,15 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                     {
                         // Unboxing throws if value is null, so every key must hold a Color for
                         // this type.
-                        System.Drawing.Color color = (System.Drawing.Color)value;
+                        System.Drawing.Color backColor = (System.Drawing.Color)value;
                         // White is treated as the default background and cleared rather than
                         // stored, so the cell falls back to the sheet's style.
-                        if (color == System.Drawing.Color.White || color.Equals(System.Drawing.Color.FromArgb(255, 255, 255, 255)))
+                        if (backColor == System.Drawing.Color.White || backColor.Equals(System.Drawing.Color.FromArgb(255, 255, 255, 255)))
                         {
                             this.activeSheetView.Cells[row, column].ResetBackColor();
                             return;
                         }
-                        this.activeSheetView.Cells[row, column].BackColor = color;
+                        this.activeSheetView.Cells[row, column].BackColor = backColor;
                         return;
                     }
                 case CellPropertyUndoType.Font:
@@ -228,7 +228,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                         {
                             // A copy is stored so later edits to the sheet's tag do not change the
                             // undo record.
-                            KDCellTag kdcellTag2 = Kingdee.BOS.KDSReportCommon.Util.ObjectUtils.CreateCopy(value) as KDCellTag;
+                            KDCellTag tagCopy = Kingdee.BOS.KDSReportCommon.Util.ObjectUtils.CreateCopy(value) as KDCellTag;
                             Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enumSheetDisplayModel displayModel = this.activeSheet.DisplayModel;
                             // In design view the item text is cleared unless isSample is set;
                             // other display modes keep the tag as is.
@@ -238,11 +238,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                                 {
                                     if (!this.isSample)
                                     {
-                                        kdcellTag2.Item = "";
+                                        tagCopy.Item = "";
                                     }
                                 }
                             }
-                            this.activeSheet.SetTag(row, column, kdcellTag2);
+                            this.activeSheet.SetTag(row, column, tagCopy);
                             return;
                         }
                         this.activeSheet.SetTag(row, column, value);
@@ -250,14 +250,14 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                     }
                 case CellPropertyUndoType.HAlign:
                     {
-                        Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuHAlign enuHAlign = (Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuHAlign)value;
-                        this.SetCellHAlign(row, column, enuHAlign);
+                        Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuHAlign hAlign = (Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuHAlign)value;
+                        this.SetCellHAlign(row, column, hAlign);
                         return;
                     }
                 case CellPropertyUndoType.VAlign:
                     {
-                        Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuVAlign enuVAlign = (Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuVAlign)value;
-                        this.SetCellHVlign(row, column, enuVAlign);
+                        Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuVAlign vAlign = (Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuVAlign)value;
+                        this.SetCellVAlign(row, column, vAlign);
                         return;
                     }
                 case CellPropertyUndoType.Border:
@@ -274,15 +274,15 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                     }
                 case CellPropertyUndoType.ForeColor:
                     {
-                        System.Drawing.Color color2 = (System.Drawing.Color)value;
+                        System.Drawing.Color foreColor = (System.Drawing.Color)value;
                         // Black is treated as the default text colour and cleared instead of
                         // stored.
-                        if (color2 == System.Drawing.Color.Black || color2.Equals(System.Drawing.Color.FromArgb(255, 0, 0, 0)))
+                        if (foreColor == System.Drawing.Color.Black || foreColor.Equals(System.Drawing.Color.FromArgb(255, 0, 0, 0)))
                         {
                             this.activeSheetView.Cells[row, column].ResetForeColor();
                             return;
                         }
-                        this.activeSheetView.Cells[row, column].ForeColor = color2;
+                        this.activeSheetView.Cells[row, column].ForeColor = foreColor;
                         return;
                     }
                 case CellPropertyUndoType.FormulaAndValue:
@@ -306,24 +306,24 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             }
         }
 
-        private void UndoLock(int row, int column, object objTmp)
+        private void UndoLock(int row, int column, object value)
         {
             // Locked true is set explicitly; false resets to the inherited setting rather than
             // forcing unlocked.
-            bool flag = (bool)objTmp;
-            if (flag)
+            bool locked = (bool)value;
+            if (locked)
             {
-                this.activeSheetView.Cells[row, column].Locked = flag;
+                this.activeSheetView.Cells[row, column].Locked = locked;
                 return;
             }
             this.activeSheetView.Cells[row, column].ResetLocked();
         }
 
-        private void SetNoteProperty(int row, int column, object objTmp)
+        private void SetNoteProperty(int row, int column, object value)
         {
             // A null note clears the cell's note.
-            string text = (objTmp == null) ? string.Empty : objTmp.ToString();
-            this.activeSheet.SetNote(row, column, text);
+            string noteText = (value == null) ? string.Empty : value.ToString();
+            this.activeSheet.SetNote(row, column, noteText);
             this.activeSheetView.Cells[row, column].NoteStyle = FarPoint.Win.Spread.NoteStyle.NoteIndicator;
             // Looks up the note's drawing object by the "n{row}_{column}" id so it can be resized
             // to 120 by 80.
@@ -390,17 +390,16 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
 
         private void SetCellHAlign(int row, int column, Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuHAlign hAlign)
         {
-            Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuHAlign enuHAlign = hAlign;
             // Relies on the enum order: H_RIGHT is at or below H_LEFT, H_CENTER and H_AVAGE above
             // it.
-            if (enuHAlign <= Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuHAlign.H_LEFT)
+            if (hAlign <= Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuHAlign.H_LEFT)
             {
-                if (enuHAlign == Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuHAlign.H_RIGHT)
+                if (hAlign == Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuHAlign.H_RIGHT)
                 {
                     this.activeSheetView.Cells[row, column].HorizontalAlignment = FarPoint.Win.Spread.CellHorizontalAlignment.Right;
                     return;
                 }
-                if (enuHAlign != Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuHAlign.H_LEFT)
+                if (hAlign != Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuHAlign.H_LEFT)
                 {
                     return;
                 }
@@ -409,12 +408,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             }
             else
             {
-                if (enuHAlign == Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuHAlign.H_CENTER)
+                if (hAlign == Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuHAlign.H_CENTER)
                 {
                     this.activeSheetView.Cells[row, column].HorizontalAlignment = FarPoint.Win.Spread.CellHorizontalAlignment.Center;
                     return;
                 }
-                if (enuHAlign != Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuHAlign.H_AVAGE)
+                if (hAlign != Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuHAlign.H_AVAGE)
                 {
                     return;
                 }
@@ -424,15 +423,14 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             }
         }
 
-        private void SetCellHVlign(int row, int column, Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuVAlign vAlign)
+        private void SetCellVAlign(int row, int column, Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuVAlign vAlign)
         {
-            Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuVAlign enuVAlign = vAlign;
             // Values other than the three listed leave the cell unchanged.
-            if (enuVAlign != Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuVAlign.V_TOP)
+            if (vAlign != Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuVAlign.V_TOP)
             {
-                if (enuVAlign != Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuVAlign.V_CENTER)
+                if (vAlign != Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuVAlign.V_CENTER)
                 {
-                    if (enuVAlign != Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuVAlign.V_BOTTOM)
+                    if (vAlign != Kingdee.BOS.KDSReportCommon.Enums.KDSEnums.enuVAlign.V_BOTTOM)
                     {
                         return;
                     }
