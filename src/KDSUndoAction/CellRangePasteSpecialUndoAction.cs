@@ -110,17 +110,17 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         /// </summary>
         private void InitSelection()
         {
-            string[] array = null;
+            string[] keyParts = null;
             activeRow = activeSheet.KDSWorkBook.ActiveCell.RowIndex;
             activeCol = activeSheet.KDSWorkBook.ActiveCell.ColumnIndex;
-            string text = newDctItemFormula.Keys.First();
-            string text2 = newDctItemFormula.Keys.Last();
-            array = text.Split(':');
-            startRow = System.Convert.ToInt32(array[0]);
-            startColumn = System.Convert.ToInt32(array[1]);
-            array = text2.Split(':');
-            endRow = System.Convert.ToInt32(array[0]);
-            endColumn = System.Convert.ToInt32(array[1]);
+            string firstKey = newDctItemFormula.Keys.First();
+            string lastKey = newDctItemFormula.Keys.Last();
+            keyParts = firstKey.Split(':');
+            startRow = System.Convert.ToInt32(keyParts[0]);
+            startColumn = System.Convert.ToInt32(keyParts[1]);
+            keyParts = lastKey.Split(':');
+            endRow = System.Convert.ToInt32(keyParts[0]);
+            endColumn = System.Convert.ToInt32(keyParts[1]);
         }
 
         private void InitUndoActionsWithoutItemFormula()
@@ -129,7 +129,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             // Formatting runs; the run loops skip null entries.
             actions = new UndoAction[2];
             ClipboardPasteUndoAction action = null;
-            ClipboardPasteUndoAction action2 = new ClipboardPasteUndoAction(ClipboardPasteOptions.Formatting);
+            ClipboardPasteUndoAction formattingAction = new ClipboardPasteUndoAction(ClipboardPasteOptions.Formatting);
             switch (pasteType)
             {
                 case KDSEnums.enuPasteType.ValuesAndNumberFormats:
@@ -140,7 +140,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                     break;
             }
             actions[0] = action;
-            actions[1] = action2;
+            actions[1] = formattingAction;
         }
 
         private void InitUndoActionsFormulaValueFormatting()
@@ -215,8 +215,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             if (SaveUndoState())
             {
                 result = true;
-                UndoAction[] array = actions;
-                foreach (UndoAction undoAction in array)
+                foreach (UndoAction undoAction in actions)
                 {
                     if (undoAction != null)
                     {
@@ -247,8 +246,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             {
                 result = true;
                 // Last step first, so each step's undo finds the state that step left.
-                UndoAction[] array = actions.Reverse().ToArray();
-                foreach (UndoAction undoAction in array)
+                UndoAction[] reversedActions = actions.Reverse().ToArray();
+                foreach (UndoAction undoAction in reversedActions)
                 {
                     // Null slots are reserved item-formula slots that were never filled.
                     if (undoAction == null)
