@@ -42,24 +42,24 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         protected override bool SaveUndoState()
         {
             bool result = false;
-            object[] array = null;
+            object[] savedVisibles = null;
             if (this.sheetView != null && this.columns != null)
             {
-                array = new object[this.columns.Length];
+                savedVisibles = new object[this.columns.Length];
                 for (int i = 0; i < this.columns.Length; i++)
                 {
                     ColumnVisibleChangeExtents columnVisibleChangeExtents = this.columns[i];
                     // One bool array per extent, indexed from its first column: columns 4 to 6 use
                     // slots 0 to 2.
-                    array[i] = new bool[columnVisibleChangeExtents.LastColumn - columnVisibleChangeExtents.FirstColumn + 1];
+                    savedVisibles[i] = new bool[columnVisibleChangeExtents.LastColumn - columnVisibleChangeExtents.FirstColumn + 1];
                     for (int j = columnVisibleChangeExtents.FirstColumn; j <= columnVisibleChangeExtents.LastColumn; j++)
                     {
-                        (array[i] as bool[])[j - columnVisibleChangeExtents.FirstColumn] = this.sheetView.GetColumnVisible(j);
+                        (savedVisibles[i] as bool[])[j - columnVisibleChangeExtents.FirstColumn] = this.sheetView.GetColumnVisible(j);
                     }
                 }
                 result = true;
             }
-            this.oldVisibles = array;
+            this.oldVisibles = savedVisibles;
             return result;
         }
 
@@ -69,23 +69,23 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         }
 
         /// <summary>
-        /// Relies on oldVisibles from SaveUndoState; if it was never saved, array is null here.
+        /// Relies on oldVisibles from SaveUndoState; if it was never saved, savedVisibles is null here.
         /// </summary>
         public override bool Undo(object sender)
         {
             bool result = false;
             if (this.sheetView != null && this.columns != null)
             {
-                object[] array = this.oldVisibles;
-                for (int i = 0; i < array.Length; i++)
+                object[] savedVisibles = this.oldVisibles;
+                for (int i = 0; i < savedVisibles.Length; i++)
                 {
                     ColumnVisibleChangeExtents columnVisibleChangeExtents = this.columns[i];
                     for (int j = columnVisibleChangeExtents.FirstColumn; j <= columnVisibleChangeExtents.LastColumn; j++)
                     {
-                        bool flag = (array[i] as bool[])[j - columnVisibleChangeExtents.FirstColumn];
-                        if (flag != this.sheetView.GetColumnVisible(j))
+                        bool wasVisible = (savedVisibles[i] as bool[])[j - columnVisibleChangeExtents.FirstColumn];
+                        if (wasVisible != this.sheetView.GetColumnVisible(j))
                         {
-                            this.sheetView.SetColumnVisible(j, flag);
+                            this.sheetView.SetColumnVisible(j, wasVisible);
                             result = true;
                         }
                     }

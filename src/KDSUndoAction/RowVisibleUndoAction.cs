@@ -67,8 +67,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                 {
                     return result;
                 }
-                RowVisibleChangeExtents[] array = rows;
-                foreach (RowVisibleChangeExtents rowVisibleChangeExtents in array)
+                foreach (RowVisibleChangeExtents rowVisibleChangeExtents in rows)
                 {
                     for (int i = rowVisibleChangeExtents.FirstRow; i <= rowVisibleChangeExtents.LastRow; i++)
                     {
@@ -91,24 +90,24 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         protected override bool SaveUndoState()
         {
             bool result = false;
-            object[] array = null;
+            object[] savedVisibles = null;
             if (sheetView != null && rows != null)
             {
-                array = new object[rows.Length];
+                savedVisibles = new object[rows.Length];
                 for (int i = 0; i < rows.Length; i++)
                 {
                     RowVisibleChangeExtents rowVisibleChangeExtents = rows[i];
                     // An extent with LastRow < FirstRow - 1 gives a negative length here and
                     // throws.
-                    array[i] = new bool[rowVisibleChangeExtents.LastRow - rowVisibleChangeExtents.FirstRow + 1];
+                    savedVisibles[i] = new bool[rowVisibleChangeExtents.LastRow - rowVisibleChangeExtents.FirstRow + 1];
                     for (int j = rowVisibleChangeExtents.FirstRow; j <= rowVisibleChangeExtents.LastRow; j++)
                     {
-                        ((bool[])array[i])[j - rowVisibleChangeExtents.FirstRow] = sheetView.GetRowVisible(j);
+                        ((bool[])savedVisibles[i])[j - rowVisibleChangeExtents.FirstRow] = sheetView.GetRowVisible(j);
                     }
                 }
                 result = true;
             }
-            oldVisibles = array;
+            oldVisibles = savedVisibles;
             return result;
         }
 
@@ -128,14 +127,14 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             {
                 for (int i = 0; i < rows.Length && i < oldVisibles.Length; i++)
                 {
-                    object obj = oldVisibles[i];
+                    object extentVisibles = oldVisibles[i];
                     RowVisibleChangeExtents rowVisibleChangeExtents = rows[i];
                     for (int j = rowVisibleChangeExtents.FirstRow; j <= rowVisibleChangeExtents.LastRow; j++)
                     {
-                        bool flag = ((bool[])obj)[j - rowVisibleChangeExtents.FirstRow];
-                        if (flag != sheetView.GetRowVisible(j))
+                        bool wasVisible = ((bool[])extentVisibles)[j - rowVisibleChangeExtents.FirstRow];
+                        if (wasVisible != sheetView.GetRowVisible(j))
                         {
-                            sheetView.SetRowVisible(j, flag);
+                            sheetView.SetRowVisible(j, wasVisible);
                             result = true;
                         }
                     }
