@@ -19,7 +19,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         // 记录规则内总行数
         private int rangeRowCount;
         // 记录规则内总列数
-        private int rangColCount;
+        private int rangeColCount;
 
         private string strOperation;
         private CellInfoRange cellInfo;
@@ -49,7 +49,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             // The range counts start equal to the selection and may grow by one in SaveUndoState;
             // the selection fields keep the original size.
             rangeRowCount = oldSelectionRowCount;
-            rangColCount = oldSelectionColCount;
+            rangeColCount = oldSelectionColCount;
             // The sheet is fixed at construction, so undo and redo always act on the sheet that
             // was active when the action was created.
             sheetview =currWorkBook.ActiveSheet.KDSSheet;
@@ -94,10 +94,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                 }
                 else if (oldSelectionColCount > 1)
                 {
-                    rangColCount += 1;
+                    rangeColCount += 1;
                 }
 
-                FarPoint.Win.Spread.Model.CellRange cells = new FarPoint.Win.Spread.Model.CellRange(oldSelectionRow, oldSelectionColumn, rangeRowCount, rangColCount);
+                FarPoint.Win.Spread.Model.CellRange cells = new FarPoint.Win.Spread.Model.CellRange(oldSelectionRow, oldSelectionColumn, rangeRowCount, rangeColCount);
                 // A zero-sized range has nothing to save, and the action then reports failure.
                 if ((cells.RowCount == 0) || (cells.ColumnCount == 0))
                 {
@@ -108,7 +108,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                     // 记录Item和Formula
                     for (int i = oldSelectionRow; i < (oldSelectionRow + rangeRowCount); i++)
                     {
-                        for (int j = oldSelectionColumn; j < (oldSelectionColumn + rangColCount); j++)
+                        for (int j = oldSelectionColumn; j < (oldSelectionColumn + rangeColCount); j++)
                         {
                             // Keys take the form "row:col", for example "5:3". Add throws if a key
                             // is already present, so this loop must run only once per action.
@@ -137,7 +137,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             }
             // The paste target is the enlarged range that was saved, holding the results, the same
             // range over which PasteItemFormula restores Tags.
-            FarPoint.Win.Spread.Model.CellRange cells = new FarPoint.Win.Spread.Model.CellRange(oldSelectionRow, oldSelectionColumn, rangeRowCount, rangColCount);
+            FarPoint.Win.Spread.Model.CellRange cells = new FarPoint.Win.Spread.Model.CellRange(oldSelectionRow, oldSelectionColumn, rangeRowCount, rangeColCount);
             sheetview.ClipboardPaste(ClipboardPasteOptions.All, clipboardData, cells);
             // The Tags are restored after the paste so the pasted data does not overwrite the
             // restored Item and Formula values.
@@ -156,7 +156,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             // it reads exists. It throws if SaveUndoState never filled the dictionary.
             for (int i = oldSelectionRow; i < (oldSelectionRow + rangeRowCount); i++)
             {
-                for (int j = oldSelectionColumn; j < (oldSelectionColumn + rangColCount); j++)
+                for (int j = oldSelectionColumn; j < (oldSelectionColumn + rangeColCount); j++)
                 {
                     sheetview.Cells[i, j].Tag = this.dctOldItemFormula[string.Format("{0}:{1}", i, j)];
                 }

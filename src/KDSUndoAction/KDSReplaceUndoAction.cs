@@ -17,7 +17,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         private int column;
         private string findText;
         private string replaceText;
-        private bool caseSencitive;
+        private bool caseSensitive;
         private KDSReplaceType replaceType;
         private int sheetIndex;
 
@@ -33,7 +33,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             this.findText = strFindText;
             this.replaceText = strReplaceText;
             this.replaceType = rType;
-            this.caseSencitive = caseSencitive;
+            this.caseSensitive = caseSencitive;
             this.sheetIndex = shIndex;
         }
 
@@ -44,7 +44,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                 // DoReplace acts on the workbook's current active sheet, so the stored sheet is
                 // made active first, as Undo does.
                 this.SetActiveSheet();
-                currWorkBook.DoReplace(row, column, findText, replaceText, replaceType, caseSencitive);
+                currWorkBook.DoReplace(row, column, findText, replaceText, replaceType, caseSensitive);
                 return true;
             }
 
@@ -67,19 +67,19 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         /// </summary>
         public override bool Undo(object sender)
         {
-            bool blnFound = false;
+            bool blnReplaced = false;
             this.SetActiveSheet();
             if (sheetView == null)
-                return blnFound;
+                return blnReplaced;
 
             if (0 <= row && row < sheetView.RowCount && 0 <= column && column < sheetView.ColumnCount)
             {
                 // Reverses the change by swapping find and replace text on the same cell.
-                currWorkBook.DoReplace(row, column, replaceText, findText, replaceType, caseSencitive);
-                blnFound = true;
+                currWorkBook.DoReplace(row, column, replaceText, findText, replaceType, caseSensitive);
+                blnReplaced = true;
             }
 
-            return blnFound;
+            return blnReplaced;
         }
 
         /// <summary>
