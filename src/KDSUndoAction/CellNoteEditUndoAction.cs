@@ -53,8 +53,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
             {
                 // The prior note is kept as read; blank values are turned into empty strings only
                 // when undone.
-                string note = this.sheetView.GetNote(this.row, this.column);
-                this.oldNote = note;
+                this.oldNote = this.sheetView.GetNote(this.row, this.column);
                 return true;
             }
             return false;

@@ -91,15 +91,15 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
         public override bool Undo(object sender)
         {
             // If no snapshot exists the paste gets an empty data object for the range.
-            IDataObject obj1 = new DataObject();
+            IDataObject clipboardData = new DataObject();
             if (this.cellInfo != null)
             {
-                obj1.SetData(this.cellInfo);
+                clipboardData.SetData(this.cellInfo);
             }
             CellRange cr = new CellRange(row, column, rowCount, colCount);
             // Pasting the saved cell info with all options restores values, formatting and the old
             // hyperlinks in the original range.
-            sheetview.ClipboardPaste(ClipboardPasteOptions.All, obj1, cr);
+            sheetview.ClipboardPaste(ClipboardPasteOptions.All, clipboardData, cr);
             sheetview.SetActiveCell(this.row, this.column);
             sheetview.AddSelection(this.row, this.column, this.rowCount, this.colCount);
 
