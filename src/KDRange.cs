@@ -1585,10 +1585,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             {
                 for (int col = nColIndex; col < nColIndex2 + 1; col++)
                 {
-                    KDBorderSide LeftSide = new KDBorderSide();
-                    KDBorderSide CenterSide = new KDBorderSide();
-                    KDBorderSide RightSide = new KDBorderSide();
-                    KDBorderSide MidSide = new KDBorderSide();
+                    KDBorderSide topSide = new KDBorderSide();
+                    KDBorderSide bottomSide = new KDBorderSide();
+                    KDBorderSide leftSide = new KDBorderSide();
+                    KDBorderSide rightSide = new KDBorderSide();
 
                     // In a multi-row selection the top row takes the HTop style and the bottom row
                     // takes HBottom. Inner rows take HMid on both horizontal sides. A single row
@@ -1598,33 +1598,33 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                         //起始行
                         if (row == nRowIndex)
                         {
-                            LeftSide = new KDBorderSide(true, (Color)dicHTop["HTopColor"],
+                            topSide = new KDBorderSide(true, (Color)dicHTop["HTopColor"],
                                 (int)dicHTop["HTopWidth"], (DashStyle)dicHTop["HTopDashStyle"], null, (float[])dicHTop["HTopCompoundArray"]);
-                            CenterSide = new KDBorderSide(true, (Color)dicHMid["HMidColor"],
+                            bottomSide = new KDBorderSide(true, (Color)dicHMid["HMidColor"],
                                 (int)dicHMid["HMidWidth"], (DashStyle)dicHMid["HMidDashStyle"], null, (float[])dicHMid["HMidCompoundArray"]);
                         }
                         //中间行
                         else if ((row > nRowIndex) && (row < nRowIndex2))
                         {
-                            LeftSide = new KDBorderSide(true, (Color)dicHMid["HMidColor"],
+                            topSide = new KDBorderSide(true, (Color)dicHMid["HMidColor"],
                                  (int)dicHMid["HMidWidth"], (DashStyle)dicHMid["HMidDashStyle"], null, (float[])dicHMid["HMidCompoundArray"]);
-                            CenterSide = new KDBorderSide(true, (Color)dicHMid["HMidColor"],
+                            bottomSide = new KDBorderSide(true, (Color)dicHMid["HMidColor"],
                                 (int)dicHMid["HMidWidth"], (DashStyle)dicHMid["HMidDashStyle"], null, (float[])dicHMid["HMidCompoundArray"]);
                         }
                         //末尾行
                         else if (row == nRowIndex2)
                         {
-                            LeftSide = new KDBorderSide(true, (Color)dicHMid["HMidColor"],
+                            topSide = new KDBorderSide(true, (Color)dicHMid["HMidColor"],
                                 (int)dicHMid["HMidWidth"], (DashStyle)dicHMid["HMidDashStyle"], null, (float[])dicHMid["HMidCompoundArray"]);
-                            CenterSide = new KDBorderSide(true, (Color)dicHBottom["HBottomColor"],
+                            bottomSide = new KDBorderSide(true, (Color)dicHBottom["HBottomColor"],
                                 (int)dicHBottom["HBottomWidth"], (DashStyle)dicHBottom["HBottomDashStyle"], null, (float[])dicHBottom["HBottomCompoundArray"]);
                         }
                     }
                     else//单行情况
                     {
-                        LeftSide = new KDBorderSide(true, (Color)dicHTop["HTopColor"],
+                        topSide = new KDBorderSide(true, (Color)dicHTop["HTopColor"],
                                 (int)dicHTop["HTopWidth"], (DashStyle)dicHTop["HTopDashStyle"], null, (float[])dicHTop["HTopCompoundArray"]);
-                        CenterSide = new KDBorderSide(true, (Color)dicHBottom["HBottomColor"],
+                        bottomSide = new KDBorderSide(true, (Color)dicHBottom["HBottomColor"],
                             (int)dicHBottom["HBottomWidth"], (DashStyle)dicHBottom["HBottomDashStyle"], null, (float[])dicHBottom["HBottomCompoundArray"]);
                     }
 
@@ -1633,41 +1633,39 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                         //起始列
                         if (col == nColIndex)
                         {
-                            RightSide = new KDBorderSide(true, (Color)dicVLeft["VLeftColor"],
+                            leftSide = new KDBorderSide(true, (Color)dicVLeft["VLeftColor"],
                                 (int)dicVLeft["VLeftWidth"], (DashStyle)dicVLeft["VLeftDashStyle"], null, (float[])dicVLeft["VLeftCompoundArray"]);
-                            MidSide = new KDBorderSide(true, (Color)dicVMid["VMidColor"],
+                            rightSide = new KDBorderSide(true, (Color)dicVMid["VMidColor"],
                                 (int)dicVMid["VMidWidth"], (DashStyle)dicVMid["VMidDashStyle"], null, (float[])dicVMid["VMidCompoundArray"]);
                         }
                         //中间列
                         else if ((col > nColIndex) && (col < nColIndex2))
                         {
-                            RightSide = new KDBorderSide(true, (Color)dicVMid["VMidColor"],
+                            leftSide = new KDBorderSide(true, (Color)dicVMid["VMidColor"],
                                 (int)dicVMid["VMidWidth"], (DashStyle)dicVMid["VMidDashStyle"], null, (float[])dicVMid["VMidCompoundArray"]);
-                            MidSide = new KDBorderSide(true, (Color)dicVMid["VMidColor"],
+                            rightSide = new KDBorderSide(true, (Color)dicVMid["VMidColor"],
                                 (int)dicVMid["VMidWidth"], (DashStyle)dicVMid["VMidDashStyle"], null, (float[])dicVMid["VMidCompoundArray"]);
                         }
                         //末尾列
                         else if (col == nColIndex2)
                         {
-                            RightSide = new KDBorderSide(true, (Color)dicVMid["VMidColor"],
+                            leftSide = new KDBorderSide(true, (Color)dicVMid["VMidColor"],
                                 (int)dicVMid["VMidWidth"], (DashStyle)dicVMid["VMidDashStyle"], null, (float[])dicVMid["VMidCompoundArray"]);
-                            MidSide = new KDBorderSide(true, (Color)dicVRight["VRightColor"],
+                            rightSide = new KDBorderSide(true, (Color)dicVRight["VRightColor"],
                                 (int)dicVRight["VRightWidth"], (DashStyle)dicVRight["VRightDashStyle"], null, (float[])dicVRight["VRightCompoundArray"]);
                         }
                     }
                     else//单列情况
                     {
-                        RightSide = new KDBorderSide(true, (Color)dicVLeft["VLeftColor"],
+                        leftSide = new KDBorderSide(true, (Color)dicVLeft["VLeftColor"],
                                 (int)dicVLeft["VLeftWidth"], (DashStyle)dicVLeft["VLeftDashStyle"], null, (float[])dicVLeft["VLeftCompoundArray"]);
-                        MidSide = new KDBorderSide(true, (Color)dicVRight["VRightColor"],
+                        rightSide = new KDBorderSide(true, (Color)dicVRight["VRightColor"],
                                 (int)dicVRight["VRightWidth"], (DashStyle)dicVRight["VRightDashStyle"], null, (float[])dicVRight["VRightCompoundArray"]);
                     }
 
-                    // The argument order is (RightSide, LeftSide, MidSide, CenterSide), matching
-                    // KDBorder(left, top, right, bottom) as used in the Border getter. So
-                    // RightSide is the left edge, LeftSide the top, MidSide the right, and
-                    // CenterSide the bottom.
-                    KDBorder newBorder = new KDBorder(RightSide, LeftSide, MidSide, CenterSide);
+                    // The argument order is (leftSide, topSide, rightSide, bottomSide), matching
+                    // KDBorder(left, top, right, bottom) as used in the Border getter.
+                    KDBorder newBorder = new KDBorder(leftSide, topSide, rightSide, bottomSide);
                     key = string.Format("{0}:{1}", row, col);
                     RangenewBorder[key] = newBorder.KDSBorder;
                 }
