@@ -168,8 +168,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             }
             set
             {
-                KDFont newFont = value as KDFont;
-                mKDSRange.Font = newFont.KDSFont;
+                mKDSRange.Font = value.KDSFont;
             }
         }
         public bool Locked
@@ -465,7 +464,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                 return true;
             }
             string firstValue = string.Empty;
-            string secondValue = string.Empty;
+            string cellText = string.Empty;
 
             var nRowCount = mWorkBook.Selection.RowCount;
             var nColCount = mWorkBook.Selection.ColumnCount;
@@ -481,10 +480,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                     }
                     else
                     {
-                        secondValue = mWorkSheet.KDSSheet.Cells[row, col].Value == null ? "" : mWorkSheet.KDSSheet.Cells[row, col].Value.ToString();
-                        if (secondValue != "")
+                        cellText = mWorkSheet.KDSSheet.Cells[row, col].Value == null ? "" : mWorkSheet.KDSSheet.Cells[row, col].Value.ToString();
+                        if (cellText != "")
                         {
-                            if (secondValue != firstValue)
+                            if (cellText != firstValue)
                             {
                                 if (ShowMessage(ResManager.LoadKDString("选定区域中含有多重数据，合并后只保留最左上角的数据,并删除其他所有数据，是否继续！", "002414030003076", SubSystemType.KD), MessageBoxButtons.OKCancel) == DialogResult.OK)
                                 {
@@ -590,7 +589,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         public bool RangeHasValue()
         {
             bool bHasValue = false;
-            string secondValue = "";
+            string cellText = "";
 
             var nRowCount = mWorkBook.Selection.RowCount;
             var nColCount = mWorkBook.Selection.ColumnCount;
@@ -598,8 +597,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             {
                 for (int c = ColumnIndex; c < ColumnIndex2 + 1; c++)
                 {
-                    secondValue = mWorkSheet.KDSSheet.Cells[r, c].Value == null ? "" : mWorkSheet.KDSSheet.Cells[r, c].Value.ToString();
-                    if (secondValue != "")
+                    cellText = mWorkSheet.KDSSheet.Cells[r, c].Value == null ? "" : mWorkSheet.KDSSheet.Cells[r, c].Value.ToString();
+                    if (cellText != "")
                     {
                         bHasValue = true;
                         break;
@@ -668,8 +667,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         }
         public Dictionary<string, object> GetRangeCalcResult()
         {
-            string firstValue = "";
-            int numCount = 0;
+            string cellText = "";
+            int valueCount = 0;
             List<object> calcItems = new List<object>();
             Dictionary<string, object> calcResult = new Dictionary<string, object>();
             FarPoint.CalcEngine.SumFunctionInfo sumFun = new FarPoint.CalcEngine.SumFunctionInfo();
@@ -685,12 +684,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                     // value exists.
                     if (mWorkSheet.KDSSheet.Cells[row, col].Value != null && mWorkSheet.KDSSheet.Cells[row, col].Value.ToString() != "")
                     {
-                        firstValue = mWorkSheet.KDSSheet.Cells[row, col].Value.ToString();
-                        if (Tools.IsNumeric(firstValue))
+                        cellText = mWorkSheet.KDSSheet.Cells[row, col].Value.ToString();
+                        if (Tools.IsNumeric(cellText))
                         {
-                            calcItems.Add(firstValue);
+                            calcItems.Add(cellText);
                         }
-                        numCount++;
+                        valueCount++;
                     }
                 }
             }
@@ -701,9 +700,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                 calcResult.Add("Max", maxFun.Evaluate(calcItems.ToArray()));
                 calcResult.Add("Min", minFun.Evaluate(calcItems.ToArray()));
             }
-            if (numCount > 0)
+            if (valueCount > 0)
             {
-                calcResult.Add("Count", numCount);
+                calcResult.Add("Count", valueCount);
             }
             return calcResult;
         }
@@ -942,27 +941,25 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// </summary>
         public void SetStampCell()
         {
-            string firstValue = "";
+            string cellText = "";
             string prefix = "0";
             string newValue = "";
-            // These hold the selection's starting row and column indexes, despite the "Count" in
-            // their names.
-            var nRowCount = mWorkBook.Selection.RowIndex;
-            var nColCount = mWorkBook.Selection.ColumnIndex;
-            for (int row = nRowCount; row < mWorkBook.Selection.RowIndex2 + 1; row++)
+            var startRow = mWorkBook.Selection.RowIndex;
+            var startCol = mWorkBook.Selection.ColumnIndex;
+            for (int row = startRow; row < mWorkBook.Selection.RowIndex2 + 1; row++)
             {
-                for (int col = nColCount; col < mWorkBook.Selection.ColumnIndex2 + 1; col++)
+                for (int col = startCol; col < mWorkBook.Selection.ColumnIndex2 + 1; col++)
                 {
-                    firstValue = mWorkSheet.KDSSheet.Cells[row, col].Value == null ? "" : mWorkSheet.KDSSheet.Cells[row, col].Value.ToString();
-                    if (Tools.IsNumeric(firstValue))
+                    cellText = mWorkSheet.KDSSheet.Cells[row, col].Value == null ? "" : mWorkSheet.KDSSheet.Cells[row, col].Value.ToString();
+                    if (Tools.IsNumeric(cellText))
                     {
-                        if (firstValue.Length < 6)
+                        if (cellText.Length < 6)
                         {
                             // Pads the numeric text to six characters. PadLeft(6 - n) on the
                             // one-char "0" gives 6 - n zeros, so "42" becomes "0000" + "42" =
                             // "000042". Values already six or more characters long are left as
                             // they are.
-                            newValue = prefix.PadLeft(6 - firstValue.Length, '0') + firstValue;
+                            newValue = prefix.PadLeft(6 - cellText.Length, '0') + cellText;
                             // The cell type is swapped to general before the value is written.
                             // This keeps the padded text as text, so a numeric cell type does not
                             // turn "000042" back into 42.
@@ -982,18 +979,18 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         public void SetNumberToChnText(bool toUpper, out string strOriginalValue)
         {
             NumberConvert numberConvert = new NumberConvert();
-            string firstValue = "";
+            string cellText = "";
             string newValue = "";
             strOriginalValue = "";
             for (int row = mWorkBook.Selection.RowIndex; row < mWorkBook.Selection.RowIndex2 + 1; row++)
             {
                 for (int col = mWorkBook.Selection.ColumnIndex; col < mWorkBook.Selection.ColumnIndex2 + 1; col++)
                 {
-                    firstValue = mWorkSheet.KDSSheet.Cells[row, col].Value == null ? "" : mWorkSheet.KDSSheet.Cells[row, col].Value.ToString();
-                    if (Tools.IsNumeric(firstValue))
+                    cellText = mWorkSheet.KDSSheet.Cells[row, col].Value == null ? "" : mWorkSheet.KDSSheet.Cells[row, col].Value.ToString();
+                    if (Tools.IsNumeric(cellText))
                     {
-                        strOriginalValue = firstValue;
-                        newValue = numberConvert.ConvertToChnText(firstValue, toUpper);
+                        strOriginalValue = cellText;
+                        newValue = numberConvert.ConvertToChnText(cellText, toUpper);
                         mWorkSheet.KDSSheet.Cells[row, col].CellType = new FarPoint.Win.Spread.CellType.GeneralCellType();
                         mWorkSheet.KDSSheet.Cells[row, col].ResetValue();
                         mWorkSheet.KDSSheet.SetValue(row, col, newValue, false);
@@ -1006,11 +1003,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
         public void SetDesc(bool addDesc)
         {
-            string firstValue = "";
+            string cellText = "";
             string strCurrFormat = "";
-            string secondValue = "";
+            string displayText = "";
             string prefix = "0";
-            string cellType = "";
+            string cellTypeName = "";
             int digit = 0;
 
             List<Tuple<int, string>> messages = new List<Tuple<int, string>>();
@@ -1018,25 +1015,25 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             {
                 for (int col = ColumnIndex; col < ColumnIndex2 + 1; col++)
                 {
-                    firstValue = mWorkSheet.KDSSheet.Cells[row, col].Value == null ? "" : mWorkSheet.KDSSheet.Cells[row, col].Value.ToString();
-                    if (Tools.IsNumeric(firstValue))
+                    cellText = mWorkSheet.KDSSheet.Cells[row, col].Value == null ? "" : mWorkSheet.KDSSheet.Cells[row, col].Value.ToString();
+                    if (Tools.IsNumeric(cellText))
                     {
-                        secondValue = mWorkSheet.KDSSheet.Cells[row, col].Text;
-                        secondValue = secondValue.Replace("%", "");
+                        displayText = mWorkSheet.KDSSheet.Cells[row, col].Text;
+                        displayText = displayText.Replace("%", "");
                         // This counts digits after the last "." in the displayed text, with "%"
                         // stripped first. For "12.345%" the cleaned text is "12.345" and digit = 6
                         // - 2 - 1 = 3. A cell with no "." in its text has 0.
                         digit = 0;
-                        if (secondValue.Trim().LastIndexOf(".") > 0)
+                        if (displayText.Trim().LastIndexOf(".") > 0)
                         {
-                            digit = secondValue.Length - secondValue.LastIndexOf(".") - 1;
+                            digit = displayText.Length - displayText.LastIndexOf(".") - 1;
                         }
                         if (mWorkSheet.KDSSheet.Cells[row, col].CellType == null)
                         {
                             mWorkSheet.KDSSheet.Cells[row, col].CellType = new GeneralCellType();
                         }
-                        cellType = mWorkSheet.KDSSheet.Cells[row, col].CellType.GetType().ToString();
-                        switch (cellType)
+                        cellTypeName = mWorkSheet.KDSSheet.Cells[row, col].CellType.GetType().ToString();
+                        switch (cellTypeName)
                         {
                             case "FarPoint.Win.Spread.CellType.CurrencyCellType":
                                 {
@@ -1303,10 +1300,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         }
         public void SetDesc(int digit)
         {
-            string firstValue = "";
-            ICellType cellTypes = null;
-            string cellType = "";
-            string str = "";
+            string cellText = "";
+            ICellType cellType = null;
+            string cellTypeName = "";
+            string formatString = "";
 
 
             // The range 0..16 is checked before any cell is touched, so an out-of-range digit
@@ -1328,16 +1325,16 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             {
                 for (int col = ColumnIndex; col < ColumnIndex2 + 1; col++)
                 {
-                    firstValue = mWorkSheet.KDSSheet.Cells[row, col].Value == null ? "" : mWorkSheet.KDSSheet.Cells[row, col].Value.ToString();
-                    if (Tools.IsNumeric(firstValue))
+                    cellText = mWorkSheet.KDSSheet.Cells[row, col].Value == null ? "" : mWorkSheet.KDSSheet.Cells[row, col].Value.ToString();
+                    if (Tools.IsNumeric(cellText))
                     {
                         if (mWorkSheet.KDSSheet.Cells[row, col].CellType == null)
                         {
                             mWorkSheet.KDSSheet.Cells[row, col].CellType = new GeneralCellType();
                         }
-                        cellTypes = mWorkSheet.KDSSheet.Cells[row, col].CellType;
-                        cellType = cellTypes.GetType().ToString();
-                        switch (cellType)
+                        cellType = mWorkSheet.KDSSheet.Cells[row, col].CellType;
+                        cellTypeName = cellType.GetType().ToString();
+                        switch (cellTypeName)
                         {
                             case "FarPoint.Win.Spread.CellType.CurrencyCellType":
                                 // Currency and account cells refuse fewer than two decimals. Only
@@ -1352,7 +1349,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                                 }
                                 else
                                 {
-                                    KDCurrencyFormat currentFormat = new KDCurrencyFormat(cellTypes as CurrencyCellType);
+                                    KDCurrencyFormat currentFormat = new KDCurrencyFormat(cellType as CurrencyCellType);
                                     currentFormat.DecimalPlaces = digit;
                                     mWorkSheet.KDSSheet.Cells[row, col].CellType = currentFormat.KDSCurrencyCellType;
                                 }
@@ -1367,7 +1364,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                                 }
                                 else
                                 {
-                                    KDAccountFormat currentFormat = new KDAccountFormat(cellTypes as KDAccountCellType);
+                                    KDAccountFormat currentFormat = new KDAccountFormat(cellType as KDAccountCellType);
                                     currentFormat.DecimalPlaces = digit;
                                     mWorkSheet.KDSSheet.Cells[row, col].CellType = currentFormat.KDSAccountCellType;
                                 }
@@ -1376,27 +1373,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                             case "FarPoint.Win.Spread.CellType.EmptyCellType":
                                 // An empty cell type is replaced with a general one, because the
                                 // KDGeneralFormat constructor takes a GeneralCellType.
-                                if (cellTypes is EmptyCellType)
+                                if (cellType is EmptyCellType)
                                 {
-                                    cellTypes = new GeneralCellType();
+                                    cellType = new GeneralCellType();
                                 }
-                                KDGeneralFormat currentFormat1 = new KDGeneralFormat(cellTypes as GeneralCellType);
+                                KDGeneralFormat generalFormat = new KDGeneralFormat(cellType as GeneralCellType);
                                 // Uses "###0." plus digit zeros. With digit = 3 the pattern is
                                 // "###0.000". With digit = 0 it is "###0.", which shows no decimals.
-                                str = "###0." + new string('0', digit);
-                                currentFormat1.FormatString = str.Trim();
-                                mWorkSheet.KDSSheet.Cells[row, col].CellType = currentFormat1.KDGeneralCellType;
+                                formatString = "###0." + new string('0', digit);
+                                generalFormat.FormatString = formatString.Trim();
+                                mWorkSheet.KDSSheet.Cells[row, col].CellType = generalFormat.KDGeneralCellType;
                                 break;
                             case "FarPoint.Win.Spread.CellType.NumberCellType":
-                                KDNumberFormat currentFormat2 = new KDNumberFormat(cellTypes as NumberCellType);
-                                currentFormat2.DecimalPlaces = digit;
-                                mWorkSheet.KDSSheet.Cells[row, col].CellType = currentFormat2.KDSNumberCellType;
+                                KDNumberFormat numberFormat = new KDNumberFormat(cellType as NumberCellType);
+                                numberFormat.DecimalPlaces = digit;
+                                mWorkSheet.KDSSheet.Cells[row, col].CellType = numberFormat.KDSNumberCellType;
                                 break;
                             case "FarPoint.Win.Spread.CellType.PercentCellType":
                             case "Kingdee.BOS.WinForm.KDS20Lib.KDPercentCellType":
-                                KDPercentFormat currentFormat3 = new KDPercentFormat(cellTypes as PercentCellType);
-                                currentFormat3.DecimalPlaces = digit;
-                                mWorkSheet.KDSSheet.Cells[row, col].CellType = currentFormat3.KDSPercentCellType;
+                                KDPercentFormat percentFormat = new KDPercentFormat(cellType as PercentCellType);
+                                percentFormat.DecimalPlaces = digit;
+                                mWorkSheet.KDSSheet.Cells[row, col].CellType = percentFormat.KDSPercentCellType;
                                 break;
                             default:
                                 break;
