@@ -1728,22 +1728,22 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <returns></returns>
         public bool IsSameCellType()
         {
-            int RowIndex = mWorkBook.Selection.RowIndex;
-            int ColumnIndex = mWorkBook.Selection.ColumnIndex;
-            int RowIndex2 = mWorkBook.Selection.RowIndex2;
-            int ColumnIndex2 = mWorkBook.Selection.ColumnIndex2;
+            int nRowIndex = mWorkBook.Selection.RowIndex;
+            int nColIndex = mWorkBook.Selection.ColumnIndex;
+            int nRowIndex2 = mWorkBook.Selection.RowIndex2;
+            int nColIndex2 = mWorkBook.Selection.ColumnIndex2;
             ICellType activeCelltype = mWorkBook.ActiveCell.KDSRange.CellType;
             if (activeCelltype != null)
             {
                 ICellType cellType = null;
                 if (mWorkBook.Selection != null)
                 {
-                    // The loops use != instead of <, which assumes RowIndex2 >= RowIndex. The
+                    // The loops use != instead of <, which assumes nRowIndex2 >= nRowIndex. The
                     // active cell is skipped because it is the reference the other cells are
                     // compared against.
-                    for (int row = RowIndex; row != RowIndex2 + 1; row++)
+                    for (int row = nRowIndex; row != nRowIndex2 + 1; row++)
                     {
-                        for (int col = ColumnIndex; col != ColumnIndex2 + 1; col++)
+                        for (int col = nColIndex; col != nColIndex2 + 1; col++)
                         {
                             // Any cell with no cell type makes the range count as mixed.
                             if (row != mWorkBook.ActiveCell.RowIndex || col != mWorkBook.ActiveCell.ColumnIndex)
@@ -1774,17 +1774,17 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <returns></returns>
         public bool IsSameHorizontalAlign()
         {
-            int RowIndex = mWorkBook.Selection.RowIndex;
-            int ColumnIndex = mWorkBook.Selection.ColumnIndex;
-            int RowIndex2 = mWorkBook.Selection.RowIndex2;
-            int ColumnIndex2 = mWorkBook.Selection.ColumnIndex2;
+            int nRowIndex = mWorkBook.Selection.RowIndex;
+            int nColIndex = mWorkBook.Selection.ColumnIndex;
+            int nRowIndex2 = mWorkBook.Selection.RowIndex2;
+            int nColIndex2 = mWorkBook.Selection.ColumnIndex2;
             CellHorizontalAlignment activeHalign = mWorkSheet.KDSSheet.ActiveCell.HorizontalAlignment;
             CellHorizontalAlignment halign = CellHorizontalAlignment.General;
             if (mWorkBook.Selection != null)
             {
-                for (int row = RowIndex; row != RowIndex2 + 1; row++)
+                for (int row = nRowIndex; row != nRowIndex2 + 1; row++)
                 {
-                    for (int col = ColumnIndex; col != ColumnIndex2 + 1; col++)
+                    for (int col = nColIndex; col != nColIndex2 + 1; col++)
                     {
                         if (row != mWorkBook.ActiveCell.RowIndex || col != mWorkBook.ActiveCell.ColumnIndex)
                         {
@@ -1805,17 +1805,17 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <returns></returns>
         public bool IsSameVerticalAlign()
         {
-            int RowIndex = mWorkBook.Selection.RowIndex;
-            int ColumnIndex = mWorkBook.Selection.ColumnIndex;
-            int RowIndex2 = mWorkBook.Selection.RowIndex2;
-            int ColumnIndex2 = mWorkBook.Selection.ColumnIndex2;
+            int nRowIndex = mWorkBook.Selection.RowIndex;
+            int nColIndex = mWorkBook.Selection.ColumnIndex;
+            int nRowIndex2 = mWorkBook.Selection.RowIndex2;
+            int nColIndex2 = mWorkBook.Selection.ColumnIndex2;
             CellVerticalAlignment activeValign = mWorkSheet.KDSSheet.ActiveCell.VerticalAlignment;
             CellVerticalAlignment valign = CellVerticalAlignment.General;
             if (mWorkBook.Selection != null)
             {
-                for (int row = RowIndex; row != RowIndex2 + 1; row++)
+                for (int row = nRowIndex; row != nRowIndex2 + 1; row++)
                 {
-                    for (int col = ColumnIndex; col != ColumnIndex2 + 1; col++)
+                    for (int col = nColIndex; col != nColIndex2 + 1; col++)
                     {
                         if (row != mWorkBook.ActiveCell.RowIndex || col != mWorkBook.ActiveCell.ColumnIndex)
                         {
@@ -1836,17 +1836,17 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <returns></returns>
         public bool IsSameFontName()
         {
-            int RowIndex = mWorkBook.Selection.RowIndex;
-            int ColumnIndex = mWorkBook.Selection.ColumnIndex;
-            int RowIndex2 = mWorkBook.Selection.RowIndex2;
-            int ColumnIndex2 = mWorkBook.Selection.ColumnIndex2;
+            int nRowIndex = mWorkBook.Selection.RowIndex;
+            int nColIndex = mWorkBook.Selection.ColumnIndex;
+            int nRowIndex2 = mWorkBook.Selection.RowIndex2;
+            int nColIndex2 = mWorkBook.Selection.ColumnIndex2;
             string fontName = mWorkBook.ActiveCell.Font.Name;
             string tmpFontName = "";
             if (mWorkBook.Selection != null)
             {
-                for (int row = RowIndex; row != RowIndex2 + 1; row++)
+                for (int row = nRowIndex; row != nRowIndex2 + 1; row++)
                 {
-                    for (int col = ColumnIndex; col != ColumnIndex2 + 1; col++)
+                    for (int col = nColIndex; col != nColIndex2 + 1; col++)
                     {
                         if (row != mWorkBook.ActiveCell.RowIndex || col != mWorkBook.ActiveCell.ColumnIndex)
                         {
@@ -1874,26 +1874,26 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// </summary>
         public bool IsFontBoldAndItalic()
         {
-            int RowIndex = mWorkBook.Selection.RowIndex;
-            int ColumnIndex = mWorkBook.Selection.ColumnIndex;
-            int RowIndex2 = mWorkBook.Selection.RowIndex2;
-            int ColumnIndex2 = mWorkBook.Selection.ColumnIndex2;
-            FontStyle fontstyleAll = FontStyle.Bold | FontStyle.Italic;
-            FontStyle fontstyle = FontStyle.Regular;
+            int nRowIndex = mWorkBook.Selection.RowIndex;
+            int nColIndex = mWorkBook.Selection.ColumnIndex;
+            int nRowIndex2 = mWorkBook.Selection.RowIndex2;
+            int nColIndex2 = mWorkBook.Selection.ColumnIndex2;
+            FontStyle expectedStyle = FontStyle.Bold | FontStyle.Italic;
+            FontStyle cellStyle = FontStyle.Regular;
             if (mWorkBook.Selection != null)
             {
-                for (int row = RowIndex; row != RowIndex2 + 1; row++)
+                for (int row = nRowIndex; row != nRowIndex2 + 1; row++)
                 {
-                    for (int col = ColumnIndex; col != ColumnIndex2 + 1; col++)
+                    for (int col = nColIndex; col != nColIndex2 + 1; col++)
                     {
                         if (mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].Font == null)
                         {
                             mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].Font = new Font(ResManager.LoadKDString("宋体", "002414030003070", SubSystemType.KD), 11f, FontStyle.Regular);
                         }
-                        fontstyle = mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].Font.Style;
+                        cellStyle = mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].Font.Style;
                         // Each cell's style must equal Bold|Italic exactly. Underline or strikeout
                         // also makes the result false.
-                        if (fontstyleAll != fontstyle)//粗斜体
+                        if (expectedStyle != cellStyle)//粗斜体
                         {
                             return false;
                         }
@@ -1907,39 +1907,39 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// </summary>
         public bool IsSameFontStyle(FontStyle style)
         {
-            int RowIndex = mWorkBook.Selection.RowIndex;
-            int ColumnIndex = mWorkBook.Selection.ColumnIndex;
-            int RowIndex2 = mWorkBook.Selection.RowIndex2;
-            int ColumnIndex2 = mWorkBook.Selection.ColumnIndex2;
-            FontStyle fontstyleAll = FontStyle.Regular;
-            FontStyle fontstyle = FontStyle.Regular;
+            int nRowIndex = mWorkBook.Selection.RowIndex;
+            int nColIndex = mWorkBook.Selection.ColumnIndex;
+            int nRowIndex2 = mWorkBook.Selection.RowIndex2;
+            int nColIndex2 = mWorkBook.Selection.ColumnIndex2;
+            FontStyle expectedStyle = FontStyle.Regular;
+            FontStyle cellStyle = FontStyle.Regular;
             // Styles other than Bold or Italic are compared as Regular, so the check asks whether
             // every cell is plain.
             switch (style)
             {
                 case FontStyle.Bold:
-                    fontstyleAll = FontStyle.Bold;
+                    expectedStyle = FontStyle.Bold;
                     break;
                 case FontStyle.Italic:
-                    fontstyleAll = FontStyle.Italic;
+                    expectedStyle = FontStyle.Italic;
                     break;
                 default:
-                    fontstyleAll = FontStyle.Regular;
+                    expectedStyle = FontStyle.Regular;
                     break;
             }
 
             if (mWorkBook.Selection != null)
             {
-                for (int row = RowIndex; row != RowIndex2 + 1; row++)
+                for (int row = nRowIndex; row != nRowIndex2 + 1; row++)
                 {
-                    for (int col = ColumnIndex; col != ColumnIndex2 + 1; col++)
+                    for (int col = nColIndex; col != nColIndex2 + 1; col++)
                     {
                         if (mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].Font == null)
                         {
                             mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].Font = new Font(ResManager.LoadKDString("宋体", "002414030003070", SubSystemType.KD), 11f, FontStyle.Regular);
                         }
-                        fontstyle = mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].Font.Style;
-                        if (fontstyleAll != fontstyle)
+                        cellStyle = mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].Font.Style;
+                        if (expectedStyle != cellStyle)
                         {
                             return false;
                         }
@@ -1954,23 +1954,23 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <returns></returns>
         public bool IsAllFontUnderLine()
         {
-            int RowIndex = mWorkBook.Selection.RowIndex;
-            int ColumnIndex = mWorkBook.Selection.ColumnIndex;
-            int RowIndex2 = mWorkBook.Selection.RowIndex2;
-            int ColumnIndex2 = mWorkBook.Selection.ColumnIndex2;
+            int nRowIndex = mWorkBook.Selection.RowIndex;
+            int nColIndex = mWorkBook.Selection.ColumnIndex;
+            int nRowIndex2 = mWorkBook.Selection.RowIndex2;
+            int nColIndex2 = mWorkBook.Selection.ColumnIndex2;
             bool fontUnderline = mWorkBook.ActiveCell.Font.Underline;
-            bool fontUnderline2 = false;
+            bool cellUnderline = false;
             if (mWorkBook.Selection != null)
             {
-                for (int row = RowIndex; row != RowIndex2 + 1; row++)
+                for (int row = nRowIndex; row != nRowIndex2 + 1; row++)
                 {
-                    for (int col = ColumnIndex; col != ColumnIndex2 + 1; col++)
+                    for (int col = nColIndex; col != nColIndex2 + 1; col++)
                     {
                         if (row != mWorkBook.ActiveCell.RowIndex || col != mWorkBook.ActiveCell.ColumnIndex)
                         {
                             // A cell with no font of its own shows the control's, as the active cell's does.
-                            fontUnderline2 = (mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].Font ?? mWorkBook.KDSCtrl.Font).Underline;
-                            if (fontUnderline != fontUnderline2)
+                            cellUnderline = (mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].Font ?? mWorkBook.KDSCtrl.Font).Underline;
+                            if (fontUnderline != cellUnderline)
                             {
                                 return false;
                             }
@@ -1988,22 +1988,22 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <returns></returns>
         public bool IsAllFontStrikeout()
         {
-            int RowIndex = mWorkBook.Selection.RowIndex;
-            int ColumnIndex = mWorkBook.Selection.ColumnIndex;
-            int RowIndex2 = mWorkBook.Selection.RowIndex2;
-            int ColumnIndex2 = mWorkBook.Selection.ColumnIndex2;
-            bool fontStrickout = mWorkBook.ActiveCell.Font.Strikeout;
-            bool fontStrickout2 = false;
+            int nRowIndex = mWorkBook.Selection.RowIndex;
+            int nColIndex = mWorkBook.Selection.ColumnIndex;
+            int nRowIndex2 = mWorkBook.Selection.RowIndex2;
+            int nColIndex2 = mWorkBook.Selection.ColumnIndex2;
+            bool fontStrikeout = mWorkBook.ActiveCell.Font.Strikeout;
+            bool cellStrikeout = false;
             if (mWorkBook.Selection != null)
             {
-                for (int row = RowIndex; row != RowIndex2 + 1; row++)
+                for (int row = nRowIndex; row != nRowIndex2 + 1; row++)
                 {
-                    for (int col = ColumnIndex; col != ColumnIndex2 + 1; col++)
+                    for (int col = nColIndex; col != nColIndex2 + 1; col++)
                     {
                         if (row != mWorkBook.ActiveCell.RowIndex || col != mWorkBook.ActiveCell.ColumnIndex)
                         {
-                            fontStrickout2 = (mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].Font ?? mWorkBook.KDSCtrl.Font).Strikeout;
-                            if (fontStrickout != fontStrickout2)
+                            cellStrikeout = (mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].Font ?? mWorkBook.KDSCtrl.Font).Strikeout;
+                            if (fontStrikeout != cellStrikeout)
                             {
                                 return false;
                             }
@@ -2011,7 +2011,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                     }
                 }
             }
-            return fontStrickout;
+            return fontStrikeout;
         }
         /// <summary>
         /// 判断当前区域和当前元格的字体大小是否一致
@@ -2019,17 +2019,17 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <returns></returns>
         public bool IsSameFontSize()
         {
-            int RowIndex = mWorkBook.Selection.RowIndex;
-            int ColumnIndex = mWorkBook.Selection.ColumnIndex;
-            int RowIndex2 = mWorkBook.Selection.RowIndex2;
-            int ColumnIndex2 = mWorkBook.Selection.ColumnIndex2;
+            int nRowIndex = mWorkBook.Selection.RowIndex;
+            int nColIndex = mWorkBook.Selection.ColumnIndex;
+            int nRowIndex2 = mWorkBook.Selection.RowIndex2;
+            int nColIndex2 = mWorkBook.Selection.ColumnIndex2;
             float fontSize = mWorkBook.ActiveCell.Font.Size;
             float tmpFontSize = 0;
             if (mWorkBook.Selection != null)
             {
-                for (int row = RowIndex; row != RowIndex2 + 1; row++)
+                for (int row = nRowIndex; row != nRowIndex2 + 1; row++)
                 {
-                    for (int col = ColumnIndex; col != ColumnIndex2 + 1; col++)
+                    for (int col = nColIndex; col != nColIndex2 + 1; col++)
                     {
                         if (row != mWorkBook.ActiveCell.RowIndex || col != mWorkBook.ActiveCell.ColumnIndex)
                         {
@@ -2054,17 +2054,17 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <returns></returns>
         public bool IsSameFontColor()
         {
-            int RowIndex = mWorkBook.Selection.RowIndex;
-            int ColumnIndex = mWorkBook.Selection.ColumnIndex;
-            int RowIndex2 = mWorkBook.Selection.RowIndex2;
-            int ColumnIndex2 = mWorkBook.Selection.ColumnIndex2;
+            int nRowIndex = mWorkBook.Selection.RowIndex;
+            int nColIndex = mWorkBook.Selection.ColumnIndex;
+            int nRowIndex2 = mWorkBook.Selection.RowIndex2;
+            int nColIndex2 = mWorkBook.Selection.ColumnIndex2;
             Color fontColor = mWorkBook.ActiveCell.ForeColor;
             Color tmpFontColor = Color.Transparent;
             if (mWorkBook.Selection != null)
             {
-                for (int row = RowIndex; row != RowIndex2 + 1; row++)
+                for (int row = nRowIndex; row != nRowIndex2 + 1; row++)
                 {
-                    for (int col = ColumnIndex; col != ColumnIndex2 + 1; col++)
+                    for (int col = nColIndex; col != nColIndex2 + 1; col++)
                     {
                         if (row != mWorkBook.ActiveCell.RowIndex || col != mWorkBook.ActiveCell.ColumnIndex)
                         {
@@ -2085,17 +2085,17 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// <returns></returns>
         public bool IsSameBackColor()
         {
-            int RowIndex = mWorkBook.Selection.RowIndex;
-            int ColumnIndex = mWorkBook.Selection.ColumnIndex;
-            int RowIndex2 = mWorkBook.Selection.RowIndex2;
-            int ColumnIndex2 = mWorkBook.Selection.ColumnIndex2;
+            int nRowIndex = mWorkBook.Selection.RowIndex;
+            int nColIndex = mWorkBook.Selection.ColumnIndex;
+            int nRowIndex2 = mWorkBook.Selection.RowIndex2;
+            int nColIndex2 = mWorkBook.Selection.ColumnIndex2;
             Color backColor = mWorkBook.ActiveCell.BackColor;
             Color tmpBackColor = Color.Transparent;
             if (mWorkBook.Selection != null)
             {
-                for (int row = RowIndex; row != RowIndex2 + 1; row++)
+                for (int row = nRowIndex; row != nRowIndex2 + 1; row++)
                 {
-                    for (int col = ColumnIndex; col != ColumnIndex2 + 1; col++)
+                    for (int col = nColIndex; col != nColIndex2 + 1; col++)
                     {
                         if (row != mWorkBook.ActiveCell.RowIndex || col != mWorkBook.ActiveCell.ColumnIndex)
                         {
@@ -2118,10 +2118,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         public bool IsSameTopOrBottomBorder(string strBorderSide)
         {
             bool sameBorder = true;
-            int RowIndex = mWorkBook.Selection.RowIndex;
-            int ColumnIndex = mWorkBook.Selection.ColumnIndex;
-            int RowIndex2 = mWorkBook.Selection.RowIndex2;
-            int ColumnIndex2 = mWorkBook.Selection.ColumnIndex2;
+            int nRowIndex = mWorkBook.Selection.RowIndex;
+            int nColIndex = mWorkBook.Selection.ColumnIndex;
+            int nRowIndex2 = mWorkBook.Selection.RowIndex2;
+            int nColIndex2 = mWorkBook.Selection.ColumnIndex2;
             if (mWorkBook.Selection == null || mWorkBook.ActiveSheet.KDSSheet.ActiveCell.Border == null)
             {
                 sameBorder = false;
@@ -2143,17 +2143,17 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             {
                 activeBorder = mWorkBook.ActiveCell.Border.KDHorizontalBottomBorderSide;
             }
-            for (int col = ColumnIndex; col != ColumnIndex2 + 1; col++)
+            for (int col = nColIndex; col != nColIndex2 + 1; col++)
             {
                 if (col != mWorkBook.ActiveCell.ColumnIndex)
                 {
                     if (strBorderSide == "HTop")
                     {
-                        currentCell = mWorkSheet.KDSSheet.Cells[RowIndex, col];
+                        currentCell = mWorkSheet.KDSSheet.Cells[nRowIndex, col];
                     }
                     else if (strBorderSide == "HBottom")
                     {
-                        currentCell = mWorkSheet.KDSSheet.Cells[RowIndex2, col];
+                        currentCell = mWorkSheet.KDSSheet.Cells[nRowIndex2, col];
                     }
 
                     KDRange kdRange = new KDRange(mWorkBook, mWorkSheet, currentCell);
@@ -2185,10 +2185,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         {
             bool sameBorder = true;
             bool bexists = false;
-            int RowIndex = mWorkBook.Selection.RowIndex;
-            int ColumnIndex = mWorkBook.Selection.ColumnIndex;
-            int RowIndex2 = mWorkBook.Selection.RowIndex2;
-            int ColumnIndex2 = mWorkBook.Selection.ColumnIndex2;
+            int nRowIndex = mWorkBook.Selection.RowIndex;
+            int nColIndex = mWorkBook.Selection.ColumnIndex;
+            int nRowIndex2 = mWorkBook.Selection.RowIndex2;
+            int nColIndex2 = mWorkBook.Selection.ColumnIndex2;
             if (mWorkBook.Selection == null || mWorkBook.ActiveSheet.KDSSheet.ActiveCell.Border == null)
             {
                 sameBorder = false;
@@ -2204,9 +2204,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             {
                 activeBorder = mWorkBook.ActiveCell.Border.KDVerticalRightBorderSide;
             }
-            for (int row = RowIndex; row != RowIndex2 + 1; row++)
+            for (int row = nRowIndex; row != nRowIndex2 + 1; row++)
             {
-                for (int col = ColumnIndex; col != ColumnIndex2 + 1; col++)
+                for (int col = nColIndex; col != nColIndex2 + 1; col++)
                 {
                     if (row != mWorkBook.ActiveCell.RowIndex || col != mWorkBook.ActiveCell.ColumnIndex)
                     {
@@ -2217,7 +2217,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                             // Only strictly inner rows, or inner columns for VMid, are compared.
                             // After the first inner cell is found, bexists stays true, so later
                             // edge cells are compared against the last inner side that was read.
-                            if (RowIndex < row && row < RowIndex2)
+                            if (nRowIndex < row && row < nRowIndex2)
                             {
                                 bexists = true;
                                 otherBorder = kdRange.Border.KDHorizontalTopBorderSide;
@@ -2225,7 +2225,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                         }
                         else if (strBorderSide == "VMid")
                         {
-                            if (ColumnIndex < col && col < ColumnIndex2)
+                            if (nColIndex < col && col < nColIndex2)
                             {
                                 bexists = true;
                                 otherBorder = kdRange.Border.KDVerticalRightBorderSide;
@@ -2254,10 +2254,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         public bool IsSameLeftOrRigthBorder(string strBorderSide)
         {
             bool sameBorder = true;
-            int RowIndex = mWorkBook.Selection.RowIndex;
-            int ColumnIndex = mWorkBook.Selection.ColumnIndex;
-            int RowIndex2 = mWorkBook.Selection.RowIndex2;
-            int ColumnIndex2 = mWorkBook.Selection.ColumnIndex2;
+            int nRowIndex = mWorkBook.Selection.RowIndex;
+            int nColIndex = mWorkBook.Selection.ColumnIndex;
+            int nRowIndex2 = mWorkBook.Selection.RowIndex2;
+            int nColIndex2 = mWorkBook.Selection.ColumnIndex2;
             if (mWorkBook.Selection == null || mWorkBook.ActiveSheet.KDSSheet.ActiveCell.Border == null)
             {
                 sameBorder = false;
@@ -2278,19 +2278,19 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             {
                 activeBorder = mWorkBook.ActiveCell.Border.KDVerticalRightBorderSide;
             }
-            for (int row = RowIndex; row != RowIndex2 + 1; row++)
+            for (int row = nRowIndex; row != nRowIndex2 + 1; row++)
             {
                 if (row != mWorkBook.ActiveCell.RowIndex)
                 {
                     if (strBorderSide == "VLeft")
                     {
-                        currentCell = mWorkSheet.KDSSheet.Cells[row, ColumnIndex];
+                        currentCell = mWorkSheet.KDSSheet.Cells[row, nColIndex];
                         KDRange kdRange = new KDRange(mWorkBook, mWorkSheet, currentCell);
                         otherBorder = kdRange.Border.KDVerticalLeftBorderSide;
                     }
                     else if (strBorderSide == "VRight")
                     {
-                        currentCell = mWorkSheet.KDSSheet.Cells[row, ColumnIndex2];
+                        currentCell = mWorkSheet.KDSSheet.Cells[row, nColIndex2];
                         KDRange kdRange = new KDRange(mWorkBook, mWorkSheet, currentCell);
                         otherBorder = kdRange.Border.KDVerticalRightBorderSide;
                     }
@@ -2308,31 +2308,31 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
         public bool IsSelectionAutoNewLined()
         {
-            int RowIndex = mWorkBook.Selection.RowIndex;
-            int ColumnIndex = mWorkBook.Selection.ColumnIndex;
-            int RowIndex2 = mWorkBook.Selection.RowIndex2;
-            int ColumnIndex2 = mWorkBook.Selection.ColumnIndex2;
+            int nRowIndex = mWorkBook.Selection.RowIndex;
+            int nColIndex = mWorkBook.Selection.ColumnIndex;
+            int nRowIndex2 = mWorkBook.Selection.RowIndex2;
+            int nColIndex2 = mWorkBook.Selection.ColumnIndex2;
             // If the active cell does not wrap, the method returns false without scanning.
             // Otherwise every other cell must also have a type and wrap.
-            bool fontStyle = mWorkBook.ActiveCell.Format.WordWrap;
-            if (!fontStyle)
+            bool wordWrap = mWorkBook.ActiveCell.Format.WordWrap;
+            if (!wordWrap)
             {
-                return fontStyle;
+                return wordWrap;
             }
-            bool tmpFontStyle;
+            bool cellWordWrap;
 
             if (mWorkBook.Selection != null)
             {
-                for (int row = RowIndex; row != RowIndex2 + 1; row++)
+                for (int row = nRowIndex; row != nRowIndex2 + 1; row++)
                 {
-                    for (int col = ColumnIndex; col != ColumnIndex2 + 1; col++)
+                    for (int col = nColIndex; col != nColIndex2 + 1; col++)
                     {
                         if (row != mWorkBook.ActiveCell.RowIndex || col != mWorkBook.ActiveCell.ColumnIndex)
                         {
                             if (mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].CellType != null)
                             {
-                                tmpFontStyle = (mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].CellType as EditBaseCellType).WordWrap;
-                                if (tmpFontStyle != fontStyle)
+                                cellWordWrap = (mWorkBook.ActiveSheet.KDSSheet.Cells[row, col].CellType as EditBaseCellType).WordWrap;
+                                if (cellWordWrap != wordWrap)
                                 {
                                     return false;
                                 }
