@@ -2393,9 +2393,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 					}
 					if (startSheetIndex > endSheetIndex)
 					{
-						int num = endSheetIndex;
+						int swap = endSheetIndex;
 						endSheetIndex = startSheetIndex;
-						startSheetIndex = num;
+						startSheetIndex = swap;
 					}
 					for (int i = startSheetIndex; i <= endSheetIndex; i++)
 					{
@@ -2416,27 +2416,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		/// foundRowIndex and foundColumnIndex stay -1 unless a match is found. With alternateSearch
 		/// false the scan runs row by row (outer loop over rows, inner over columns); with true it
 		/// runs column by column. An endRowIndex or endColumnIndex above 0 makes a bounded search,
-		/// as RepalceAllInSheet uses; -1 means to the end of the sheet.
+		/// as ReplaceAllInSheet uses; -1 means to the end of the sheet.
 		/// </summary>
 		public string Search(int sheetIndex, string searchString, bool caseSensitive, bool exactMatch, bool alternateSearch, bool useWildcards, bool includeCellText, bool includeNotes, bool includeTags, bool includeFormula, int startRowIndex, int startColumnIndex, int endRowIndex, int endColumnIndex, bool isReplace, ref int foundRowIndex, ref int foundColumnIndex)
 		{
-			string text = "";
-			string text2 = "";
-			string text3 = "";
-			string text4 = "";
-			bool flag = false;
+			string cellText = "";
+			string noteText = "";
+			string tagText = "";
+			string formulaText = "";
+			bool isBounded = false;
 			if (endRowIndex > 0 || endColumnIndex > 0)
 			{
-				flag = true;
+				isBounded = true;
 			}
-			KDSEnums.KDSearchFoundFlags kdsearchFoundFlags = KDSEnums.KDSearchFoundFlags.None;
+			KDSEnums.KDSearchFoundFlags foundFlags = KDSEnums.KDSearchFoundFlags.None;
 			foundRowIndex = -1;
 			foundColumnIndex = -1;
 			if (sheetIndex >= 0 && sheetIndex <= this.mKDSCtrl.Sheets.Count - 1)
 			{
 				if (string.IsNullOrWhiteSpace(searchString))
 				{
-					return this.GetSearchErrorResult(kdsearchFoundFlags, sheetIndex, foundRowIndex, foundColumnIndex);
+					return this.GetSearchErrorResult(foundFlags, sheetIndex, foundRowIndex, foundColumnIndex);
 				}
 				// When caseSensitive is false both the search string and each field are
 				// upper-cased with the invariant culture, so the comparison ignores case.
@@ -2491,78 +2491,78 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 				}
 				if (startRowIndex > endRowIndex && startColumnIndex > endColumnIndex)
 				{
-					return this.GetSearchErrorResult(kdsearchFoundFlags, sheetIndex, foundRowIndex, foundColumnIndex);
+					return this.GetSearchErrorResult(foundFlags, sheetIndex, foundRowIndex, foundColumnIndex);
 				}
-				int num;
-				int num2;
-				int num3;
-				int num4;
+				int innerStart;
+				int innerEnd;
+				int outerStart;
+				int outerEnd;
 				if (alternateSearch)
 				{
-					num3 = startColumnIndex;
-					num4 = endColumnIndex;
-					num = startRowIndex;
-					num2 = endRowIndex;
+					outerStart = startColumnIndex;
+					outerEnd = endColumnIndex;
+					innerStart = startRowIndex;
+					innerEnd = endRowIndex;
 				}
 				else
 				{
-					num3 = startRowIndex;
-					num4 = endRowIndex;
-					num = startColumnIndex;
-					num2 = endColumnIndex;
+					outerStart = startRowIndex;
+					outerEnd = endRowIndex;
+					innerStart = startColumnIndex;
+					innerEnd = endColumnIndex;
 				}
 				// When the inner start lies past the inner end, the scan begins on the next outer
 				// line, from the given inner start for a bounded search and from 0 otherwise.
-				if (num2 < num)
+				if (innerEnd < innerStart)
 				{
-					if (flag)
+					if (isBounded)
 					{
 						if (alternateSearch)
 						{
-							num = startRowIndex;
+							innerStart = startRowIndex;
 						}
 						else
 						{
-							num = startColumnIndex;
+							innerStart = startColumnIndex;
 						}
 					}
 					else
 					{
-						num = 0;
+						innerStart = 0;
 					}
-					num3++;
+					outerStart++;
 				}
-				for (int i = num3; i <= num4; i++)
+				for (int i = outerStart; i <= outerEnd; i++)
 				{
-					for (int j = num; j <= num2; j++)
+					for (int j = innerStart; j <= innerEnd; j++)
 					{
-						bool flag2 = false;
+						bool found = false;
 						if (alternateSearch)
 						{
-							text = this.mKDSCtrl.Sheets[sheetIndex].Cells[j, i].Text;
-							text2 = this.mKDSCtrl.Sheets[sheetIndex].Cells[j, i].Note;
-							text4 = this.mKDSCtrl.Sheets[sheetIndex].Cells[j, i].Formula;
-							text3 = ((this.mKDSCtrl.Sheets[sheetIndex].Cells[j, i].Tag != null) ? this.mKDSCtrl.Sheets[sheetIndex].Cells[j, i].Tag.ToString() : null);
+							cellText = this.mKDSCtrl.Sheets[sheetIndex].Cells[j, i].Text;
+							noteText = this.mKDSCtrl.Sheets[sheetIndex].Cells[j, i].Note;
+							formulaText = this.mKDSCtrl.Sheets[sheetIndex].Cells[j, i].Formula;
+							tagText = ((this.mKDSCtrl.Sheets[sheetIndex].Cells[j, i].Tag != null) ? this.mKDSCtrl.Sheets[sheetIndex].Cells[j, i].Tag.ToString() : null);
 						}
 						else
 						{
-							text = this.mKDSCtrl.Sheets[sheetIndex].Cells[i, j].Text;
-							text2 = this.mKDSCtrl.Sheets[sheetIndex].Cells[i, j].Note;
-							text4 = this.mKDSCtrl.Sheets[sheetIndex].Cells[i, j].Formula;
-							text3 = ((this.mKDSCtrl.Sheets[sheetIndex].Cells[i, j].Tag != null) ? this.mKDSCtrl.Sheets[sheetIndex].Cells[i, j].Tag.ToString() : null);
+							cellText = this.mKDSCtrl.Sheets[sheetIndex].Cells[i, j].Text;
+							noteText = this.mKDSCtrl.Sheets[sheetIndex].Cells[i, j].Note;
+							formulaText = this.mKDSCtrl.Sheets[sheetIndex].Cells[i, j].Formula;
+							tagText = ((this.mKDSCtrl.Sheets[sheetIndex].Cells[i, j].Tag != null) ? this.mKDSCtrl.Sheets[sheetIndex].Cells[i, j].Tag.ToString() : null);
 						}
-						if (includeCellText && !string.IsNullOrWhiteSpace(text))
+						if (includeCellText && !string.IsNullOrWhiteSpace(cellText))
 						{
 							if (!caseSensitive)
 							{
-								text = text.ToUpperInvariant();
+								cellText = cellText.ToUpperInvariant();
 							}
 							if (!useWildcards)
 							{
-								if ((exactMatch && string.Compare(text, searchString) == 0) || (!exactMatch && text.IndexOf(searchString) != -1))
+								if ((exactMatch && string.Compare(cellText, searchString) == 0) || (!exactMatch && cellText.IndexOf(searchString) != -1))
 								{
-									flag2 = true;
-									kdsearchFoundFlags |= KDSEnums.KDSearchFoundFlags.Value;
+									found = true;
+									foundFlags |= KDSEnums.KDSearchFoundFlags.Value;
 								}
 							}
 							else
@@ -2570,25 +2570,25 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 								StringSearch stringSearch = new StringSearch();
 								stringSearch.MatchExact = exactMatch;
 								stringSearch.SearchPattern = searchString;
-								if (stringSearch.Find(text, 0))
+								if (stringSearch.Find(cellText, 0))
 								{
-									flag2 = true;
-									kdsearchFoundFlags |= KDSEnums.KDSearchFoundFlags.Value;
+									found = true;
+									foundFlags |= KDSEnums.KDSearchFoundFlags.Value;
 								}
 							}
 						}
-						if (includeNotes && !string.IsNullOrWhiteSpace(text2))
+						if (includeNotes && !string.IsNullOrWhiteSpace(noteText))
 						{
 							if (!caseSensitive)
 							{
-								text2 = text2.ToUpperInvariant();
+								noteText = noteText.ToUpperInvariant();
 							}
 							if (!useWildcards)
 							{
-								if ((exactMatch && string.Compare(text2, searchString) == 0) || (!exactMatch && text2.IndexOf(searchString) != -1))
+								if ((exactMatch && string.Compare(noteText, searchString) == 0) || (!exactMatch && noteText.IndexOf(searchString) != -1))
 								{
-									flag2 = true;
-									kdsearchFoundFlags |= KDSEnums.KDSearchFoundFlags.Cell_Note;
+									found = true;
+									foundFlags |= KDSEnums.KDSearchFoundFlags.Cell_Note;
 								}
 							}
 							else
@@ -2596,25 +2596,25 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 								StringSearch stringSearch2 = new StringSearch();
 								stringSearch2.MatchExact = exactMatch;
 								stringSearch2.SearchPattern = searchString;
-								if (stringSearch2.Find(text2, 0))
+								if (stringSearch2.Find(noteText, 0))
 								{
-									flag2 = true;
-									kdsearchFoundFlags |= KDSEnums.KDSearchFoundFlags.Cell_Note;
+									found = true;
+									foundFlags |= KDSEnums.KDSearchFoundFlags.Cell_Note;
 								}
 							}
 						}
-						if (includeFormula && !string.IsNullOrWhiteSpace(text4))
+						if (includeFormula && !string.IsNullOrWhiteSpace(formulaText))
 						{
 							if (!caseSensitive)
 							{
-								text4 = text4.ToUpperInvariant();
+								formulaText = formulaText.ToUpperInvariant();
 							}
 							if (!useWildcards)
 							{
-								if ((exactMatch && string.Compare(text4, searchString) == 0) || (!exactMatch && text4.IndexOf(searchString) != -1))
+								if ((exactMatch && string.Compare(formulaText, searchString) == 0) || (!exactMatch && formulaText.IndexOf(searchString) != -1))
 								{
-									flag2 = true;
-									kdsearchFoundFlags |= KDSEnums.KDSearchFoundFlags.Cell_Formula;
+									found = true;
+									foundFlags |= KDSEnums.KDSearchFoundFlags.Cell_Formula;
 								}
 							}
 							else
@@ -2622,25 +2622,25 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 								StringSearch stringSearch3 = new StringSearch();
 								stringSearch3.MatchExact = exactMatch;
 								stringSearch3.SearchPattern = searchString;
-								if (stringSearch3.Find(text4, 0))
+								if (stringSearch3.Find(formulaText, 0))
 								{
-									flag2 = true;
-									kdsearchFoundFlags |= KDSEnums.KDSearchFoundFlags.Cell_Formula;
+									found = true;
+									foundFlags |= KDSEnums.KDSearchFoundFlags.Cell_Formula;
 								}
 							}
 						}
-						if (includeTags && !string.IsNullOrWhiteSpace(text3))
+						if (includeTags && !string.IsNullOrWhiteSpace(tagText))
 						{
 							if (!caseSensitive)
 							{
-								text3 = text3.ToUpperInvariant();
+								tagText = tagText.ToUpperInvariant();
 							}
 							if (!useWildcards)
 							{
-								if ((exactMatch && string.Compare(text3, searchString) == 0) || (!exactMatch && text3.IndexOf(searchString) != -1))
+								if ((exactMatch && string.Compare(tagText, searchString) == 0) || (!exactMatch && tagText.IndexOf(searchString) != -1))
 								{
-									flag2 = true;
-									kdsearchFoundFlags |= KDSEnums.KDSearchFoundFlags.Cell_Tag;
+									found = true;
+									foundFlags |= KDSEnums.KDSearchFoundFlags.Cell_Tag;
 								}
 							}
 							else
@@ -2648,14 +2648,14 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 								StringSearch stringSearch4 = new StringSearch();
 								stringSearch4.MatchExact = exactMatch;
 								stringSearch4.SearchPattern = searchString;
-								if (stringSearch4.Find(text3, 0))
+								if (stringSearch4.Find(tagText, 0))
 								{
-									flag2 = true;
-									kdsearchFoundFlags |= KDSEnums.KDSearchFoundFlags.Cell_Tag;
+									found = true;
+									foundFlags |= KDSEnums.KDSearchFoundFlags.Cell_Tag;
 								}
 							}
 						}
-						if (flag2)
+						if (found)
 						{
 							if (alternateSearch)
 							{
@@ -2663,26 +2663,26 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 								// indexes are swapped back here.
 								foundRowIndex = j;
 								foundColumnIndex = i;
-								return this.GetSearchErrorResult(kdsearchFoundFlags, sheetIndex, foundRowIndex, foundColumnIndex);
+								return this.GetSearchErrorResult(foundFlags, sheetIndex, foundRowIndex, foundColumnIndex);
 							}
 							foundRowIndex = i;
 							foundColumnIndex = j;
-							return this.GetSearchErrorResult(kdsearchFoundFlags, sheetIndex, foundRowIndex, foundColumnIndex);
+							return this.GetSearchErrorResult(foundFlags, sheetIndex, foundRowIndex, foundColumnIndex);
 						}
 						else
 						{
 							// In an unbounded search, once the first outer line is done the inner
 							// start resets to 0. Example, row by row from (2, 5): row 2 is scanned
 							// from column 5, rows 3 onward from column 0.
-							if (!flag && j == num2)
+							if (!isBounded && j == innerEnd)
 							{
-								num = 0;
+								innerStart = 0;
 							}
 						}
 					}
 				}
 			}
-			return this.GetSearchErrorResult(kdsearchFoundFlags, sheetIndex, foundRowIndex, foundColumnIndex);
+			return this.GetSearchErrorResult(foundFlags, sheetIndex, foundRowIndex, foundColumnIndex);
 		}
 
 		/// <summary>
@@ -2693,20 +2693,20 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		private string GetSearchErrorResult(KDSEnums.KDSearchFoundFlags error, int sheetIndex, int foundRowIndex, int foundColumnIndex)
 		{
 			string result = "";
-			KDSEnums.KDSearchFoundFlags kdsearchFoundFlags = error & (KDSEnums.KDSearchFoundFlags)(-(int)error);
-			switch (kdsearchFoundFlags)
+			KDSEnums.KDSearchFoundFlags lowestFlag = error & (KDSEnums.KDSearchFoundFlags)(-(int)error);
+			switch (lowestFlag)
 			{
 			case KDSEnums.KDSearchFoundFlags.Value:
 				result = this.mKDSCtrl.Sheets[sheetIndex].Cells[foundRowIndex, foundColumnIndex].Text;
 				break;
 			default:
-				if (kdsearchFoundFlags != KDSEnums.KDSearchFoundFlags.Cell_Formula)
+				if (lowestFlag != KDSEnums.KDSearchFoundFlags.Cell_Formula)
 				{
-					if (kdsearchFoundFlags == KDSEnums.KDSearchFoundFlags.Cell_Note)
+					if (lowestFlag == KDSEnums.KDSearchFoundFlags.Cell_Note)
 					{
 						result = this.mKDSCtrl.Sheets[sheetIndex].Cells[foundRowIndex, foundColumnIndex].Note;
 					}
-					else if (kdsearchFoundFlags == KDSEnums.KDSearchFoundFlags.Cell_Tag)
+					else if (lowestFlag == KDSEnums.KDSearchFoundFlags.Cell_Tag)
 					{
 						result = this.mKDSCtrl.Sheets[sheetIndex].Cells[foundRowIndex, foundColumnIndex].Tag.ToString();
 					}
@@ -3438,7 +3438,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			}
 		}
 
-		private void mKDSCtrl_LeavelCell(object sender, LeaveCellEventArgs e)
+		private void mKDSCtrl_LeaveCell(object sender, LeaveCellEventArgs e)
 		{
 			if (this.abKDSLeaveCell != null)
 			{
@@ -4677,34 +4677,34 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		private string GetNewText(string oldText, string findText, string replaceText, ref int replaceCount, bool caseSensitive)
 		{
 			string result = "";
-			string text = oldText;
+			string remaining = oldText;
 			if (caseSensitive)
 			{
 				for (int i = 1; i <= oldText.Length; i += findText.Length)
 				{
-					int num = text.IndexOf(findText, 0);
-					if (num == -1)
+					int matchIndex = remaining.IndexOf(findText, 0);
+					if (matchIndex == -1)
 					{
 						break;
 					}
 					replaceCount++;
-					text = text.Remove(num, findText.Length);
+					remaining = remaining.Remove(matchIndex, findText.Length);
 				}
 				result = oldText.Replace(findText, replaceText);
 			}
 			else
 			{
-				text = text.ToUpperInvariant();
+				remaining = remaining.ToUpperInvariant();
 				findText = findText.ToUpperInvariant();
 				for (int j = 1; j <= oldText.Length; j += findText.Length)
 				{
-					int num2 = text.IndexOf(findText, 0);
-					if (num2 == -1)
+					int matchIndex = remaining.IndexOf(findText, 0);
+					if (matchIndex == -1)
 					{
 						break;
 					}
 					replaceCount++;
-					text = text.Remove(num2, findText.Length);
+					remaining = remaining.Remove(matchIndex, findText.Length);
 				}
 				result = Strings.Replace(oldText, findText, replaceText, 1, -1, CompareMethod.Text);
 			}
@@ -4742,7 +4742,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			if (replaceBySheet)
 			{
 				int activeSheetIndex = this.ActiveSheet.SheetIndex;
-				result = this.RepalceAllInSheet(activeSheetIndex, findText, replaceText, caseSensitive, exactMatch, alternateSearch, useWildcards, includeCellText, includeNotes, includeTags, includeFormula, startRowIndex, startColumnIndex, endRowIndex, endColumnIndex, foundRowIndex, foundColumnIndex, replaceType);
+				result = this.ReplaceAllInSheet(activeSheetIndex, findText, replaceText, caseSensitive, exactMatch, alternateSearch, useWildcards, includeCellText, includeNotes, includeTags, includeFormula, startRowIndex, startColumnIndex, endRowIndex, endColumnIndex, foundRowIndex, foundColumnIndex, replaceType);
 			}
 			else
 			{
@@ -4754,13 +4754,13 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		private int ReplaceAllInWorkBook(string findText, string replaceText, bool caseSensitive, bool exactMatch, bool alternateSearch, bool useWildcards, bool includeCellText, bool includeNotes, bool includeTags, bool includeFormula, int startRowIndex, int startColumnIndex, int foundRowIndex, int foundColumnIndex, KDSReplaceType replaceType)
 		{
 			int result = 0;
-			int num = 0;
-			for (int count = this.Sheets.Count; num != count; num++)
+			int sheetIndex = 0;
+			for (int count = this.Sheets.Count; sheetIndex != count; sheetIndex++)
 			{
 				// Each sheet is made active before its replace because UpdateTmpCellTag reads the
 				// active sheet's display model. The last sheet is left active.
-				this.ActiveSheet = this.Sheets[num];
-				result += this.RepalceAllInSheet(num, findText, replaceText, caseSensitive, exactMatch, alternateSearch, useWildcards, includeCellText, includeNotes, includeTags, includeFormula, startRowIndex, startColumnIndex, -1, -1, foundRowIndex, foundColumnIndex, replaceType);
+				this.ActiveSheet = this.Sheets[sheetIndex];
+				result += this.ReplaceAllInSheet(sheetIndex, findText, replaceText, caseSensitive, exactMatch, alternateSearch, useWildcards, includeCellText, includeNotes, includeTags, includeFormula, startRowIndex, startColumnIndex, -1, -1, foundRowIndex, foundColumnIndex, replaceType);
 			}
 			return result;
 		}
@@ -4787,7 +4787,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		/// <param name="foundColumnIndex">Index of the found column.</param>
 		/// <param name="replaceType">Type of the replace.</param>
 		/// <returns>System.Int32.</returns>
-		private int RepalceAllInSheet(int sheetIndex, string findText, string replaceText, bool caseSensitive, bool exactMatch, bool alternateSearch, bool useWildcards, bool includeCellText, bool includeNotes, bool includeTags, bool includeFormula, int startRowIndex, int startColumnIndex, int endRowIndex, int endColumnIndex, int foundRowIndex, int foundColumnIndex, KDSReplaceType replaceType)
+		private int ReplaceAllInSheet(int sheetIndex, string findText, string replaceText, bool caseSensitive, bool exactMatch, bool alternateSearch, bool useWildcards, bool includeCellText, bool includeNotes, bool includeTags, bool includeFormula, int startRowIndex, int startColumnIndex, int endRowIndex, int endColumnIndex, int foundRowIndex, int foundColumnIndex, KDSReplaceType replaceType)
 		{
 			// Replaces every match in one sheet through repeated bounded searches. An endRowIndex
 			// or endColumnIndex of 0 or less means the last row or column. With alternateSearch
@@ -4803,49 +4803,49 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			{
 				endColumnIndex = this.Sheets[sheetIndex].ColumnCount - 1;
 			}
-			int num = startRowIndex;
-			int num2 = startColumnIndex;
+			int row = startRowIndex;
+			int column = startColumnIndex;
 			if (alternateSearch)
 			{
-				while (num <= endRowIndex)
+				while (row <= endRowIndex)
 				{
-					string a = this.Search(sheetIndex, findText, caseSensitive, exactMatch, alternateSearch, useWildcards, includeCellText, includeNotes, includeTags, includeFormula, num, num2, num, endColumnIndex, false, ref foundRowIndex, ref foundColumnIndex);
-					if (string.IsNullOrWhiteSpace(a))
+					string foundText = this.Search(sheetIndex, findText, caseSensitive, exactMatch, alternateSearch, useWildcards, includeCellText, includeNotes, includeTags, includeFormula, row, column, row, endColumnIndex, false, ref foundRowIndex, ref foundColumnIndex);
+					if (string.IsNullOrWhiteSpace(foundText))
 					{
-						num++;
-						num2 = startColumnIndex;
+						row++;
+						column = startColumnIndex;
 					}
 					else
 					{
 						result += this.DoReplaceAllInSheet(sheetIndex, findText, replaceText, foundRowIndex, foundColumnIndex, replaceType, caseSensitive);
-						num2 = foundColumnIndex + 1;
-						if (num2 > endColumnIndex)
+						column = foundColumnIndex + 1;
+						if (column > endColumnIndex)
 						{
-							num++;
-							num2 = startColumnIndex;
+							row++;
+							column = startColumnIndex;
 						}
 					}
 				}
 			}
 			else
 			{
-				while (num2 <= endColumnIndex)
+				while (column <= endColumnIndex)
 				{
-					string a = this.Search(sheetIndex, findText, caseSensitive, exactMatch, alternateSearch, useWildcards, includeCellText, includeNotes, includeTags, includeFormula, num, num2, endRowIndex, num2, false, ref foundRowIndex, ref foundColumnIndex);
-					if (string.IsNullOrWhiteSpace(a))
+					string foundText = this.Search(sheetIndex, findText, caseSensitive, exactMatch, alternateSearch, useWildcards, includeCellText, includeNotes, includeTags, includeFormula, row, column, endRowIndex, column, false, ref foundRowIndex, ref foundColumnIndex);
+					if (string.IsNullOrWhiteSpace(foundText))
 					{
-						num = startRowIndex;
-						num2++;
+						row = startRowIndex;
+						column++;
 					}
 					else
 					{
 						result += this.DoReplaceAllInSheet(sheetIndex, findText, replaceText, foundRowIndex, foundColumnIndex, replaceType, caseSensitive);
-						num = foundRowIndex + 1;
-						if (num > endRowIndex)
+						row = foundRowIndex + 1;
+						if (row > endRowIndex)
 						{
 							// A row index past the end makes the next search find nothing, which
 							// moves on to the next column.
-							num++;
+							row++;
 						}
 					}
 				}
@@ -4866,12 +4866,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		/// <returns>System.Int32.</returns>
 		private int DoReplaceAllInSheet(int sheetIndex, string findText, string replaceText, int foundRowIndex, int foundColumnIndex, KDSReplaceType replaceType, bool caseSensitive)
 		{
-			int num = 0;
+			int replaceCount = 0;
 			KDSWorkSheet sheet = this.Sheets[sheetIndex];
 			Cell cell = sheet.KDSSheet.Cells[foundRowIndex, foundColumnIndex];
 			if (cell.Locked)
 			{
-				return num;
+				return replaceCount;
 			}
 			this.EditMode = true;
 			switch (replaceType)
@@ -4879,7 +4879,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			case KDSReplaceType.Text:
 				{
 					string cellText = cell.Text;
-					string newText = this.GetNewText(cellText, findText, replaceText, ref num, caseSensitive);
+					string newText = this.GetNewText(cellText, findText, replaceText, ref replaceCount, caseSensitive);
 					cell.ResetValue();
 					this.UpdateTmpCellTag(cell, newText);
 					cell.Text = newText;
@@ -4888,7 +4888,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			case KDSReplaceType.Formula:
 				{
 					string cellFormula = cell.Formula;
-					string newFormula = this.GetNewText(cellFormula, findText, replaceText, ref num, caseSensitive);
+					string newFormula = this.GetNewText(cellFormula, findText, replaceText, ref replaceCount, caseSensitive);
 					cell.ResetFormula();
 					cell.Formula = newFormula;
 					break;
@@ -4896,7 +4896,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			case KDSReplaceType.Note:
 				{
 					string cellNote = cell.Note;
-					string newNote = this.GetNewText(cellNote, findText, replaceText, ref num, caseSensitive);
+					string newNote = this.GetNewText(cellNote, findText, replaceText, ref replaceCount, caseSensitive);
 					cell.ResetNote();
 					cell.Note = newNote;
 					break;
@@ -4904,13 +4904,13 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			case KDSReplaceType.ItemFormula:
 				{
 					string cellItemFormula = cell.Tag.ToString();
-					string newItemFormula = this.GetNewText(cellItemFormula, findText, replaceText, ref num, caseSensitive);
+					string newItemFormula = this.GetNewText(cellItemFormula, findText, replaceText, ref replaceCount, caseSensitive);
 					cell.ResetTag();
 					cell.Tag = newItemFormula;
 					break;
 				}
 			}
-			return num;
+			return replaceCount;
 		}
 
 		/// <summary>
@@ -5124,7 +5124,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			this.KDSCtrl.ActiveSheet.PrintInfo.ShowPrintDialog = true;
 			this.KDSCtrl.ActiveSheet.PrintInfo.Preview = true;
 			this.KDSCtrl.ActiveSheet.PrintInfo.JobName = "document";
-			this.ResetRepeartRowCol();
+			this.ResetRepeatRowCol();
 			this.KDSCtrl.PrintSheet(this.KDSCtrl.ActiveSheet);
 			this.ResetLockedCellStyle(this.KDSCtrl.ActiveSheet, showColumn);
 		}
@@ -5140,7 +5140,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			this.KDSCtrl.ActiveSheet.PrintInfo.ShowPrintDialog = true;
 			this.KDSCtrl.ActiveSheet.PrintInfo.Preview = false;
 			this.KDSCtrl.ActiveSheet.PrintInfo.JobName = "document";
-			this.ResetRepeartRowCol();
+			this.ResetRepeatRowCol();
 			this.KDSCtrl.PrintSheet(this.KDSCtrl.ActiveSheet);
 			this.ResetLockedCellStyle(this.KDSCtrl.ActiveSheet, showColumn);
 		}
@@ -5151,7 +5151,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		public virtual void PrintRange()
 		{
 			// Prints the current selection as a cell range; unlike Preview and Print it does not
-			// call ResetRepeartRowCol.
+			// call ResetRepeatRowCol.
 			bool showColumn = this.KDSCtrl.ActiveSheet.PrintInfo.ShowColor;
 			this.ClearLockedCellStyle(this.KDSCtrl.ActiveSheet, showColumn);
 			this.KDSCtrl.ActiveSheet.PrintInfo.ShowPrintDialog = true;
@@ -5174,7 +5174,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		/// becomes 6; with RepeatColEnd 3 it stays 3. If the loop ends with neither case it becomes
 		/// -1. Rows follow the same rule against the paper height.
 		/// </summary>
-		private void ResetRepeartRowCol()
+		private void ResetRepeatRowCol()
 		{
 			if (this.KDSCtrl.ActiveSheet.PrintInfo.RepeatColEnd > 0)
 			{
@@ -5490,7 +5490,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			this.mKDSCtrl.DragDropBlock += this.mKDSCtrl_DragDropBlock;
 			this.mKDSCtrl.SelectionChanging += this.mKDSCtrl_SelectionChanging;
 			this.mKDSCtrl.CellDoubleClick += this.mKDSCtrl_CellDoubleClick;
-			this.mKDSCtrl.LeaveCell += this.mKDSCtrl_LeavelCell;
+			this.mKDSCtrl.LeaveCell += this.mKDSCtrl_LeaveCell;
 			this.mKDSCtrl.EnterCell += this.mKDSCtrl_EnterCell;
 			this.mKDSCtrl.MouseHover += this.mKDSCtrl_MouseHover;
 			this.mKDSCtrl.Change += this.CellDataChanged;
