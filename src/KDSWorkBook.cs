@@ -1207,43 +1207,43 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 				if (this.mKDSCtrl.ActiveSheet.SelectionCount > 0)
 				{
 					CellRange S = this.mKDSCtrl.ActiveSheet.GetSelection(0);
-					int num = S.Row;
-					int num2 = S.Column;
+					int startRow = S.Row;
+					int startColumn = S.Column;
 					int rowCount = S.RowCount;
 					int columnCount = S.ColumnCount;
-					int row = num + rowCount - 1;
-					int col = num2 + columnCount - 1;
-					if (num == -1 && num2 == -1 && rowCount == -1 && columnCount == -1)
+					int endRow = startRow + rowCount - 1;
+					int endColumn = startColumn + columnCount - 1;
+					if (startRow == -1 && startColumn == -1 && rowCount == -1 && columnCount == -1)
 					{
-						num = 0;
-						num2 = 0;
-						row = this.mKDSCtrl.ActiveSheet.RowCount - 1;
-						col = this.mKDSCtrl.ActiveSheet.ColumnCount - 1;
+						startRow = 0;
+						startColumn = 0;
+						endRow = this.mKDSCtrl.ActiveSheet.RowCount - 1;
+						endColumn = this.mKDSCtrl.ActiveSheet.ColumnCount - 1;
 					}
-					else if (num == -1 && rowCount == -1 && columnCount > 0)
+					else if (startRow == -1 && rowCount == -1 && columnCount > 0)
 					{
-						num = 0;
-						row = this.mKDSCtrl.ActiveSheet.RowCount - 1;
+						startRow = 0;
+						endRow = this.mKDSCtrl.ActiveSheet.RowCount - 1;
 					}
-					else if (num2 == -1 && columnCount == -1 && rowCount > 0)
+					else if (startColumn == -1 && columnCount == -1 && rowCount > 0)
 					{
-						num2 = 0;
-						col = this.mKDSCtrl.ActiveSheet.ColumnCount - 1;
+						startColumn = 0;
+						endColumn = this.mKDSCtrl.ActiveSheet.ColumnCount - 1;
 					}
 					else
 					{
-						row = num + rowCount - 1;
-						col = num2 + columnCount - 1;
+						endRow = startRow + rowCount - 1;
+						endColumn = startColumn + columnCount - 1;
 					}
-					this._selection = new KDRange(this, this.ActiveSheet, this.mKDSCtrl.ActiveSheet.Cells[num, num2, row, col]);
+					this._selection = new KDRange(this, this.ActiveSheet, this.mKDSCtrl.ActiveSheet.Cells[startRow, startColumn, endRow, endColumn]);
 				}
 				else
 				{
-					int row2 = this.mKDSCtrl.ActiveSheet.ActiveCell.Row.Index;
-					int row3 = this.mKDSCtrl.ActiveSheet.ActiveCell.Row.Index2;
-					int column = this.mKDSCtrl.ActiveSheet.ActiveCell.Column.Index;
-					int column2 = this.mKDSCtrl.ActiveSheet.ActiveCell.Column.Index2;
-					this._selection = new KDRange(this, this.ActiveSheet, this.mKDSCtrl.ActiveSheet.Cells[row2, column, row3, column2]);
+					int startRow = this.mKDSCtrl.ActiveSheet.ActiveCell.Row.Index;
+					int endRow = this.mKDSCtrl.ActiveSheet.ActiveCell.Row.Index2;
+					int startColumn = this.mKDSCtrl.ActiveSheet.ActiveCell.Column.Index;
+					int endColumn = this.mKDSCtrl.ActiveSheet.ActiveCell.Column.Index2;
+					this._selection = new KDRange(this, this.ActiveSheet, this.mKDSCtrl.ActiveSheet.Cells[startRow, startColumn, endRow, endColumn]);
 				}
 				return this._selection;
 			}
@@ -1814,18 +1814,14 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			KDSRptServiceProxy rptServiceProxy = new KDSRptServiceProxy();
 			foreach (KDSWorkSheet sheet in this.Sheets)
 			{
-				using (List<EKDSheet>.Enumerator enumerator2 = sampleReport.Sheets.GetEnumerator())
+				foreach (EKDSheet esheet in sampleReport.Sheets)
 				{
-					while (enumerator2.MoveNext())
+					if (esheet.FName == sheet.FName)
 					{
-						EKDSheet esheet = enumerator2.Current;
-						if (esheet.FName == sheet.FName)
+						string printSetting = rptServiceProxy.LoadPrintPageSetting(Convert.ToString(esheet.FSheetID), false);
+						if (!string.IsNullOrEmpty(printSetting))
 						{
-							string printSetting = rptServiceProxy.LoadPrintPageSetting(Convert.ToString(esheet.FSheetID), false);
-							if (!string.IsNullOrEmpty(printSetting))
-							{
-								rptServiceProxy.SavePrintPageSetting(Convert.ToString(sheet.FSheetID), printSetting, false);
-							}
+							rptServiceProxy.SavePrintPageSetting(Convert.ToString(sheet.FSheetID), printSetting, false);
 						}
 					}
 				}
@@ -1948,10 +1944,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		private static HashSet<string> GetAllKDFormula(KDSContext ctx)
 		{
 			KDSRptServiceProxy kdsRptServiceProxy = new KDSRptServiceProxy();
-			List<CustomFuncData> list = kdsRptServiceProxy.GetCustomFuncDatas(ctx);
-			List<string> list2 = (from x in list
+			List<CustomFuncData> customFuncs = kdsRptServiceProxy.GetCustomFuncDatas(ctx);
+			List<string> funcNumbers = (from x in customFuncs
 								  select x.Number).ToList<string>();
-			HashSet<string> hashSet = new HashSet<string>
+			HashSet<string> builtInNames = new HashSet<string>
 			{
 				"Date",
 				"Now",
@@ -1961,16 +1957,16 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 				"Average",
 				"Count"
 			};
-			HashSet<string> hashSet2 = new HashSet<string>();
-			foreach (string text in list2)
+			HashSet<string> kdFormulas = new HashSet<string>();
+			foreach (string funcNumber in funcNumbers)
 			{
-				if (!hashSet2.Contains(text, StringComparer.OrdinalIgnoreCase) && !hashSet.Contains(text, StringComparer.OrdinalIgnoreCase))
+				if (!kdFormulas.Contains(funcNumber, StringComparer.OrdinalIgnoreCase) && !builtInNames.Contains(funcNumber, StringComparer.OrdinalIgnoreCase))
 				{
-					hashSet2.Add(text);
+					kdFormulas.Add(funcNumber);
 				}
 			}
-			hashSet2.Add("itemdatatype");
-			return hashSet2;
+			kdFormulas.Add("itemdatatype");
+			return kdFormulas;
 		}
 
 		/// <summary>
@@ -2004,32 +2000,30 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			using (MemoryStream memoryStream = new MemoryStream(byteData))
 			{
 				XmlDocument xmlDocument = XmlUtil.LoadXmlSafely(memoryStream);
-				Dictionary<int, SheetView> dictionary = new Dictionary<int, SheetView>();
+				Dictionary<int, SheetView> sheetViews = new Dictionary<int, SheetView>();
 				try
 				{
 					// Sheets are first rebuilt from the XML by Xml2Sheet. If that throws, every
 					// StyleModels node is emptied and the build is retried once; a second failure
 					// propagates to the caller.
-					dictionary = new Xml2Sheet().GetSheetViews(xmlDocument);
+					sheetViews = new Xml2Sheet().GetSheetViews(xmlDocument);
 				}
 				catch
 				{
-					XmlNodeList xmlNodeList = xmlDocument.SelectNodes("Spread/Presentation/Sheets//StyleModels");
-					foreach (object obj in xmlNodeList)
+					XmlNodeList styleModelNodes = xmlDocument.SelectNodes("Spread/Presentation/Sheets//StyleModels");
+					foreach (XmlNode styleModelNode in styleModelNodes)
 					{
-						XmlNode xmlNode = (XmlNode)obj;
-						xmlNode.RemoveAll();
+						styleModelNode.RemoveAll();
 					}
-					dictionary = new Xml2Sheet().GetSheetViews(xmlDocument);
+					sheetViews = new Xml2Sheet().GetSheetViews(xmlDocument);
 				}
 				// Cell data is stripped after the sheets above were built, so the open into the
 				// grid reads the document without any cell data; the sheets built above then
 				// replace the grid's sheets.
-				XmlNodeList xmlNodeList2 = xmlDocument.SelectNodes("Spread/Data/Sheets//Cells");
-				foreach (object obj2 in xmlNodeList2)
+				XmlNodeList cellsNodes = xmlDocument.SelectNodes("Spread/Data/Sheets//Cells");
+				foreach (XmlNode cellsNode in cellsNodes)
 				{
-					XmlNode xmlNode2 = (XmlNode)obj2;
-					xmlNode2.RemoveAll();
+					cellsNode.RemoveAll();
 				}
 				using (MemoryStream memoryStream2 = new MemoryStream())
 				{
@@ -2057,11 +2051,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 					this.mKDSCtrl.Sheets.Clear();
 					// Sheets are added by dictionary key 0, 1, 2 … up to the dictionary's count,
 					// so the key is the sheet's position in the workbook.
-					for (int i = 0; i < dictionary.Count; i++)
+					for (int i = 0; i < sheetViews.Count; i++)
 					{
-						if (dictionary.ContainsKey(i))
+						if (sheetViews.ContainsKey(i))
 						{
-							this.mKDSCtrl.Sheets.Add(dictionary[i]);
+							this.mKDSCtrl.Sheets.Add(sheetViews[i]);
 						}
 					}
 				}
@@ -2071,9 +2065,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			this.mKDSCtrl.LoadFormulas(false);
 			this.BindingEventForSpread();
 			this.NamedStyles = new KDNamedStyles(this);
-			foreach (object obj3 in this.mKDSCtrl.Sheets)
+			foreach (SheetView sheetView in this.mKDSCtrl.Sheets)
 			{
-				SheetView sheetView = (SheetView)obj3;
 				// Only the first sheet named LastEmptySheet (any case) is hidden; it stays in the
 				// collection.
 				if (StringUtils.EqualsIgnoreCase(sheetView.SheetName, "LastEmptySheet"))
@@ -3242,32 +3235,32 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		private string GetSheetViewName(string sheetViewName)
 		{
 			string result = "";
-			int num = 2;
-			int num2 = sheetViewName.LastIndexOf("(");
-			int num3 = sheetViewName.LastIndexOf(")");
-			if (num2 > 0 && num3 > 0)
+			int startNumber = 2;
+			int openIndex = sheetViewName.LastIndexOf("(");
+			int closeIndex = sheetViewName.LastIndexOf(")");
+			if (openIndex > 0 && closeIndex > 0)
 			{
-				string s = sheetViewName.Substring(num2 + 1, num3 - num2 - 1);
-				int.TryParse(s, out num);
-				sheetViewName = sheetViewName.Remove(num2, num3 - num2 + 1).Trim();
+				string numberText = sheetViewName.Substring(openIndex + 1, closeIndex - openIndex - 1);
+				int.TryParse(numberText, out startNumber);
+				sheetViewName = sheetViewName.Remove(openIndex, closeIndex - openIndex + 1).Trim();
 			}
 			else
 			{
-				num = 2;
+				startNumber = 2;
 			}
-			if (num < 30000)
+			if (startNumber < 30000)
 			{
-				for (int i = num; i != 30001; i++)
+				for (int i = startNumber; i != 30001; i++)
 				{
 					result = sheetViewName + " (" + i + ")";
 					if (result.Length > 20)
 					{
-						num2 = result.LastIndexOf("(");
-						num3 = result.LastIndexOf(")");
-						int num4 = num3 - num2 + 1;
-						int num5 = 20 - num4 - 1;
-						string text = result.Substring(num2, num4);
-						result = result.Substring(0, num5) + " " + text;
+						openIndex = result.LastIndexOf("(");
+						closeIndex = result.LastIndexOf(")");
+						int suffixLength = closeIndex - openIndex + 1;
+						int baseLength = 20 - suffixLength - 1;
+						string suffix = result.Substring(openIndex, suffixLength);
+						result = result.Substring(0, baseLength) + " " + suffix;
 						if (this.Sheets[result] == null)
 						{
 							return result;
@@ -3480,7 +3473,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			// found, and resyncs the recalculation order. On Remove: drops the wrapper by name and
 			// does the same with SheetDeletedHandler, giving the index the sheet had before.
 			SheetView sheetView = null;
-			int activeSheetIndex = -1;
+			int sheetIndex = -1;
 			switch (e.Action)
 			{
 			case CollectionChangeAction.Add:
@@ -3490,12 +3483,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 					this.Sheets.putSheet(sheetView.SheetName, new KDSWorkSheet(this, sheetView));
 					if (this.abKDSSheetInsertedHandler != null)
 					{
-						activeSheetIndex = this.mKDSCtrl.Sheets.IndexOf(sheetView);
-						if (activeSheetIndex > -1)
+						sheetIndex = this.mKDSCtrl.Sheets.IndexOf(sheetView);
+						if (sheetIndex > -1)
 						{
-							object sender2 = sender;
-							ReportCtlEventArgs ev = new ReportCtlEventArgs(this, sheetView.SheetName, activeSheetIndex);
-							this.abKDSSheetInsertedHandler(sender2, ev);
+							ReportCtlEventArgs ev = new ReportCtlEventArgs(this, sheetView.SheetName, sheetIndex);
+							this.abKDSSheetInsertedHandler(sender, ev);
 						}
 					}
 					this.UpdateRecalSheetOrder(this);
@@ -3506,12 +3498,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 				this.Sheets.Remove(sheetView.SheetName);
 				if (this.abKDSSheetDeletedHandler != null)
 				{
-					activeSheetIndex = this.removingSheetIndex;
-					if (activeSheetIndex > -1)
+					sheetIndex = this.removingSheetIndex;
+					if (sheetIndex > -1)
 					{
-						object sender3 = sender;
-						ReportCtlEventArgs ev2 = new ReportCtlEventArgs(this, sheetView.SheetName, activeSheetIndex);
-						this.abKDSSheetDeletedHandler(sender3, ev2);
+						ReportCtlEventArgs ev2 = new ReportCtlEventArgs(this, sheetView.SheetName, sheetIndex);
+						this.abKDSSheetDeletedHandler(sender, ev2);
 					}
 				}
 				this.UpdateRecalSheetOrder(this);
@@ -3620,9 +3611,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			// same 50 × 50 size as the initial Sheet1.
 			if (e.SheetTabIndex == -1)
 			{
-				int num = this.mKDSCtrl.Sheets.Count;
-				this.mKDSCtrl.Sheets[num - 1].RowCount = 50;
-				this.mKDSCtrl.Sheets[num - 1].ColumnCount = 50;
+				int sheetCount = this.mKDSCtrl.Sheets.Count;
+				this.mKDSCtrl.Sheets[sheetCount - 1].RowCount = 50;
+				this.mKDSCtrl.Sheets[sheetCount - 1].ColumnCount = 50;
 			}
 		}
 
@@ -3692,19 +3683,18 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			// of the collection, where the add puts it; a sheet being removed has its current
 			// index, which is kept for the deleted handler.
 			SheetView sheetView = null;
-			int activeSheetIndex = -1;
+			int sheetIndex = -1;
 			switch (e.Action)
 			{
 			case CollectionChangeAction.Add:
 				if (this.abKDSSheetInsertingHandler != null)
 				{
 					sheetView = (e.Element as SheetView);
-					activeSheetIndex = this.mKDSCtrl.Sheets.Count;
-					if (activeSheetIndex > -1)
+					sheetIndex = this.mKDSCtrl.Sheets.Count;
+					if (sheetIndex > -1)
 					{
-						object sender2 = sender;
-						ReportCtlEventArgs ev = new ReportCtlEventArgs(this, sheetView.SheetName, activeSheetIndex);
-						this.abKDSSheetInsertingHandler(sender2, ev);
+						ReportCtlEventArgs ev = new ReportCtlEventArgs(this, sheetView.SheetName, sheetIndex);
+						this.abKDSSheetInsertingHandler(sender, ev);
 					}
 				}
 				break;
@@ -3713,12 +3703,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 				if (this.abKDSSheetDeletingHandler != null)
 				{
 					sheetView = (e.Element as SheetView);
-					activeSheetIndex = this.removingSheetIndex;
-					if (activeSheetIndex > -1)
+					sheetIndex = this.removingSheetIndex;
+					if (sheetIndex > -1)
 					{
-						object sender3 = sender;
-						ReportCtlEventArgs ev2 = new ReportCtlEventArgs(this, sheetView.SheetName, activeSheetIndex);
-						this.abKDSSheetDeletingHandler(sender3, ev2);
+						ReportCtlEventArgs ev2 = new ReportCtlEventArgs(this, sheetView.SheetName, sheetIndex);
+						this.abKDSSheetDeletingHandler(sender, ev2);
 					}
 				}
 				break;
@@ -5085,9 +5074,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 					{
 						throw new Exception(ResManager.LoadKDString("报表模板内容错误,插入报表模板失败。", "002417030020543", SubSystemType.BOS, new object[0]));
 					}
-					foreach (object obj in this.Sheets)
+					foreach (KDSWorkSheet item in this.Sheets)
 					{
-						KDSWorkSheet item = (KDSWorkSheet)obj;
 						if (item.Name == sheetView.SheetName)
 						{
 							throw new Exception(ResManager.LoadKDString("表页名重复。", "002414000005011", SubSystemType.BOS, new object[0]));
