@@ -1789,15 +1789,15 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			// wins.
 			foreach (KDSWorkSheet kdworkSheet in this.Sheets)
 			{
-				foreach (KDSWorkSheet kdworkSheet2 in workSheets)
+				foreach (KDSWorkSheet sourceSheet in workSheets)
 				{
-					if (kdworkSheet2.FName.ToUpperInvariant() == kdworkSheet.FName.ToUpperInvariant())
+					if (sourceSheet.FName.ToUpperInvariant() == kdworkSheet.FName.ToUpperInvariant())
 					{
-						kdworkSheet.FSheetID = kdworkSheet2.FSheetID;
-						kdworkSheet.FSampleSheetID = kdworkSheet2.FSampleSheetID;
-						kdworkSheet.FSheetType = kdworkSheet2.FSheetType;
-						kdworkSheet.Visible = kdworkSheet2.Visible;
-						kdworkSheet.IsLocked = kdworkSheet2.IsLocked;
+						kdworkSheet.FSheetID = sourceSheet.FSheetID;
+						kdworkSheet.FSampleSheetID = sourceSheet.FSampleSheetID;
+						kdworkSheet.FSheetType = sourceSheet.FSheetType;
+						kdworkSheet.Visible = sourceSheet.Visible;
+						kdworkSheet.IsLocked = sourceSheet.IsLocked;
 					}
 				}
 			}
@@ -3904,8 +3904,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			string result = "";
 			Type type = typeof(SheetRenameUndoAction);
 			//获取参数oldname的字段信息
-			FieldInfo fi2 = type.GetField("oldName", BindingFlags.Instance | BindingFlags.NonPublic);
-			result = ((fi2 == null) ? "" : fi2.GetValue(renameUndoAction).ToString());
+			FieldInfo oldNameField = type.GetField("oldName", BindingFlags.Instance | BindingFlags.NonPublic);
+			result = ((oldNameField == null) ? "" : oldNameField.GetValue(renameUndoAction).ToString());
 			return result;
 		}
 
@@ -4072,14 +4072,14 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			if (this.Selection != null)
 			{
 				int activeRow = this.ActiveCell.RowIndex;
-				int actinveCol = this.ActiveCell.ColumnIndex;
+				int activeCol = this.ActiveCell.ColumnIndex;
 				int sRow = this.Selection.RowIndex;
 				int sColumn = this.Selection.ColumnIndex;
 				int dRow = sRow;
 				int dColumn = sColumn;
 				int rowCount = this.Selection.RowCount;
 				int columnCount = this.Selection.ColumnCount;
-				this.PerformCellRangeInsertUndoAction(activeRow, actinveCol, sRow, sColumn, dRow, dColumn, rowCount, columnCount, CellRangeMoveType.Rows);
+				this.PerformCellRangeInsertUndoAction(activeRow, activeCol, sRow, sColumn, dRow, dColumn, rowCount, columnCount, CellRangeMoveType.Rows);
 			}
 		}
 
@@ -4091,14 +4091,14 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			if (this.Selection != null)
 			{
 				int activeRow = this.ActiveCell.RowIndex;
-				int actinveCol = this.ActiveCell.ColumnIndex;
+				int activeCol = this.ActiveCell.ColumnIndex;
 				int sRow = this.Selection.RowIndex;
 				int sColumn = this.Selection.ColumnIndex;
 				int dRow = sRow;
 				int dColumn = sColumn;
 				int rowCount = this.Selection.RowCount;
 				int columnCount = this.Selection.ColumnCount;
-				this.PerformCellRangeInsertUndoAction(activeRow, actinveCol, sRow, sColumn, dRow, dColumn, rowCount, columnCount, CellRangeMoveType.Columns);
+				this.PerformCellRangeInsertUndoAction(activeRow, activeCol, sRow, sColumn, dRow, dColumn, rowCount, columnCount, CellRangeMoveType.Columns);
 			}
 		}
 
@@ -5038,23 +5038,23 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			// Loads one sheet from a file and inserts it relative to the active sheet. An
 			// unreadable file or a sheet name already in the workbook (exact, case-sensitive)
 			// throws with a localized message, and nothing is inserted.
-			string temp = null;
+			string sheetName = null;
 			using (Stream fStream = new FileStream(strFileName, FileMode.Open, FileAccess.Read))
 			{
 				using (SheetView sheetView = new SheetView())
 				{
-					var flag = sheetView.Open(fStream);
-					if (!flag)
+					var opened = sheetView.Open(fStream);
+					if (!opened)
 						throw (new Exception(ResManager.LoadKDString("报表模板内容错误,插入报表模板失败。", "002417030020543", SubSystemType.BOS, new object[0])));
-					temp = sheetView.SheetName;
+					sheetName = sheetView.SheetName;
 					foreach (KDSWorkSheet sheet in Sheets)
 					{
 						if (sheet.Name == sheetView.SheetName)
 							throw new Exception(ResManager.LoadKDString("表页名重复。", "002414000005011", SubSystemType.BOS, new object[0]));
 					}
-					var kdv = new KDSWorkSheet(this, sheetView);
-					Sheets.Add(ActiveSheet, kdv, null);
-					return temp;
+					var newSheet = new KDSWorkSheet(this, sheetView);
+					Sheets.Add(ActiveSheet, newSheet, null);
+					return sheetName;
 				}
 			}
 		}
@@ -5064,13 +5064,13 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		/// </summary>
 		public string InsertSampleSheet(byte[] sheetContent)
 		{
-			string temp;
+			string sheetName;
 			using (Stream stream = new MemoryStream(sheetContent))
 			{
 				using (SheetView sheetView = new SheetView())
 				{
-					bool flag = sheetView.Open(stream);
-					if (!flag)
+					bool opened = sheetView.Open(stream);
+					if (!opened)
 					{
 						throw new Exception(ResManager.LoadKDString("报表模板内容错误,插入报表模板失败。", "002417030020543", SubSystemType.BOS, new object[0]));
 					}
@@ -5081,12 +5081,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 							throw new Exception(ResManager.LoadKDString("表页名重复。", "002414000005011", SubSystemType.BOS, new object[0]));
 						}
 					}
-					temp = sheetView.SheetName;
-					KDSWorkSheet kdv = new KDSWorkSheet(this, sheetView);
-					this.Sheets.Add(this.ActiveSheet, kdv, null);
+					sheetName = sheetView.SheetName;
+					KDSWorkSheet newSheet = new KDSWorkSheet(this, sheetView);
+					this.Sheets.Add(this.ActiveSheet, newSheet, null);
 				}
 			}
-			return temp;
+			return sheetName;
 		}
 
 		public void InsertEmptySheet()
@@ -5094,9 +5094,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			// With no active sheet the first sheet is used. After the insert, the sheet now at the
 			// old active index is activated.
 			if (ActiveSheet == null) ActiveSheet = Sheets[0];
-			var fi = ActiveSheet.FIndex;
+			var activeIndex = ActiveSheet.FIndex;
 			Sheets.Add(ActiveSheet, null, null);
-			ActiveSheet = Sheets[fi];
+			ActiveSheet = Sheets[activeIndex];
 		}
 
 		/// <summary>
@@ -5104,17 +5104,17 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		/// </summary>
 		public virtual void Preview()
 		{
-			// showColumn holds PrintInfo.ShowColor. Colors are forced before PrintSheet and
+			// showColor holds PrintInfo.ShowColor. Colors are forced before PrintSheet and
 			// restored after it, in that order.
-			bool showColumn = this.KDSCtrl.ActiveSheet.PrintInfo.ShowColor;
-			this.ClearLockedCellStyle(this.KDSCtrl.ActiveSheet, showColumn);
+			bool showColor = this.KDSCtrl.ActiveSheet.PrintInfo.ShowColor;
+			this.ClearLockedCellStyle(this.KDSCtrl.ActiveSheet, showColor);
 			this.KDSCtrl.ActiveSheet.PrintInfo.PrintType = PrintType.PageRange;
 			this.KDSCtrl.ActiveSheet.PrintInfo.ShowPrintDialog = true;
 			this.KDSCtrl.ActiveSheet.PrintInfo.Preview = true;
 			this.KDSCtrl.ActiveSheet.PrintInfo.JobName = "document";
 			this.ResetRepeatRowCol();
 			this.KDSCtrl.PrintSheet(this.KDSCtrl.ActiveSheet);
-			this.ResetLockedCellStyle(this.KDSCtrl.ActiveSheet, showColumn);
+			this.ResetLockedCellStyle(this.KDSCtrl.ActiveSheet, showColor);
 		}
 
 		/// <summary>
@@ -5122,15 +5122,15 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		/// </summary>
 		public virtual void Print()
 		{
-			bool showColumn = this.KDSCtrl.ActiveSheet.PrintInfo.ShowColor;
-			this.ClearLockedCellStyle(this.KDSCtrl.ActiveSheet, showColumn);
+			bool showColor = this.KDSCtrl.ActiveSheet.PrintInfo.ShowColor;
+			this.ClearLockedCellStyle(this.KDSCtrl.ActiveSheet, showColor);
 			this.KDSCtrl.ActiveSheet.PrintInfo.PrintType = PrintType.PageRange;
 			this.KDSCtrl.ActiveSheet.PrintInfo.ShowPrintDialog = true;
 			this.KDSCtrl.ActiveSheet.PrintInfo.Preview = false;
 			this.KDSCtrl.ActiveSheet.PrintInfo.JobName = "document";
 			this.ResetRepeatRowCol();
 			this.KDSCtrl.PrintSheet(this.KDSCtrl.ActiveSheet);
-			this.ResetLockedCellStyle(this.KDSCtrl.ActiveSheet, showColumn);
+			this.ResetLockedCellStyle(this.KDSCtrl.ActiveSheet, showColor);
 		}
 
 		/// <summary>
@@ -5140,8 +5140,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			// Prints the current selection as a cell range; unlike Preview and Print it does not
 			// call ResetRepeatRowCol.
-			bool showColumn = this.KDSCtrl.ActiveSheet.PrintInfo.ShowColor;
-			this.ClearLockedCellStyle(this.KDSCtrl.ActiveSheet, showColumn);
+			bool showColor = this.KDSCtrl.ActiveSheet.PrintInfo.ShowColor;
+			this.ClearLockedCellStyle(this.KDSCtrl.ActiveSheet, showColor);
 			this.KDSCtrl.ActiveSheet.PrintInfo.ShowPrintDialog = true;
 			this.KDSCtrl.ActiveSheet.PrintInfo.PrintType = PrintType.CellRange;
 			this.KDSCtrl.ActiveSheet.PrintInfo.Preview = true;
@@ -5151,7 +5151,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			this.KDSCtrl.ActiveSheet.PrintInfo.RowEnd = this.Selection.RowIndex2;
 			this.KDSCtrl.ActiveSheet.PrintInfo.JobName = "document";
 			this.KDSCtrl.PrintSheet(this.KDSCtrl.ActiveSheet);
-			this.ResetLockedCellStyle(this.KDSCtrl.ActiveSheet, showColumn);
+			this.ResetLockedCellStyle(this.KDSCtrl.ActiveSheet, showColor);
 		}
 
 		/// <summary>
@@ -5166,45 +5166,45 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			if (this.KDSCtrl.ActiveSheet.PrintInfo.RepeatColEnd > 0)
 			{
-				int replaceVal = -1;
-				float intver = (float)this.KDSCtrl.ActiveSheet.PrintInfo.PaperSize.Width;
-				float intPageHoriz = 0f;
+				int repeatColEnd = -1;
+				float paperWidth = (float)this.KDSCtrl.ActiveSheet.PrintInfo.PaperSize.Width;
+				float columnsWidth = 0f;
 				for (int columnIndex = 0; columnIndex < this.KDSCtrl.ActiveSheet.ColumnCount - 1; columnIndex++)
 				{
-					intPageHoriz += (float)this.KDSCtrl.ActiveSheet.GetColumnWidth(columnIndex);
-					if (intver <= intPageHoriz)
+					columnsWidth += (float)this.KDSCtrl.ActiveSheet.GetColumnWidth(columnIndex);
+					if (paperWidth <= columnsWidth)
 					{
-						replaceVal = columnIndex - 2;
+						repeatColEnd = columnIndex - 2;
 						break;
 					}
 					if (this.KDSCtrl.ActiveSheet.PrintInfo.RepeatColEnd <= columnIndex)
 					{
-						replaceVal = this.KDSCtrl.ActiveSheet.PrintInfo.RepeatColEnd;
+						repeatColEnd = this.KDSCtrl.ActiveSheet.PrintInfo.RepeatColEnd;
 						break;
 					}
 				}
-				this.KDSCtrl.ActiveSheet.PrintInfo.RepeatColEnd = replaceVal;
+				this.KDSCtrl.ActiveSheet.PrintInfo.RepeatColEnd = repeatColEnd;
 			}
 			if (this.KDSCtrl.ActiveSheet.PrintInfo.RepeatRowEnd > 0)
 			{
-				int replaceVal2 = -1;
-				float intver2 = (float)this.KDSCtrl.ActiveSheet.PrintInfo.PaperSize.Height;
-				float intPageHoriz2 = 0f;
+				int repeatRowEnd = -1;
+				float paperHeight = (float)this.KDSCtrl.ActiveSheet.PrintInfo.PaperSize.Height;
+				float rowsHeight = 0f;
 				for (int rowIndex = 0; rowIndex < this.KDSCtrl.ActiveSheet.RowCount - 1; rowIndex++)
 				{
-					intPageHoriz2 += (float)this.KDSCtrl.ActiveSheet.GetRowHeight(rowIndex);
-					if (intver2 <= intPageHoriz2)
+					rowsHeight += (float)this.KDSCtrl.ActiveSheet.GetRowHeight(rowIndex);
+					if (paperHeight <= rowsHeight)
 					{
-						replaceVal2 = rowIndex - 2;
+						repeatRowEnd = rowIndex - 2;
 						break;
 					}
 					if (this.KDSCtrl.ActiveSheet.PrintInfo.RepeatRowEnd <= rowIndex)
 					{
-						replaceVal2 = this.KDSCtrl.ActiveSheet.PrintInfo.RepeatRowEnd;
+						repeatRowEnd = this.KDSCtrl.ActiveSheet.PrintInfo.RepeatRowEnd;
 						break;
 					}
 				}
-				this.KDSCtrl.ActiveSheet.PrintInfo.RepeatRowEnd = replaceVal2;
+				this.KDSCtrl.ActiveSheet.PrintInfo.RepeatRowEnd = repeatRowEnd;
 			}
 		}
 
@@ -5217,17 +5217,17 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			for (int r = 0; r < sheetView.NonEmptyRowCount; r++)
 			{
-				for (int columns = 0; columns < sheetView.NonEmptyColumnCount; columns++)
+				for (int c = 0; c < sheetView.NonEmptyColumnCount; c++)
 				{
-					Cell cell = sheetView.Cells[r, columns];
+					Cell cell = sheetView.Cells[r, c];
 					if (cell.BackColor != Color.Empty)
 					{
-						Tuple<int, int> cellKey = new Tuple<int, int>(r, columns);
+						Tuple<int, int> cellKey = new Tuple<int, int>(r, c);
 						this.dctCellBackColor[cellKey] = cell.BackColor;
 					}
 					if (cell.ForeColor != Color.Empty)
 					{
-						Tuple<int, int> cellKey2 = new Tuple<int, int>(r, columns);
+						Tuple<int, int> cellKey2 = new Tuple<int, int>(r, c);
 						this.dctCellForeColor[cellKey2] = cell.ForeColor;
 					}
 				}
@@ -5255,10 +5255,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			}
 			for (int r = 0; r < sheetView.NonEmptyRowCount; r++)
 			{
-				for (int columns = 0; columns < sheetView.NonEmptyColumnCount; columns++)
+				for (int c = 0; c < sheetView.NonEmptyColumnCount; c++)
 				{
-					Cell cell = sheetView.Cells[r, columns];
-					Tuple<int, int> cellKey = new Tuple<int, int>(r, columns);
+					Cell cell = sheetView.Cells[r, c];
+					Tuple<int, int> cellKey = new Tuple<int, int>(r, c);
 					Color tmpColor;
 					if (this.dctCellBackColor.TryGetValue(cellKey, out tmpColor))
 					{
@@ -5314,10 +5314,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 				// Existing named styles are cleared before the new ones are read, so a failure
 				// further on leaves only the styles loaded so far.
 				this.mKDSCtrl.NamedStyles.Clear();
-				JSONArray Styles = KDObjectConverter.DeserializeObject<JSONArray>(lstStyle[0].ToString());
-				for (int i = 0; i < Styles.Count; i++)
+				JSONArray namedStyles = KDObjectConverter.DeserializeObject<JSONArray>(lstStyle[0].ToString());
+				for (int i = 0; i < namedStyles.Count; i++)
 				{
-					JSONArray jsStyle = KDObjectConverter.DeserializeObject<JSONArray>(Styles[i].ToString());
+					JSONArray jsStyle = KDObjectConverter.DeserializeObject<JSONArray>(namedStyles[i].ToString());
 					XmlDocument xmlDoc = XmlUtil.LoadXmlSafely(jsStyle[1].ToString());
 					XmlNode childNode = xmlDoc.FirstChild;
 					// Skips leading nodes such as the XML declaration to reach the Style element;
@@ -5330,8 +5330,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 					// Read moves the reader onto the Style element before Deserialize reads it.
 					xmltextReader.Read();
 					NamedStyle style = new NamedStyle();
-					bool flag = style.Deserialize(xmltextReader);
-					if (flag)
+					bool deserialized = style.Deserialize(xmltextReader);
+					if (deserialized)
 					{
 						KDAccountCellType cellType = style.CellType as KDAccountCellType;
 						// An account cell type stored without a format string gets the one
@@ -5382,10 +5382,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 					foreach (KeyValuePair<string,Dictionary<int,List<EKDSelection>>> pair in styleDict)
 					{
 						string styleName = pair.Key;
-						foreach (KeyValuePair<int,List<EKDSelection>> pair2 in pair.Value)
+						foreach (KeyValuePair<int,List<EKDSelection>> sheetRanges in pair.Value)
 						{
-							int sheetIndex = pair2.Key;
-							foreach (EKDSelection ekdSelection in pair2.Value)
+							int sheetIndex = sheetRanges.Key;
+							foreach (EKDSelection ekdSelection in sheetRanges.Value)
 							{
 								// EKDSelection ranges are inclusive on both ends and are not
 								// checked against the sheet size.
