@@ -1863,7 +1863,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			// every sheet is unprotected, print headers may be switched to Show, and exported
 			// sheets may lose formulas and have zero cells reformatted. fileStream is not closed
 			// here.
-			HashSet<string> AllKDFormula = GetAllKDFormula(ctx);
+			HashSet<string> allKDFormulas = GetAllKDFormula(ctx);
 
 			using (FpSpread fpSpread = new FpSpread())
 			{
@@ -1886,7 +1886,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 						// before export.
 						if (!isKeepFormulas)
 						{
-							ClearSheetViewKDFormula(dbSheetView, AllKDFormula);
+							ClearSheetViewKDFormula(dbSheetView, allKDFormulas);
 						}
 
 						// j counts dbSpread's sheets, so DisplayZero is read from this workbook's
@@ -1903,11 +1903,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 							{
 								for (int c = 0; c < dbSheetView.NonEmptyColumnCount; c++)
 								{
-									object temp = dbSheetView.GetValue(i, c);
-									decimal p;
+									object cellValue = dbSheetView.GetValue(i, c);
+									decimal number;
 									// Only cells whose value parses as a decimal equal to zero get
 									// the format; "0.00" does, blank and text cells don't.
-									if (temp != null && decimal.TryParse(temp.ToString(), out p) && p == 0)
+									if (cellValue != null && decimal.TryParse(cellValue.ToString(), out number) && number == 0)
 									{
 										dbSheetView.Cells[i, c].CellType = gft.KDGeneralCellType;
 									}
@@ -1924,12 +1924,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 				bool retVal;
 				// "xlsx" in any case selects the Open XML format; any other value saves with no
 				// flags.
-				ExcelSaveFlags extension = ExcelSaveFlags.NoFlagsSet;
+				ExcelSaveFlags saveFlags = ExcelSaveFlags.NoFlagsSet;
 				if (StringUtils.EqualsIgnoreCase(excelType, "xlsx"))
 				{
-					extension = ExcelSaveFlags.UseOOXMLFormat;
+					saveFlags = ExcelSaveFlags.UseOOXMLFormat;
 				}
-				retVal = fpSpread.SaveExcel(fileStream, extension);
+				retVal = fpSpread.SaveExcel(fileStream, saveFlags);
 
 				return retVal;
 			}
@@ -2892,144 +2892,144 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			// that the Selection's IsSame… checks report are turned on at width 1; then
 			// borderStyle is applied on top. NoBorder turns all six off. Widths are 1 normal, 2
 			// for the thick box and 3 for thick and double bottoms.
-			Dictionary<string, object> dictionary = new Dictionary<string, object>();
-			Dictionary<string, object> dictionary2 = new Dictionary<string, object>();
-			Dictionary<string, object> dictionary3 = new Dictionary<string, object>();
-			Dictionary<string, object> dictionary4 = new Dictionary<string, object>();
-			Dictionary<string, object> dictionary5 = new Dictionary<string, object>();
-			Dictionary<string, object> dictionary6 = new Dictionary<string, object>();
-			dictionary2.Add("HMidColor", Color.Black);
-			dictionary3.Add("HBottomColor", Color.Black);
-			dictionary4.Add("VLeftColor", Color.Black);
-			dictionary5.Add("VMidColor", Color.Black);
-			dictionary6.Add("VRightColor", Color.Black);
-			dictionary.Add("HTopColor", Color.Black);
-			dictionary.Add("HTopWidth", 0);
-			dictionary.Add("HTopDashStyle", System.Drawing.Drawing2D.DashStyle.Solid);
-			dictionary.Add("HTopVisible", false);
-			dictionary.Add("HTopCompoundArray", null);
-			dictionary2.Add("HMidWidth", 0);
-			dictionary2.Add("HMidDashStyle", System.Drawing.Drawing2D.DashStyle.Solid);
-			dictionary2.Add("HMidVisible", false);
-			dictionary2.Add("HMidCompoundArray", null);
-			dictionary3.Add("HBottomWidth", 0);
-			dictionary3.Add("HBottomDashStyle", System.Drawing.Drawing2D.DashStyle.Solid);
-			dictionary3.Add("HBottomVisible", false);
-			dictionary3.Add("HBottomCompoundArray", null);
-			dictionary4.Add("VLeftWidth", 0);
-			dictionary4.Add("VLeftDashStyle", System.Drawing.Drawing2D.DashStyle.Solid);
-			dictionary4.Add("VLeftVisible", false);
-			dictionary4.Add("VLeftCompoundArray", null);
-			dictionary5.Add("VMidWidth", 0);
-			dictionary5.Add("VMidDashStyle", System.Drawing.Drawing2D.DashStyle.Solid);
-			dictionary5.Add("VMidVisible", false);
-			dictionary5.Add("VMidCompoundArray", null);
-			dictionary6.Add("VRightWidth", 0);
-			dictionary6.Add("VRightDashStyle", System.Drawing.Drawing2D.DashStyle.Solid);
-			dictionary6.Add("VRightVisible", false);
-			dictionary6.Add("VRightCompoundArray", null);
+			Dictionary<string, object> dicHTop = new Dictionary<string, object>();
+			Dictionary<string, object> dicHMid = new Dictionary<string, object>();
+			Dictionary<string, object> dicHBottom = new Dictionary<string, object>();
+			Dictionary<string, object> dicVLeft = new Dictionary<string, object>();
+			Dictionary<string, object> dicVMid = new Dictionary<string, object>();
+			Dictionary<string, object> dicVRight = new Dictionary<string, object>();
+			dicHMid.Add("HMidColor", Color.Black);
+			dicHBottom.Add("HBottomColor", Color.Black);
+			dicVLeft.Add("VLeftColor", Color.Black);
+			dicVMid.Add("VMidColor", Color.Black);
+			dicVRight.Add("VRightColor", Color.Black);
+			dicHTop.Add("HTopColor", Color.Black);
+			dicHTop.Add("HTopWidth", 0);
+			dicHTop.Add("HTopDashStyle", System.Drawing.Drawing2D.DashStyle.Solid);
+			dicHTop.Add("HTopVisible", false);
+			dicHTop.Add("HTopCompoundArray", null);
+			dicHMid.Add("HMidWidth", 0);
+			dicHMid.Add("HMidDashStyle", System.Drawing.Drawing2D.DashStyle.Solid);
+			dicHMid.Add("HMidVisible", false);
+			dicHMid.Add("HMidCompoundArray", null);
+			dicHBottom.Add("HBottomWidth", 0);
+			dicHBottom.Add("HBottomDashStyle", System.Drawing.Drawing2D.DashStyle.Solid);
+			dicHBottom.Add("HBottomVisible", false);
+			dicHBottom.Add("HBottomCompoundArray", null);
+			dicVLeft.Add("VLeftWidth", 0);
+			dicVLeft.Add("VLeftDashStyle", System.Drawing.Drawing2D.DashStyle.Solid);
+			dicVLeft.Add("VLeftVisible", false);
+			dicVLeft.Add("VLeftCompoundArray", null);
+			dicVMid.Add("VMidWidth", 0);
+			dicVMid.Add("VMidDashStyle", System.Drawing.Drawing2D.DashStyle.Solid);
+			dicVMid.Add("VMidVisible", false);
+			dicVMid.Add("VMidCompoundArray", null);
+			dicVRight.Add("VRightWidth", 0);
+			dicVRight.Add("VRightDashStyle", System.Drawing.Drawing2D.DashStyle.Solid);
+			dicVRight.Add("VRightVisible", false);
+			dicVRight.Add("VRightCompoundArray", null);
 			if (this.Selection.IsSameTopOrBottomBorder("HTop"))
 			{
-				dictionary["HTopWidth"] = 1;
-				dictionary["HTopVisible"] = true;
+				dicHTop["HTopWidth"] = 1;
+				dicHTop["HTopVisible"] = true;
 			}
 			if (this.Selection.IsSameTopOrBottomBorder("HBottom"))
 			{
-				dictionary3["HBottomWidth"] = 1;
-				dictionary3["HBottomVisible"] = true;
+				dicHBottom["HBottomWidth"] = 1;
+				dicHBottom["HBottomVisible"] = true;
 			}
 			if (this.Selection.IsSameLeftOrRigthBorder("VLeft"))
 			{
-				dictionary4["VLeftWidth"] = 1;
-				dictionary4["VLeftVisible"] = true;
+				dicVLeft["VLeftWidth"] = 1;
+				dicVLeft["VLeftVisible"] = true;
 			}
 			if (this.Selection.IsSameLeftOrRigthBorder("VRight"))
 			{
-				dictionary6["VRightWidth"] = 1;
-				dictionary6["VRightVisible"] = true;
+				dicVRight["VRightWidth"] = 1;
+				dicVRight["VRightVisible"] = true;
 			}
 			if (this.Selection.IsSameMidBorder("HMid"))
 			{
-				dictionary2["HMidWidth"] = 1;
-				dictionary2["HMidVisible"] = true;
+				dicHMid["HMidWidth"] = 1;
+				dicHMid["HMidVisible"] = true;
 			}
 			if (this.Selection.IsSameMidBorder("VMid"))
 			{
-				dictionary5["VMidWidth"] = 1;
-				dictionary5["VMidVisible"] = true;
+				dicVMid["VMidWidth"] = 1;
+				dicVMid["VMidVisible"] = true;
 			}
 			switch (borderStyle)
 			{
 			case CellRangeBorderStyle.NoBorder:
-				dictionary["HTopWidth"] = 0;
-				dictionary["HTopVisible"] = false;
-				dictionary2["HMidWidth"] = 0;
-				dictionary2["HMidVisible"] = false;
-				dictionary3["HBottomWidth"] = 0;
-				dictionary3["HBottomVisible"] = false;
-				dictionary4["VLeftWidth"] = 0;
-				dictionary4["VLeftVisible"] = false;
-				dictionary5["VMidWidth"] = 0;
-				dictionary5["VMidVisible"] = false;
-				dictionary6["VRightWidth"] = 0;
-				dictionary6["VRightVisible"] = false;
+				dicHTop["HTopWidth"] = 0;
+				dicHTop["HTopVisible"] = false;
+				dicHMid["HMidWidth"] = 0;
+				dicHMid["HMidVisible"] = false;
+				dicHBottom["HBottomWidth"] = 0;
+				dicHBottom["HBottomVisible"] = false;
+				dicVLeft["VLeftWidth"] = 0;
+				dicVLeft["VLeftVisible"] = false;
+				dicVMid["VMidWidth"] = 0;
+				dicVMid["VMidVisible"] = false;
+				dicVRight["VRightWidth"] = 0;
+				dicVRight["VRightVisible"] = false;
 				break;
 			case CellRangeBorderStyle.TopBorer:
-				dictionary["HTopWidth"] = 1;
-				dictionary["HTopVisible"] = true;
+				dicHTop["HTopWidth"] = 1;
+				dicHTop["HTopVisible"] = true;
 				break;
 			case CellRangeBorderStyle.BottomBorder:
-				dictionary3["HBottomWidth"] = 1;
-				dictionary3["HBottomVisible"] = true;
+				dicHBottom["HBottomWidth"] = 1;
+				dicHBottom["HBottomVisible"] = true;
 				break;
 			case CellRangeBorderStyle.LeftBorder:
-				dictionary4["VLeftWidth"] = 1;
-				dictionary4["VLeftVisible"] = true;
+				dicVLeft["VLeftWidth"] = 1;
+				dicVLeft["VLeftVisible"] = true;
 				break;
 			case CellRangeBorderStyle.RightBorder:
-				dictionary6["VRightWidth"] = 1;
-				dictionary6["VRightVisible"] = true;
+				dicVRight["VRightWidth"] = 1;
+				dicVRight["VRightVisible"] = true;
 				break;
 			case CellRangeBorderStyle.AllBorder:
-				dictionary["HTopWidth"] = 1;
-				dictionary["HTopVisible"] = true;
-				dictionary2["HMidWidth"] = 1;
-				dictionary2["HMidVisible"] = true;
-				dictionary3["HBottomWidth"] = 1;
-				dictionary3["HBottomVisible"] = true;
-				dictionary4["VLeftWidth"] = 1;
-				dictionary4["VLeftVisible"] = true;
-				dictionary5["VMidWidth"] = 1;
-				dictionary5["VMidVisible"] = true;
-				dictionary6["VRightWidth"] = 1;
-				dictionary6["VRightVisible"] = true;
+				dicHTop["HTopWidth"] = 1;
+				dicHTop["HTopVisible"] = true;
+				dicHMid["HMidWidth"] = 1;
+				dicHMid["HMidVisible"] = true;
+				dicHBottom["HBottomWidth"] = 1;
+				dicHBottom["HBottomVisible"] = true;
+				dicVLeft["VLeftWidth"] = 1;
+				dicVLeft["VLeftVisible"] = true;
+				dicVMid["VMidWidth"] = 1;
+				dicVMid["VMidVisible"] = true;
+				dicVRight["VRightWidth"] = 1;
+				dicVRight["VRightVisible"] = true;
 				break;
 			case CellRangeBorderStyle.OutsideBorder:
-				dictionary["HTopWidth"] = 1;
-				dictionary["HTopVisible"] = true;
-				dictionary3["HBottomWidth"] = 1;
-				dictionary3["HBottomVisible"] = true;
-				dictionary4["VLeftWidth"] = 1;
-				dictionary4["VLeftVisible"] = true;
-				dictionary6["VRightWidth"] = 1;
-				dictionary6["VRightVisible"] = true;
+				dicHTop["HTopWidth"] = 1;
+				dicHTop["HTopVisible"] = true;
+				dicHBottom["HBottomWidth"] = 1;
+				dicHBottom["HBottomVisible"] = true;
+				dicVLeft["VLeftWidth"] = 1;
+				dicVLeft["VLeftVisible"] = true;
+				dicVRight["VRightWidth"] = 1;
+				dicVRight["VRightVisible"] = true;
 				break;
 			case CellRangeBorderStyle.ThickBoxBorder:
-				dictionary["HTopWidth"] = 2;
-				dictionary["HTopVisible"] = true;
-				dictionary3["HBottomWidth"] = 2;
-				dictionary3["HBottomVisible"] = true;
-				dictionary4["VLeftWidth"] = 2;
-				dictionary4["VLeftVisible"] = true;
-				dictionary6["VRightWidth"] = 2;
-				dictionary6["VRightVisible"] = true;
+				dicHTop["HTopWidth"] = 2;
+				dicHTop["HTopVisible"] = true;
+				dicHBottom["HBottomWidth"] = 2;
+				dicHBottom["HBottomVisible"] = true;
+				dicVLeft["VLeftWidth"] = 2;
+				dicVLeft["VLeftVisible"] = true;
+				dicVRight["VRightWidth"] = 2;
+				dicVRight["VRightVisible"] = true;
 				break;
 			case CellRangeBorderStyle.BottomDoubleBorder:
-				dictionary3["HBottomWidth"] = 3;
-				dictionary3["HBottomVisible"] = true;
+				dicHBottom["HBottomWidth"] = 3;
+				dicHBottom["HBottomVisible"] = true;
 				// As a GDI+ pen compound array, {0, 0.33, 0.66, 1} draws two bands, the first and
 				// last third of the 3-unit width, with a gap between them: a double line.
-				dictionary3["HBottomCompoundArray"] = new float[]
+				dicHBottom["HBottomCompoundArray"] = new float[]
 				{
 					0f,
 					0.33f,
@@ -3038,27 +3038,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 				};
 				break;
 			case CellRangeBorderStyle.ThickBottomBorder:
-				dictionary3["HBottomWidth"] = 3;
-				dictionary3["HBottomVisible"] = true;
+				dicHBottom["HBottomWidth"] = 3;
+				dicHBottom["HBottomVisible"] = true;
 				break;
 			case CellRangeBorderStyle.TopAndBottomBorder:
-				dictionary["HTopWidth"] = 1;
-				dictionary["HTopVisible"] = true;
-				dictionary3["HBottomWidth"] = 1;
-				dictionary3["HBottomVisible"] = true;
+				dicHTop["HTopWidth"] = 1;
+				dicHTop["HTopVisible"] = true;
+				dicHBottom["HBottomWidth"] = 1;
+				dicHBottom["HBottomVisible"] = true;
 				break;
 			case CellRangeBorderStyle.TopAndThickBottomBorder:
-				dictionary["HTopWidth"] = 1;
-				dictionary["HTopVisible"] = true;
-				dictionary3["HBottomWidth"] = 3;
-				dictionary3["HBottomVisible"] = true;
+				dicHTop["HTopWidth"] = 1;
+				dicHTop["HTopVisible"] = true;
+				dicHBottom["HBottomWidth"] = 3;
+				dicHBottom["HBottomVisible"] = true;
 				break;
 			case CellRangeBorderStyle.TopAndDoubleBottomBorder:
-				dictionary["HTopWidth"] = 1;
-				dictionary["HTopVisible"] = true;
-				dictionary3["HBottomWidth"] = 3;
-				dictionary3["HBottomVisible"] = true;
-				dictionary3["HBottomCompoundArray"] = new float[]
+				dicHTop["HTopWidth"] = 1;
+				dicHTop["HTopVisible"] = true;
+				dicHBottom["HBottomWidth"] = 3;
+				dicHBottom["HBottomVisible"] = true;
+				dicHBottom["HBottomCompoundArray"] = new float[]
 				{
 					0f,
 					0.33f,
@@ -3067,7 +3067,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 				};
 				break;
 			}
-			this.Selection.SetBorder(dictionary, dictionary2, dictionary3, dictionary4, dictionary5, dictionary6, isSample);
+			this.Selection.SetBorder(dicHTop, dicHMid, dicHBottom, dicVLeft, dicVMid, dicVRight, isSample);
 		}
 
 		/// <summary>
@@ -3790,10 +3790,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			// style info, so the cells carry that formatting directly.
 			CellRange selection = this.mKDSCtrl.ActiveSheet.GetSelection(0);
 			this.itemFormulaRange = new KDCellRange(selection);
-			var lstStyleInfo = new Dictionary<string, StyleInfo>();
+			var styleInfos = new Dictionary<string, StyleInfo>();
 			foreach (NamedStyle style in this.mKDSCtrl.NamedStyles)
 			{
-				lstStyleInfo.Add(style.Name, new StyleInfo(style));
+				styleInfos.Add(style.Name, new StyleInfo(style));
 			}
 			if (selection != null)
 			{
@@ -3825,7 +3825,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 					{
 						string styleName = this.mKDSCtrl.ActiveSheet.Cells[r, col].StyleName;
 						StyleInfo style = null;
-						if (lstStyleInfo.TryGetValue(styleName, out style) && style != null)
+						if (styleInfos.TryGetValue(styleName, out style) && style != null)
 						{
 							this.mKDSCtrl.ActiveSheet.SetStyleInfo(r, col, style);
 						}
