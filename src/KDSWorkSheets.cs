@@ -95,27 +95,25 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         {
             get
             {
-                string text;
-                KDSWorkSheet kDSWorkSheet;
-                int num;
-                int num2;
+                string formula;
+                int rowCount;
+                int columnCount;
                 foreach (KDSWorkSheet sheet in mSheets.Values)
                 {
-                    kDSWorkSheet = sheet;
                     // Only the non-empty block from the top-left corner is scanned; formulas are
                     // upper-cased so "ref(" and "REF(" both match.
-                    num = kDSWorkSheet.KDSSheet.NonEmptyRowCount;
-                    num2 = kDSWorkSheet.KDSSheet.NonEmptyColumnCount;
-                    for (int i = 0; i < num; i++)
+                    rowCount = sheet.KDSSheet.NonEmptyRowCount;
+                    columnCount = sheet.KDSSheet.NonEmptyColumnCount;
+                    for (int i = 0; i < rowCount; i++)
                     {
-                        for (int j = 0; j < num2; j++)
+                        for (int j = 0; j < columnCount; j++)
                         {
-                            text = kDSWorkSheet.KDSSheet.Cells[i, j].Formula.ToUpperInvariant();
-                            if (text.IndexOf("REF(") > -1 || text.IndexOf("REF_F(") > -1)
+                            formula = sheet.KDSSheet.Cells[i, j].Formula.ToUpperInvariant();
+                            if (formula.IndexOf("REF(") > -1 || formula.IndexOf("REF_F(") > -1)
                             {
                                 // Returns the first sheet holding such a formula, or an empty
                                 // string when none does.
-                                return kDSWorkSheet.Name;
+                                return sheet.Name;
                             }
                         }
                     }
@@ -131,13 +129,13 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             // never share a key.
             if (mSheets.ContainsKey(name.ToUpperInvariant()) && !mSheets.ContainsKey(newname.ToUpperInvariant()))
             {
-                KDSWorkSheet v = mSheets[name.ToUpperInvariant()];
-                SheetView v1 = mSheets[name.ToUpperInvariant()].KDSSheet;
+                KDSWorkSheet sheet = mSheets[name.ToUpperInvariant()];
+                SheetView sheetView = mSheets[name.ToUpperInvariant()].KDSSheet;
                 // The old key must go before the Spread name changes, because the map is keyed by
                 // the name used at insert time.
                 mSheets.Remove(name.ToUpperInvariant());
-                mSheets.Add(newname.ToUpperInvariant(), v);
-                v1.SheetName = newname;
+                mSheets.Add(newname.ToUpperInvariant(), sheet);
+                sheetView.SheetName = newname;
             }
         }
 
@@ -160,11 +158,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
         public void RenameSheetByIndex(int index, string newname)
         {
-            foreach (KDSWorkSheet v in mSheets.Values)
+            foreach (KDSWorkSheet sheet in mSheets.Values)
             {
-                if (v.SheetIndex == index)
+                if (sheet.SheetIndex == index)
                 {
-                    RenameSheet(v.Name, newname);
+                    RenameSheet(sheet.Name, newname);
                     break;
                 }
             }
@@ -272,25 +270,25 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
         public void Remove(string name)
         {
-            KDSWorkSheet v = this[name.ToUpperInvariant()];
-            if (v != null)
+            KDSWorkSheet sheet = this[name.ToUpperInvariant()];
+            if (sheet != null)
             {
-                SheetView v1 = new SheetView();
-                v1 = mSheets[name.ToUpperInvariant()].KDSSheet;
-                mKDSSheets.Remove(v1);
+                SheetView sheetView = new SheetView();
+                sheetView = mSheets[name.ToUpperInvariant()].KDSSheet;
+                mKDSSheets.Remove(sheetView);
                 mSheets.Remove(name.ToUpperInvariant());
             }
         }
 
         public void Remove(int sheetIndex)
         {
-            KDSWorkSheet v = this[sheetIndex];
-            if (v != null)
+            KDSWorkSheet sheet = this[sheetIndex];
+            if (sheet != null)
             {
-                SheetView v1 = new SheetView();
-                v1 = mSheets[v.Name.ToUpperInvariant()].KDSSheet;
-                mKDSSheets.Remove(v1);
-                mSheets.Remove(v.Name.ToUpperInvariant());
+                SheetView sheetView = new SheetView();
+                sheetView = mSheets[sheet.Name.ToUpperInvariant()].KDSSheet;
+                mKDSSheets.Remove(sheetView);
+                mSheets.Remove(sheet.Name.ToUpperInvariant());
             }
         }
 
@@ -298,9 +296,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         {
             // Both positions come from the Spread collection by name, so the map needs no change
             // for a reorder.
-            int index1 = mKDSSheets.IndexOf(mKDSSheets.Find(fromSheet));
-            int index2 = mKDSSheets.IndexOf(mKDSSheets.Find(beforeSheet));
-            mKDSSheets.Move(index1, index2);
+            int fromIndex = mKDSSheets.IndexOf(mKDSSheets.Find(fromSheet));
+            int toIndex = mKDSSheets.IndexOf(mKDSSheets.Find(beforeSheet));
+            mKDSSheets.Move(fromIndex, toIndex);
         }
 
         public int IndexOf(KDSWorkSheet sheet)
