@@ -38,10 +38,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             StackTrace stackTrace = new StackTrace(true);
             //stackTrace.GetFrame(0)是本方法，stackTrace.GetFrame(1)是Text的set访问器；
             //stackTrace.GetFrame(2)是给Text赋值的方法，这里判断该方法的名字；
-            string className = stackTrace.GetFrame(2).GetMethod().Name;
+            string methodName = stackTrace.GetFrame(2).GetMethod().Name;
             // Matches only the method name "f", whatever its class, so any caller with that name
             // is ignored.
-            if (className == "f")
+            if (methodName == "f")
             {
                 return true;
             }
