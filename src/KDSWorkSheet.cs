@@ -2587,18 +2587,18 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         {
             int beginRow = this.mWorkBook.Selection.RowIndex;
             int beginColumn = this.mWorkBook.Selection.ColumnIndex;
-            int width = this.mWorkBook.Selection.RowCount;
-            int height = this.mWorkBook.Selection.ColumnCount;
+            int selectedRowCount = this.mWorkBook.Selection.RowCount;
+            int selectedColumnCount = this.mWorkBook.Selection.ColumnCount;
             this.mWorkBook.ActiveSheet.ClearSelection();
 
             //保证选中区域高度、宽度大于1,以防选中的宽度或高度为1时出现值的重叠计算
-            if (width > 1)
+            if (selectedRowCount > 1)
             {
-                this.mWorkBook.ActiveSheet.AddSelection(beginRow, beginColumn, width + 1, height);
+                this.mWorkBook.ActiveSheet.AddSelection(beginRow, beginColumn, selectedRowCount + 1, selectedColumnCount);
             }
-            else if (height > 1)
+            else if (selectedColumnCount > 1)
             {
-                this.mWorkBook.ActiveSheet.AddSelection(beginRow, beginColumn, width, height + 1);
+                this.mWorkBook.ActiveSheet.AddSelection(beginRow, beginColumn, selectedRowCount, selectedColumnCount + 1);
             }
 
             int rowIndex = this.mWorkBook.Selection.RowIndex;
