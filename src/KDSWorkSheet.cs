@@ -2824,7 +2824,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
         private void DragAndFillUp(KDDragFillBlockCompletedEventArgs args, bool isSample)
         {
-            decimal _incr = 1;
+            decimal step = 1;
             bool isParallelSelect = args.RowBegin == args.RowEnd ? true : false;
             // A single-row source (RowBegin equal to RowEnd) steps from the cell next to it. A
             // taller source starts two rows further out and compares the cell two rows away with
@@ -2835,14 +2835,14 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             {
                 for (int column = args.ColumnBegin; column <= args.ColumnEnd; column++)
                 {
-                    var tmp = isParallelSelect ? this.GetValue(row + 1, column) : this.GetValue(row + 2, column);
+                    var farValue = isParallelSelect ? this.GetValue(row + 1, column) : this.GetValue(row + 2, column);
                     //如果源数据为数字
-                    if (tmp != null && this.GetValue(row + 1, column) != null &&
-                        decimal.TryParse(tmp.ToString(), out decimal r1) &&
-                        decimal.TryParse(this.GetValue(row + 1, column).ToString(), out decimal rr1))
+                    if (farValue != null && this.GetValue(row + 1, column) != null &&
+                        decimal.TryParse(farValue.ToString(), out decimal farNumber) &&
+                        decimal.TryParse(this.GetValue(row + 1, column).ToString(), out decimal nearNumber))
                     {
                         //计算步长 (要填充的数-选中区域数据)
-                        if (rr1 != r1)
+                        if (nearNumber != farNumber)
                         {
                             // Only cells whose neighbours both parse as decimals are filled. Text
                             // cells are left untouched. The target's formula is cleared before the
@@ -2850,13 +2850,13 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                             // SetValue throws a KDException when the number does not fit the
                             // target cell type. The step is reset to 1 after every cell, so each
                             // cell works out its own step.
-                            _incr = r1 - rr1;
+                            step = farNumber - nearNumber;
                         }
-                        var _value = Convert.ToDecimal(this.GetValue(row + 1, column));
+                        var nearValue = Convert.ToDecimal(this.GetValue(row + 1, column));
                         this.SetFormula(row, column, "");
                         //填充数据
-                        this.SetValue(row, column, _value - _incr);
-                        _incr = 1;//重置步长
+                        this.SetValue(row, column, nearValue - step);
+                        step = 1;//重置步长
                     }
                 }
             }
@@ -2870,62 +2870,62 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
         private void DragAndFillDown(KDDragFillBlockCompletedEventArgs args)
         {
-            decimal _incr = 1;
+            decimal step = 1;
             bool isParallelSelect = args.RowBegin == args.RowEnd ? true : false;
             for (int row = isParallelSelect ? args.RowBegin + 1 : args.RowBegin + 2; row <= args.RowEnd + args.NumberToCopy; row++)
             {
                 for (int column = args.ColumnBegin; column <= args.ColumnEnd; column++)
                 {
-                    var tmp = isParallelSelect ? this.GetValue(row - 1, column) : this.GetValue(row - 2, column);
+                    var farValue = isParallelSelect ? this.GetValue(row - 1, column) : this.GetValue(row - 2, column);
                     //如果源数据为数字
-                    if (tmp != null && this.GetValue(row - 1, column) != null &&
-                        decimal.TryParse(tmp.ToString(), out decimal r1) &&
-                        decimal.TryParse(this.GetValue(row - 1, column).ToString(), out decimal rr1))
+                    if (farValue != null && this.GetValue(row - 1, column) != null &&
+                        decimal.TryParse(farValue.ToString(), out decimal farNumber) &&
+                        decimal.TryParse(this.GetValue(row - 1, column).ToString(), out decimal nearNumber))
                     {
                         //计算步长 (要填充的数-选中区域数据)
-                        if (rr1 != r1)
+                        if (nearNumber != farNumber)
                         {
                             // The same stepping rule applies downward: step = nearer value -
                             // farther value, and target = nearer value + step. Example: 10 then 15
                             // above gives 20, and a single cell 10 gives 11.
-                            _incr = rr1 - r1;
+                            step = nearNumber - farNumber;
                         }
-                        var _value = Convert.ToDecimal(this.GetValue(row - 1, column));
+                        var nearValue = Convert.ToDecimal(this.GetValue(row - 1, column));
                         this.SetFormula(row, column, "");
                         //填充数据
-                        this.SetValue(row, column, _value + _incr);
-                        _incr = 1;//重置步长
+                        this.SetValue(row, column, nearValue + step);
+                        step = 1;//重置步长
                     }
                 }
             }
         }
         private void DragAndFillLeft(KDDragFillBlockCompletedEventArgs args)
         {
-            decimal _incr = 1;
+            decimal step = 1;
             bool isParallelSelect = args.ColumnBegin == args.ColumnEnd ? true : false;
             for (int column = isParallelSelect ? args.ColumnEnd - 1 : args.ColumnEnd - 2; column >= args.ColumnBegin - args.NumberToCopy; column--)
             {
                 for (int row = args.RowBegin; row <= args.RowEnd; row++)
                 {
-                    var tmp = isParallelSelect ? this.GetValue(row, column + 1) : this.GetValue(row, column + 2);
+                    var farValue = isParallelSelect ? this.GetValue(row, column + 1) : this.GetValue(row, column + 2);
                     //如果源数据为数字
-                    if (tmp != null && this.GetValue(row, column + 1) != null &&
-                        decimal.TryParse(tmp.ToString(), out decimal r1) &&
-                        decimal.TryParse(this.GetValue(row, column + 1).ToString(), out decimal rr1))
+                    if (farValue != null && this.GetValue(row, column + 1) != null &&
+                        decimal.TryParse(farValue.ToString(), out decimal farNumber) &&
+                        decimal.TryParse(this.GetValue(row, column + 1).ToString(), out decimal nearNumber))
                     {
                         //计算步长 (要填充的数-选中区域数据)
-                        if (rr1 != r1)
+                        if (nearNumber != farNumber)
                         {
                             // The leftward mirror of upward filling: step = farther - nearer, and
                             // target = nearer - step. Example: columns right of the target holding
                             // 8 then 6 give 8-6 = 2, so the target gets 4.
-                            _incr = r1 - rr1;
+                            step = farNumber - nearNumber;
                         }
-                        var _value = Convert.ToDecimal(this.GetValue(row, column + 1));
+                        var nearValue = Convert.ToDecimal(this.GetValue(row, column + 1));
                         this.SetFormula(row, column, "");
                         //填充数据
-                        this.SetValue(row, column, _value - _incr);
-                        _incr = 1;//重置步长
+                        this.SetValue(row, column, nearValue - step);
+                        step = 1;//重置步长
                     }
                 }
             }
@@ -2933,30 +2933,30 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 
         private void DragAndFillRight(KDDragFillBlockCompletedEventArgs args)
         {
-            decimal _incr = 1;
+            decimal step = 1;
             bool isParallelSelect = args.ColumnBegin == args.ColumnEnd ? true : false;
             for (int column = isParallelSelect ? args.ColumnBegin + 1 : args.ColumnBegin + 2; column <= args.ColumnEnd + args.NumberToCopy; column++)
             {
                 for (int row = args.RowBegin; row <= args.RowEnd; row++)
                 {
-                    var tmp = isParallelSelect ? this.GetValue(row, column - 1) : this.GetValue(row, column - 2);
+                    var farValue = isParallelSelect ? this.GetValue(row, column - 1) : this.GetValue(row, column - 2);
                     //如果源数据为数字
-                    if (tmp != null && this.GetValue(row, column - 1) != null &&
-                        decimal.TryParse(tmp.ToString(), out decimal r1) &&
-                        decimal.TryParse(this.GetValue(row, column - 1).ToString(), out decimal rr1))
+                    if (farValue != null && this.GetValue(row, column - 1) != null &&
+                        decimal.TryParse(farValue.ToString(), out decimal farNumber) &&
+                        decimal.TryParse(this.GetValue(row, column - 1).ToString(), out decimal nearNumber))
                     {
                         //计算步长 (要填充的数-选中区域数据)
-                        if (rr1 != r1)
+                        if (nearNumber != farNumber)
                         {
                             // The rightward counterpart of downward filling, walking columns.
                             // Example: 3 and 6 to the left give 9, and a single 3 gives 4.
-                            _incr = rr1 - r1;
+                            step = nearNumber - farNumber;
                         }
-                        var _value = Convert.ToDecimal(this.GetValue(row, column - 1));
+                        var nearValue = Convert.ToDecimal(this.GetValue(row, column - 1));
                         this.SetFormula(row, column, "");
                         //填充数据
-                        this.SetValue(row, column, _value + _incr);
-                        _incr = 1;//重置步长
+                        this.SetValue(row, column, nearValue + step);
+                        step = 1;//重置步长
                     }
                 }
             }
