@@ -1666,8 +1666,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             // later positions. GetOneCellFormula reads fixed indexes up to 9 for the item
             // variants, so those need at least ten fields, while Acct and AcctCash need six. Fewer
             // fields throw IndexOutOfRangeException.
-            string[] strArray = strFormulaParams.Split(',');
-            string tempFormula = GetOneCellFormula(strSelectFormula, strArray);
+            string[] paramValues = strFormulaParams.Split(',');
+            string tempFormula = GetOneCellFormula(strSelectFormula, paramValues);
             StringBuilder cellFormula = new StringBuilder();
             foreach (string item in exprDetails)
             {
@@ -1692,12 +1692,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         /// 根据公式单条公式内容，构建公式字符串，该处逻辑缺少范围的指定
         /// </summary>
         /// <param name="strSelectFormula"></param>
-        /// <param name="strArray"></param>
+        /// <param name="paramValues"></param>
         /// <returns></returns>
-        private string GetOneCellFormula(string strSelectFormula, string[] strArray)
+        private string GetOneCellFormula(string strSelectFormula, string[] paramValues)
         {
             string result = "";
-            string strItem = "$$";
+            string itemPlaceholder = "$$";
             // Builds the template of one function call. "$$" marks the slot that BuildCellFormula
             // later fills with each item number. The array indexes are reordered for each
             // function, and some arguments are written without quotes, so they go into the formula
@@ -1709,22 +1709,22 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                 case "Acct":   //table中含有BalanceType
                 case "AcctCash":
                     //=Acct("1403.01",$$,"BM000171","1","2","1") 目前多一个梯度深度
-                    result = string.Format("{0}(\"{1}\",\"{2}\",\"{3}\",\"{4}\",{5},{6},{7})", strSelectFormula, strArray[0], strItem, strArray[1], strArray[2], strArray[3], strArray[4], strArray[5]);
+                    result = string.Format("{0}(\"{1}\",\"{2}\",\"{3}\",\"{4}\",{5},{6},{7})", strSelectFormula, paramValues[0], itemPlaceholder, paramValues[1], paramValues[2], paramValues[3], paramValues[4], paramValues[5]);
                     break;
                 case "AcctItem":
-                    result = string.Format("{0}(\"{1}\",\"{2}\",\"\",\"{3}\",\"{4}\",\"{5}\",\"{6}\",\"{7}\",{8},{9},{10})", strSelectFormula, strArray[6], strArray[7], strItem, strArray[8], strArray[2], strArray[9], strArray[1], strArray[3], strArray[4], strArray[5]);
+                    result = string.Format("{0}(\"{1}\",\"{2}\",\"\",\"{3}\",\"{4}\",\"{5}\",\"{6}\",\"{7}\",{8},{9},{10})", strSelectFormula, paramValues[6], paramValues[7], itemPlaceholder, paramValues[8], paramValues[2], paramValues[9], paramValues[1], paramValues[3], paramValues[4], paramValues[5]);
                     break;
                 case "AMBItem":
-                    result = string.Format("{0}(\"{1}\",\"{2}\",\"\",\"\",\"False\",\"{3}\",\"{4}\",\"{5}\",\"{6}\",\"{7}\",{8},{9},{10})", strSelectFormula, strArray[6], strArray[7], strItem, strArray[8], strArray[2], strArray[9], strArray[1], strArray[3], strArray[4], strArray[5]);
+                    result = string.Format("{0}(\"{1}\",\"{2}\",\"\",\"\",\"False\",\"{3}\",\"{4}\",\"{5}\",\"{6}\",\"{7}\",{8},{9},{10})", strSelectFormula, paramValues[6], paramValues[7], itemPlaceholder, paramValues[8], paramValues[2], paramValues[9], paramValues[1], paramValues[3], paramValues[4], paramValues[5]);
                     break;
                 case "CR_AcctItem":
-                    result = string.Format("{0}(\"{1}\",\"{2}\",\"{3}\",\"{4}\",\"{5}\",\"{6}\",\"{7}\",{8},{9},{10},\"{11}\")", strSelectFormula, strArray[6], strArray[7], strItem, strArray[8], strArray[2], strArray[9], strArray[1], strArray[3], strArray[4], strArray[5], strArray[strArray.Length - 1]);
+                    result = string.Format("{0}(\"{1}\",\"{2}\",\"{3}\",\"{4}\",\"{5}\",\"{6}\",\"{7}\",{8},{9},{10},\"{11}\")", strSelectFormula, paramValues[6], paramValues[7], itemPlaceholder, paramValues[8], paramValues[2], paramValues[9], paramValues[1], paramValues[3], paramValues[4], paramValues[5], paramValues[paramValues.Length - 1]);
                     break;
                 case "AcctItemHzs":
-                    result = string.Format("{0}(\"{1}\",\"{2}\",\"{3}\",\"{4}\",\"{5}\",\"{6}\",\"{7}\",{8},{9},\"{10}\",\"{11}\")", strSelectFormula, strArray[6], strArray[7], strItem, strArray[8], strArray[2], strArray[9], strArray[1], strArray[3], strArray[4], strArray[strArray.Length - 1], "N");
+                    result = string.Format("{0}(\"{1}\",\"{2}\",\"{3}\",\"{4}\",\"{5}\",\"{6}\",\"{7}\",{8},{9},\"{10}\",\"{11}\")", strSelectFormula, paramValues[6], paramValues[7], itemPlaceholder, paramValues[8], paramValues[2], paramValues[9], paramValues[1], paramValues[3], paramValues[4], paramValues[paramValues.Length - 1], "N");
                     break;
                 case "AcctItemHbs":
-                    result = string.Format("{0}(\"{1}\",\"{2}\",\"{3}\",\"{4}\",\"{5}\",\"{6}\",\"{7}\",{8},{9},\"{10}\",\"{11}\")", strSelectFormula, strArray[6], strArray[7], strItem, strArray[8], strArray[2], strArray[9], strArray[1], strArray[3], strArray[4], strArray[strArray.Length - 1], "N");
+                    result = string.Format("{0}(\"{1}\",\"{2}\",\"{3}\",\"{4}\",\"{5}\",\"{6}\",\"{7}\",{8},{9},\"{10}\",\"{11}\")", strSelectFormula, paramValues[6], paramValues[7], itemPlaceholder, paramValues[8], paramValues[2], paramValues[9], paramValues[1], paramValues[3], paramValues[4], paramValues[paramValues.Length - 1], "N");
                     break;
                 default:
                     break;
@@ -1742,13 +1742,13 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             // ), and runs of digits. Everything else, including letters and spaces, is dropped
             // without a trace. Example: "[101]+[102]-3" gives "[101]", "+", "[102]", "-", "3". The
             // commas inside the character class are literal, so "," is a token as well.
-            MatchCollection mc = Regex.Matches(itemExpression, @"(\[(?<param>.+?)\])|[:,+,\-,*,/,\(,\)]|\d+");
-            var lst = new List<string>();
-            foreach (Match item in mc)
+            MatchCollection matches = Regex.Matches(itemExpression, @"(\[(?<param>.+?)\])|[:,+,\-,*,/,\(,\)]|\d+");
+            var tokens = new List<string>();
+            foreach (Match item in matches)
             {
-                lst.Add(item.Value);
+                tokens.Add(item.Value);
             }
-            return lst;
+            return tokens;
         }
 
         private bool IsOperatorSymbol(string token)
@@ -1856,21 +1856,21 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                                     // DITEM(205,x) for item 205. The swap happens only when both
                                     // characters exist and "(" is not the first character.
                                     var tagsplit = tag.Split(new string[] { "$" }, StringSplitOptions.RemoveEmptyEntries);
-                                    var currFromula = tagsplit[0];
-                                    var strIndexStart = currFromula.IndexOf("(");
+                                    var currFormula = tagsplit[0];
+                                    var strIndexStart = currFormula.IndexOf("(");
                                     if (strIndexStart > 0)
                                     {
-                                        var strIndexEnd = currFromula.IndexOf(",");
+                                        var strIndexEnd = currFormula.IndexOf(",");
                                         if (strIndexEnd > 0)
                                         {
-                                            currFromula = currFromula.Remove(strIndexStart + 1, strIndexEnd - strIndexStart - 1).Insert(strIndexStart + 1, itemNumber);
+                                            currFormula = currFormula.Remove(strIndexStart + 1, strIndexEnd - strIndexStart - 1).Insert(strIndexStart + 1, itemNumber);
                                         }
                                     }
                                     var currOption = KDObjectConverter.DeserializeObject<JSONObject>(tagsplit[1].ToString());
-                                    string tmpdimensionValueIds = string.Empty;
+                                    string dimensionValueIds = string.Empty;
                                     if (currOption.ContainsKey("DimensionValueIds"))
                                     {
-                                        tmpdimensionValueIds = currOption["DimensionValueIds"].ToString();
+                                        dimensionValueIds = currOption["DimensionValueIds"].ToString();
                                     }
                                     // With ByRow the search covers only the target cell's own row.
                                     // With any other direction it covers only its own column. Only
@@ -1878,11 +1878,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                                     // options hold that key, can match.
                                     if (batchFillDirection == KDSEnums.KDBatchFillDirection.ByRow)
                                     {
-                                        pos = this.GetCellAddressByItemFormulaOnRow(currFromula, tmpdimensionValueIds, row);
+                                        pos = this.GetCellAddressByItemFormulaOnRow(currFormula, dimensionValueIds, row);
                                     }
                                     else
                                     {
-                                        pos = this.GetCellAddressByItemFormulaOnColumn(currFromula, tmpdimensionValueIds, col);
+                                        pos = this.GetCellAddressByItemFormulaOnColumn(currFormula, dimensionValueIds, col);
                                     }
                                 }
                                 break;
@@ -2328,12 +2328,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                 for (int j = column; j < column + columnCount; j++)
                 {
                     FarPoint.Win.Spread.Cell cell = this.mKDSSheet.Cells[i, j];
-                    System.Reflection.PropertyInfo[] pifs = cell.GetType().GetProperties();
-                    foreach (System.Reflection.PropertyInfo pf in pifs)
+                    System.Reflection.PropertyInfo[] properties = cell.GetType().GetProperties();
+                    foreach (System.Reflection.PropertyInfo property in properties)
                     {
-                        if (pf.Name == strPerName)
+                        if (property.Name == strPerName)
                         {
-                            dctproperties.Add(string.Format("{0}:{1}", i, j), pf.GetValue(cell, null));
+                            dctproperties.Add(string.Format("{0}:{1}", i, j), property.GetValue(cell, null));
                             break;
                         }
                     }
@@ -2355,13 +2355,13 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                 for (int j = column; j < column + columnCount; j++)
                 {
                     FarPoint.Win.Spread.Cell cell = this.mKDSSheet.Cells[i, j];
-                    System.Reflection.PropertyInfo[] pifs = cell.GetType().GetProperties();
-                    foreach (System.Reflection.PropertyInfo pf in pifs)
+                    System.Reflection.PropertyInfo[] properties = cell.GetType().GetProperties();
+                    foreach (System.Reflection.PropertyInfo property in properties)
                     {
-                        if (pf.Name == strPerName)
+                        if (property.Name == strPerName)
                         {
                             var setValue = dctProperties[string.Format("{0}:{1}", i, j)];
-                            pf.SetValue(cell, setValue, null);
+                            property.SetValue(cell, setValue, null);
                             break;
                         }
                     }
@@ -3056,8 +3056,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                 bool result = this.mKDSSheet.Open(Stream);
                 if (result)
                 {
-                    XDocument doment = XDocument.Load(strFileName);
-                    var models = doment.Descendants("SheetName").Select(el => el);
+                    XDocument document = XDocument.Load(strFileName);
+                    var models = document.Descendants("SheetName").Select(el => el);
                     // Reads the sheet name from the first SheetName element of the file. A file
                     // without that element throws from First.
                     sheetName = models.First().Value;
@@ -3081,8 +3081,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                 bool result = this.mKDSSheet.Open(new MemoryStream(byteContentFinal));
                 if (result)
                 {
-                    XDocument doment = XDocument.Load(Stream);
-                    var models = doment.Descendants("SheetName").Select(el => el);
+                    XDocument document = XDocument.Load(Stream);
+                    var models = document.Descendants("SheetName").Select(el => el);
                     sheetName = models.First().Value;
                 }
 
@@ -3269,11 +3269,11 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         private bool IsFormulaMoreLength(string formula)
         {
             formula = Kingdee.BOS.Util.StringUtils.FixedOrcalXMLString(formula);
-            Kingdee.BOS.KDSReportEntity.Expressions.Expression sef = null;
+            Kingdee.BOS.KDSReportEntity.Expressions.Expression expression = null;
             try
             {
-                sef = new Kingdee.BOS.KDSReportEntity.Expressions.Expression(formula);
-                foreach (Kingdee.BOS.KDSReportEntity.Expressions.FunctionExpression currFunction in sef.ListFunctions)
+                expression = new Kingdee.BOS.KDSReportEntity.Expressions.Expression(formula);
+                foreach (Kingdee.BOS.KDSReportEntity.Expressions.FunctionExpression currFunction in expression.ListFunctions)
                 {
                     foreach (Kingdee.BOS.KDSReportEntity.Expressions.BaseExpression currParam in currFunction.Expressions)
                     {
