@@ -172,12 +172,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                     // replacing an entry with the same key. Other entries are kept, and any
                     // further pairs in value are ignored. An empty dictionary throws. Setters such
                     // as ZoomFactor rely on this merge.
-                    var key = value.Keys.ToList();
-                    if (tag.ContainsKey(key[0]))
+                    var keys = value.Keys.ToList();
+                    if (tag.ContainsKey(keys[0]))
                     {
-                        tag.Remove(key[0]);
+                        tag.Remove(keys[0]);
                     }
-                    tag.Add(key[0], value.Values.ToList()[0]);
+                    tag.Add(keys[0], value.Values.ToList()[0]);
                 }
                 mKDSSheet.Tag = tag;
             }
@@ -2750,7 +2750,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         public void LockRefFormulaCells()
         {
             var needLockFunctionName = GetNeedLockFunctionName();
-            var tmpStoreLockCells = new List<Tuple<int, int>>();
+            var cellsToLock = new List<Tuple<int, int>>();
             string formulaStr = "";
             string formulaName = "";
             for (int i = 0; i < this.KDSSheet.RowCount; i++)
@@ -2768,20 +2768,20 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                         var indexOfBracket = formulaStr.IndexOf("(");
                         if (indexOfBracket <= 0)
                         {
-                            tmpStoreLockCells.Add(new Tuple<int, int>(i, j));
+                            cellsToLock.Add(new Tuple<int, int>(i, j));
                         }
                         else
                         {
                             formulaName = formulaStr.Substring(0, indexOfBracket);
                             if (needLockFunctionName.Contains(formulaName.ToUpperInvariant()))
                             {
-                                tmpStoreLockCells.Add(new Tuple<int, int>(i, j));
+                                cellsToLock.Add(new Tuple<int, int>(i, j));
                             }
                         }
                     }
                 }
             }
-            LockCells(tmpStoreLockCells);
+            LockCells(cellsToLock);
         }
         /// <summary>
         /// 锁定指定单元格
@@ -3057,10 +3057,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                 if (result)
                 {
                     XDocument document = XDocument.Load(strFileName);
-                    var models = document.Descendants("SheetName").Select(el => el);
+                    var sheetNameElements = document.Descendants("SheetName").Select(el => el);
                     // Reads the sheet name from the first SheetName element of the file. A file
                     // without that element throws from First.
-                    sheetName = models.First().Value;
+                    sheetName = sheetNameElements.First().Value;
                 }
 
             }
@@ -3082,8 +3082,8 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                 if (result)
                 {
                     XDocument document = XDocument.Load(Stream);
-                    var models = document.Descendants("SheetName").Select(el => el);
-                    sheetName = models.First().Value;
+                    var sheetNameElements = document.Descendants("SheetName").Select(el => el);
+                    sheetName = sheetNameElements.First().Value;
                 }
 
             }
@@ -3239,10 +3239,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                             }
                             if (!Kingdee.BOS.Util.ObjectUtils.IsNullOrEmptyOrWhiteSpace(result))
                             {
-                                decimal res = 0;
-                                if (decimal.TryParse(Convert.ToString(result), out res))
+                                decimal number = 0;
+                                if (decimal.TryParse(Convert.ToString(result), out number))
                                 {
-                                    _sheetDataModel.SetValue(e.Row, e.Column, res);
+                                    _sheetDataModel.SetValue(e.Row, e.Column, number);
                                 }
                                 else
                                 {
