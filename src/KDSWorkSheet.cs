@@ -1857,13 +1857,13 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                                     // characters exist and "(" is not the first character.
                                     var tagsplit = tag.Split(new string[] { "$" }, StringSplitOptions.RemoveEmptyEntries);
                                     var currFormula = tagsplit[0];
-                                    var strIndexStart = currFormula.IndexOf("(");
-                                    if (strIndexStart > 0)
+                                    var bracketIndex = currFormula.IndexOf("(");
+                                    if (bracketIndex > 0)
                                     {
-                                        var strIndexEnd = currFormula.IndexOf(",");
-                                        if (strIndexEnd > 0)
+                                        var commaIndex = currFormula.IndexOf(",");
+                                        if (commaIndex > 0)
                                         {
-                                            currFormula = currFormula.Remove(strIndexStart + 1, strIndexEnd - strIndexStart - 1).Insert(strIndexStart + 1, itemNumber);
+                                            currFormula = currFormula.Remove(bracketIndex + 1, commaIndex - bracketIndex - 1).Insert(bracketIndex + 1, itemNumber);
                                         }
                                     }
                                     var currOption = KDObjectConverter.DeserializeObject<JSONObject>(tagsplit[1].ToString());
@@ -2825,17 +2825,17 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         private void DragAndFillUp(KDDragFillBlockCompletedEventArgs args, bool isSample)
         {
             decimal step = 1;
-            bool isParallelSelect = args.RowBegin == args.RowEnd ? true : false;
+            bool isSingleLineSource = args.RowBegin == args.RowEnd ? true : false;
             // A single-row source (RowBegin equal to RowEnd) steps from the cell next to it. A
             // taller source starts two rows further out and compares the cell two rows away with
             // the one next to it to get the step. Example going down with 5 and 7 above: step 7-5
             // = 2, so the next cell gets 9. Filling up mirrors this and subtracts the step. When
             // the two values are equal, or the source is one row, the step stays 1.
-            for (int row = isParallelSelect ? args.RowEnd - 1 : args.RowEnd - 2; row >= args.RowBegin - args.NumberToCopy; row--)
+            for (int row = isSingleLineSource ? args.RowEnd - 1 : args.RowEnd - 2; row >= args.RowBegin - args.NumberToCopy; row--)
             {
                 for (int column = args.ColumnBegin; column <= args.ColumnEnd; column++)
                 {
-                    var farValue = isParallelSelect ? this.GetValue(row + 1, column) : this.GetValue(row + 2, column);
+                    var farValue = isSingleLineSource ? this.GetValue(row + 1, column) : this.GetValue(row + 2, column);
                     //如果源数据为数字
                     if (farValue != null && this.GetValue(row + 1, column) != null &&
                         decimal.TryParse(farValue.ToString(), out decimal farNumber) &&
@@ -2871,12 +2871,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         private void DragAndFillDown(KDDragFillBlockCompletedEventArgs args)
         {
             decimal step = 1;
-            bool isParallelSelect = args.RowBegin == args.RowEnd ? true : false;
-            for (int row = isParallelSelect ? args.RowBegin + 1 : args.RowBegin + 2; row <= args.RowEnd + args.NumberToCopy; row++)
+            bool isSingleLineSource = args.RowBegin == args.RowEnd ? true : false;
+            for (int row = isSingleLineSource ? args.RowBegin + 1 : args.RowBegin + 2; row <= args.RowEnd + args.NumberToCopy; row++)
             {
                 for (int column = args.ColumnBegin; column <= args.ColumnEnd; column++)
                 {
-                    var farValue = isParallelSelect ? this.GetValue(row - 1, column) : this.GetValue(row - 2, column);
+                    var farValue = isSingleLineSource ? this.GetValue(row - 1, column) : this.GetValue(row - 2, column);
                     //如果源数据为数字
                     if (farValue != null && this.GetValue(row - 1, column) != null &&
                         decimal.TryParse(farValue.ToString(), out decimal farNumber) &&
@@ -2902,12 +2902,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         private void DragAndFillLeft(KDDragFillBlockCompletedEventArgs args)
         {
             decimal step = 1;
-            bool isParallelSelect = args.ColumnBegin == args.ColumnEnd ? true : false;
-            for (int column = isParallelSelect ? args.ColumnEnd - 1 : args.ColumnEnd - 2; column >= args.ColumnBegin - args.NumberToCopy; column--)
+            bool isSingleLineSource = args.ColumnBegin == args.ColumnEnd ? true : false;
+            for (int column = isSingleLineSource ? args.ColumnEnd - 1 : args.ColumnEnd - 2; column >= args.ColumnBegin - args.NumberToCopy; column--)
             {
                 for (int row = args.RowBegin; row <= args.RowEnd; row++)
                 {
-                    var farValue = isParallelSelect ? this.GetValue(row, column + 1) : this.GetValue(row, column + 2);
+                    var farValue = isSingleLineSource ? this.GetValue(row, column + 1) : this.GetValue(row, column + 2);
                     //如果源数据为数字
                     if (farValue != null && this.GetValue(row, column + 1) != null &&
                         decimal.TryParse(farValue.ToString(), out decimal farNumber) &&
@@ -2934,12 +2934,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         private void DragAndFillRight(KDDragFillBlockCompletedEventArgs args)
         {
             decimal step = 1;
-            bool isParallelSelect = args.ColumnBegin == args.ColumnEnd ? true : false;
-            for (int column = isParallelSelect ? args.ColumnBegin + 1 : args.ColumnBegin + 2; column <= args.ColumnEnd + args.NumberToCopy; column++)
+            bool isSingleLineSource = args.ColumnBegin == args.ColumnEnd ? true : false;
+            for (int column = isSingleLineSource ? args.ColumnBegin + 1 : args.ColumnBegin + 2; column <= args.ColumnEnd + args.NumberToCopy; column++)
             {
                 for (int row = args.RowBegin; row <= args.RowEnd; row++)
                 {
-                    var farValue = isParallelSelect ? this.GetValue(row, column - 1) : this.GetValue(row, column - 2);
+                    var farValue = isSingleLineSource ? this.GetValue(row, column - 1) : this.GetValue(row, column - 2);
                     //如果源数据为数字
                     if (farValue != null && this.GetValue(row, column - 1) != null &&
                         decimal.TryParse(farValue.ToString(), out decimal farNumber) &&
