@@ -3051,9 +3051,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
         public string Open(string strFileName)
         {
             string sheetName = "";
-            using (Stream Stream = new FileStream(strFileName, FileMode.Open, System.IO.FileAccess.Read))
+            using (Stream stream = new FileStream(strFileName, FileMode.Open, System.IO.FileAccess.Read))
             {
-                bool result = this.mKDSSheet.Open(Stream);
+                bool result = this.mKDSSheet.Open(stream);
                 if (result)
                 {
                     XDocument document = XDocument.Load(strFileName);
@@ -3076,12 +3076,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
             // The content is unzipped first. The sheet is opened from a second stream, so the XML
             // can then be read from the start of the first one.
             byte[] byteContentFinal = zip.UnZip(byteContent);
-            using (MemoryStream Stream = new MemoryStream(byteContentFinal))
+            using (MemoryStream stream = new MemoryStream(byteContentFinal))
             {
                 bool result = this.mKDSSheet.Open(new MemoryStream(byteContentFinal));
                 if (result)
                 {
-                    XDocument document = XDocument.Load(Stream);
+                    XDocument document = XDocument.Load(stream);
                     var sheetNameElements = document.Descendants("SheetName").Select(el => el);
                     sheetName = sheetNameElements.First().Value;
                 }
