@@ -1004,15 +1004,14 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			get
 			{
 				MemoryStream memoryStream = new MemoryStream();
-				new StreamWriter(memoryStream, System.Text.Encoding.UTF8);
 				// Saves the grid as XML into memory, rewinds, and copies the whole stream into the
 				// array.
 				SpreadSerializer.SaveXml(this.mKDSCtrl, memoryStream, false);
 				memoryStream.Position = 0L;
-				byte[] array = new byte[memoryStream.Length];
-				memoryStream.Read(array, 0, Convert.ToInt32(memoryStream.Length));
+				byte[] blob = new byte[memoryStream.Length];
+				memoryStream.Read(blob, 0, Convert.ToInt32(memoryStream.Length));
 				memoryStream.Close();
-				return array;
+				return blob;
 			}
 			// null is ignored. The load runs inside SuspendLayout and ResumeLayout; afterwards the
 			// wrapper cache is dropped, formulas are loaded without recalculation, and rename
@@ -1846,9 +1845,9 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 			}
 			bool result = this.KDSCtrl.SaveExcel(fileStream, ExcelSaveFlags.SaveCustomColumnHeaders);
 			fileStream.Close();
-			foreach (SheetView sheetView2 in this.KDSCtrl.Sheets)
+			foreach (SheetView sheetView in this.KDSCtrl.Sheets)
 			{
-				sheetView2.Protect = true;
+				sheetView.Protect = true;
 			}
 			return result;
 		}
@@ -2025,23 +2024,23 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 				{
 					cellsNode.RemoveAll();
 				}
-				using (MemoryStream memoryStream2 = new MemoryStream())
+				using (MemoryStream xmlStream = new MemoryStream())
 				{
 					try
 					{
-						using (XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream2, System.Text.Encoding.UTF8))
+						using (XmlTextWriter xmlTextWriter = new XmlTextWriter(xmlStream, System.Text.Encoding.UTF8))
 						{
 							xmlDocument.WriteContentTo(xmlTextWriter);
 							xmlTextWriter.Flush();
-							memoryStream2.Position = 0L;
-							this.mKDSCtrl.Open(memoryStream2);
+							xmlStream.Position = 0L;
+							this.mKDSCtrl.Open(xmlStream);
 						}
 					}
 					finally
 					{
-						if (memoryStream2 != null)
+						if (xmlStream != null)
 						{
-							((IDisposable)memoryStream2).Dispose();
+							xmlStream.Dispose();
 						}
 					}
 					// The wrapper cache is dropped before the grid's sheets are cleared and
@@ -2118,13 +2117,12 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		public byte[] GetBlob()
 		{
 			MemoryStream memoryStream = new MemoryStream();
-			new StreamWriter(memoryStream, System.Text.Encoding.UTF8);
 			SpreadSerializer.SaveXml(this.mKDSCtrl, memoryStream, false);
 			memoryStream.Position = 0L;
-			byte[] array = new byte[memoryStream.Length];
-			memoryStream.Read(array, 0, Convert.ToInt32(memoryStream.Length));
+			byte[] blob = new byte[memoryStream.Length];
+			memoryStream.Read(blob, 0, Convert.ToInt32(memoryStream.Length));
 			memoryStream.Close();
-			return array;
+			return blob;
 		}
 
 		/// <summary>
@@ -2210,10 +2208,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 					break;
 				}
 			}
-			InputMap inputMap = this.mKDSCtrl.GetInputMap(InputMapMode.WhenFocused);
-			inputMap.Put(new Keystroke(Keys.Return, Keys.None), spreadActions);
-			InputMap inputMap2 = this.mKDSCtrl.GetInputMap(InputMapMode.WhenAncestorOfFocused);
-			inputMap2.Put(new Keystroke(Keys.Return, Keys.None), spreadActions);
+			InputMap focusedInputMap = this.mKDSCtrl.GetInputMap(InputMapMode.WhenFocused);
+			focusedInputMap.Put(new Keystroke(Keys.Return, Keys.None), spreadActions);
+			InputMap ancestorInputMap = this.mKDSCtrl.GetInputMap(InputMapMode.WhenAncestorOfFocused);
+			ancestorInputMap.Put(new Keystroke(Keys.Return, Keys.None), spreadActions);
 		}
 
 		/// <summary>
@@ -2586,10 +2584,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 							}
 							else
 							{
-								StringSearch stringSearch2 = new StringSearch();
-								stringSearch2.MatchExact = exactMatch;
-								stringSearch2.SearchPattern = searchString;
-								if (stringSearch2.Find(noteText, 0))
+								StringSearch stringSearch = new StringSearch();
+								stringSearch.MatchExact = exactMatch;
+								stringSearch.SearchPattern = searchString;
+								if (stringSearch.Find(noteText, 0))
 								{
 									found = true;
 									foundFlags |= KDSEnums.KDSearchFoundFlags.Cell_Note;
@@ -2612,10 +2610,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 							}
 							else
 							{
-								StringSearch stringSearch3 = new StringSearch();
-								stringSearch3.MatchExact = exactMatch;
-								stringSearch3.SearchPattern = searchString;
-								if (stringSearch3.Find(formulaText, 0))
+								StringSearch stringSearch = new StringSearch();
+								stringSearch.MatchExact = exactMatch;
+								stringSearch.SearchPattern = searchString;
+								if (stringSearch.Find(formulaText, 0))
 								{
 									found = true;
 									foundFlags |= KDSEnums.KDSearchFoundFlags.Cell_Formula;
@@ -2638,10 +2636,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 							}
 							else
 							{
-								StringSearch stringSearch4 = new StringSearch();
-								stringSearch4.MatchExact = exactMatch;
-								stringSearch4.SearchPattern = searchString;
-								if (stringSearch4.Find(tagText, 0))
+								StringSearch stringSearch = new StringSearch();
+								stringSearch.MatchExact = exactMatch;
+								stringSearch.SearchPattern = searchString;
+								if (stringSearch.Find(tagText, 0))
 								{
 									found = true;
 									foundFlags |= KDSEnums.KDSearchFoundFlags.Cell_Tag;

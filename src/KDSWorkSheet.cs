@@ -2468,7 +2468,7 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
                 if (currFunctionInfo != null)
                 {
 
-                    AddKDSFunctionInfo((object)currFunctionInfo);
+                    AddKDSFunctionInfo(currFunctionInfo);
                 }
             }
 
