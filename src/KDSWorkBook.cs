@@ -223,27 +223,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSSelectionChanged kdsselectionChanged = this.abKDSSelectionChanged;
-				KDSSelectionChanged kdsselectionChanged2;
+				KDSSelectionChanged current = this.abKDSSelectionChanged;
+				KDSSelectionChanged snapshot;
 				do
 				{
-					kdsselectionChanged2 = kdsselectionChanged;
-					KDSSelectionChanged value2 = (KDSSelectionChanged)Delegate.Combine(kdsselectionChanged2, value);
-					kdsselectionChanged = Interlocked.CompareExchange<KDSSelectionChanged>(ref this.abKDSSelectionChanged, value2, kdsselectionChanged2);
+					snapshot = current;
+					KDSSelectionChanged updated = (KDSSelectionChanged)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSSelectionChanged, updated, snapshot);
 				}
-				while (kdsselectionChanged != kdsselectionChanged2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSSelectionChanged kdsselectionChanged = this.abKDSSelectionChanged;
-				KDSSelectionChanged kdsselectionChanged2;
+				KDSSelectionChanged current = this.abKDSSelectionChanged;
+				KDSSelectionChanged snapshot;
 				do
 				{
-					kdsselectionChanged2 = kdsselectionChanged;
-					KDSSelectionChanged value2 = (KDSSelectionChanged)Delegate.Remove(kdsselectionChanged2, value);
-					kdsselectionChanged = Interlocked.CompareExchange<KDSSelectionChanged>(ref this.abKDSSelectionChanged, value2, kdsselectionChanged2);
+					snapshot = current;
+					KDSSelectionChanged updated = (KDSSelectionChanged)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSSelectionChanged, updated, snapshot);
 				}
-				while (kdsselectionChanged != kdsselectionChanged2);
+				while (current != snapshot);
 			}
 		}
 
@@ -251,27 +251,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSMouseUp kdsmouseUp = this.abKDSMouseUp;
-				KDSMouseUp kdsmouseUp2;
+				KDSMouseUp current = this.abKDSMouseUp;
+				KDSMouseUp snapshot;
 				do
 				{
-					kdsmouseUp2 = kdsmouseUp;
-					KDSMouseUp value2 = (KDSMouseUp)Delegate.Combine(kdsmouseUp2, value);
-					kdsmouseUp = Interlocked.CompareExchange<KDSMouseUp>(ref this.abKDSMouseUp, value2, kdsmouseUp2);
+					snapshot = current;
+					KDSMouseUp updated = (KDSMouseUp)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSMouseUp, updated, snapshot);
 				}
-				while (kdsmouseUp != kdsmouseUp2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSMouseUp kdsmouseUp = this.abKDSMouseUp;
-				KDSMouseUp kdsmouseUp2;
+				KDSMouseUp current = this.abKDSMouseUp;
+				KDSMouseUp snapshot;
 				do
 				{
-					kdsmouseUp2 = kdsmouseUp;
-					KDSMouseUp value2 = (KDSMouseUp)Delegate.Remove(kdsmouseUp2, value);
-					kdsmouseUp = Interlocked.CompareExchange<KDSMouseUp>(ref this.abKDSMouseUp, value2, kdsmouseUp2);
+					snapshot = current;
+					KDSMouseUp updated = (KDSMouseUp)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSMouseUp, updated, snapshot);
 				}
-				while (kdsmouseUp != kdsmouseUp2);
+				while (current != snapshot);
 			}
 		}
 
@@ -279,27 +279,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSRangeClicked kdsrangeClicked = this.abKDSRangeClicked;
-				KDSRangeClicked kdsrangeClicked2;
+				KDSRangeClicked current = this.abKDSRangeClicked;
+				KDSRangeClicked snapshot;
 				do
 				{
-					kdsrangeClicked2 = kdsrangeClicked;
-					KDSRangeClicked value2 = (KDSRangeClicked)Delegate.Combine(kdsrangeClicked2, value);
-					kdsrangeClicked = Interlocked.CompareExchange<KDSRangeClicked>(ref this.abKDSRangeClicked, value2, kdsrangeClicked2);
+					snapshot = current;
+					KDSRangeClicked updated = (KDSRangeClicked)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSRangeClicked, updated, snapshot);
 				}
-				while (kdsrangeClicked != kdsrangeClicked2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSRangeClicked kdsrangeClicked = this.abKDSRangeClicked;
-				KDSRangeClicked kdsrangeClicked2;
+				KDSRangeClicked current = this.abKDSRangeClicked;
+				KDSRangeClicked snapshot;
 				do
 				{
-					kdsrangeClicked2 = kdsrangeClicked;
-					KDSRangeClicked value2 = (KDSRangeClicked)Delegate.Remove(kdsrangeClicked2, value);
-					kdsrangeClicked = Interlocked.CompareExchange<KDSRangeClicked>(ref this.abKDSRangeClicked, value2, kdsrangeClicked2);
+					snapshot = current;
+					KDSRangeClicked updated = (KDSRangeClicked)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSRangeClicked, updated, snapshot);
 				}
-				while (kdsrangeClicked != kdsrangeClicked2);
+				while (current != snapshot);
 			}
 		}
 
@@ -307,27 +307,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSEditModeOff kdseditModeOff = this.abKDSEditModeOff;
-				KDSEditModeOff kdseditModeOff2;
+				KDSEditModeOff current = this.abKDSEditModeOff;
+				KDSEditModeOff snapshot;
 				do
 				{
-					kdseditModeOff2 = kdseditModeOff;
-					KDSEditModeOff value2 = (KDSEditModeOff)Delegate.Combine(kdseditModeOff2, value);
-					kdseditModeOff = Interlocked.CompareExchange<KDSEditModeOff>(ref this.abKDSEditModeOff, value2, kdseditModeOff2);
+					snapshot = current;
+					KDSEditModeOff updated = (KDSEditModeOff)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSEditModeOff, updated, snapshot);
 				}
-				while (kdseditModeOff != kdseditModeOff2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSEditModeOff kdseditModeOff = this.abKDSEditModeOff;
-				KDSEditModeOff kdseditModeOff2;
+				KDSEditModeOff current = this.abKDSEditModeOff;
+				KDSEditModeOff snapshot;
 				do
 				{
-					kdseditModeOff2 = kdseditModeOff;
-					KDSEditModeOff value2 = (KDSEditModeOff)Delegate.Remove(kdseditModeOff2, value);
-					kdseditModeOff = Interlocked.CompareExchange<KDSEditModeOff>(ref this.abKDSEditModeOff, value2, kdseditModeOff2);
+					snapshot = current;
+					KDSEditModeOff updated = (KDSEditModeOff)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSEditModeOff, updated, snapshot);
 				}
-				while (kdseditModeOff != kdseditModeOff2);
+				while (current != snapshot);
 			}
 		}
 
@@ -339,27 +339,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSEditModeOff kdseditModeOff = this.abKDSEditModeOn;
-				KDSEditModeOff kdseditModeOff2;
+				KDSEditModeOff current = this.abKDSEditModeOn;
+				KDSEditModeOff snapshot;
 				do
 				{
-					kdseditModeOff2 = kdseditModeOff;
-					KDSEditModeOff value2 = (KDSEditModeOff)Delegate.Combine(kdseditModeOff2, value);
-					kdseditModeOff = Interlocked.CompareExchange<KDSEditModeOff>(ref this.abKDSEditModeOn, value2, kdseditModeOff2);
+					snapshot = current;
+					KDSEditModeOff updated = (KDSEditModeOff)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSEditModeOn, updated, snapshot);
 				}
-				while (kdseditModeOff != kdseditModeOff2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSEditModeOff kdseditModeOff = this.abKDSEditModeOn;
-				KDSEditModeOff kdseditModeOff2;
+				KDSEditModeOff current = this.abKDSEditModeOn;
+				KDSEditModeOff snapshot;
 				do
 				{
-					kdseditModeOff2 = kdseditModeOff;
-					KDSEditModeOff value2 = (KDSEditModeOff)Delegate.Remove(kdseditModeOff2, value);
-					kdseditModeOff = Interlocked.CompareExchange<KDSEditModeOff>(ref this.abKDSEditModeOn, value2, kdseditModeOff2);
+					snapshot = current;
+					KDSEditModeOff updated = (KDSEditModeOff)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSEditModeOn, updated, snapshot);
 				}
-				while (kdseditModeOff != kdseditModeOff2);
+				while (current != snapshot);
 			}
 		}
 
@@ -367,27 +367,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSKeyDown kdskeyDown = this.abKDSKeyDown;
-				KDSKeyDown kdskeyDown2;
+				KDSKeyDown current = this.abKDSKeyDown;
+				KDSKeyDown snapshot;
 				do
 				{
-					kdskeyDown2 = kdskeyDown;
-					KDSKeyDown value2 = (KDSKeyDown)Delegate.Combine(kdskeyDown2, value);
-					kdskeyDown = Interlocked.CompareExchange<KDSKeyDown>(ref this.abKDSKeyDown, value2, kdskeyDown2);
+					snapshot = current;
+					KDSKeyDown updated = (KDSKeyDown)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSKeyDown, updated, snapshot);
 				}
-				while (kdskeyDown != kdskeyDown2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSKeyDown kdskeyDown = this.abKDSKeyDown;
-				KDSKeyDown kdskeyDown2;
+				KDSKeyDown current = this.abKDSKeyDown;
+				KDSKeyDown snapshot;
 				do
 				{
-					kdskeyDown2 = kdskeyDown;
-					KDSKeyDown value2 = (KDSKeyDown)Delegate.Remove(kdskeyDown2, value);
-					kdskeyDown = Interlocked.CompareExchange<KDSKeyDown>(ref this.abKDSKeyDown, value2, kdskeyDown2);
+					snapshot = current;
+					KDSKeyDown updated = (KDSKeyDown)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSKeyDown, updated, snapshot);
 				}
-				while (kdskeyDown != kdskeyDown2);
+				while (current != snapshot);
 			}
 		}
 
@@ -395,27 +395,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSKeyUp kdskeyUp = this.abKDSKeyUp;
-				KDSKeyUp kdskeyUp2;
+				KDSKeyUp current = this.abKDSKeyUp;
+				KDSKeyUp snapshot;
 				do
 				{
-					kdskeyUp2 = kdskeyUp;
-					KDSKeyUp value2 = (KDSKeyUp)Delegate.Combine(kdskeyUp2, value);
-					kdskeyUp = Interlocked.CompareExchange<KDSKeyUp>(ref this.abKDSKeyUp, value2, kdskeyUp2);
+					snapshot = current;
+					KDSKeyUp updated = (KDSKeyUp)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSKeyUp, updated, snapshot);
 				}
-				while (kdskeyUp != kdskeyUp2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSKeyUp kdskeyUp = this.abKDSKeyUp;
-				KDSKeyUp kdskeyUp2;
+				KDSKeyUp current = this.abKDSKeyUp;
+				KDSKeyUp snapshot;
 				do
 				{
-					kdskeyUp2 = kdskeyUp;
-					KDSKeyUp value2 = (KDSKeyUp)Delegate.Remove(kdskeyUp2, value);
-					kdskeyUp = Interlocked.CompareExchange<KDSKeyUp>(ref this.abKDSKeyUp, value2, kdskeyUp2);
+					snapshot = current;
+					KDSKeyUp updated = (KDSKeyUp)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSKeyUp, updated, snapshot);
 				}
-				while (kdskeyUp != kdskeyUp2);
+				while (current != snapshot);
 			}
 		}
 
@@ -423,27 +423,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSActiveSheetChanged kdsactiveSheetChanged = this.abKDSActiveSheetChanged;
-				KDSActiveSheetChanged kdsactiveSheetChanged2;
+				KDSActiveSheetChanged current = this.abKDSActiveSheetChanged;
+				KDSActiveSheetChanged snapshot;
 				do
 				{
-					kdsactiveSheetChanged2 = kdsactiveSheetChanged;
-					KDSActiveSheetChanged value2 = (KDSActiveSheetChanged)Delegate.Combine(kdsactiveSheetChanged2, value);
-					kdsactiveSheetChanged = Interlocked.CompareExchange<KDSActiveSheetChanged>(ref this.abKDSActiveSheetChanged, value2, kdsactiveSheetChanged2);
+					snapshot = current;
+					KDSActiveSheetChanged updated = (KDSActiveSheetChanged)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSActiveSheetChanged, updated, snapshot);
 				}
-				while (kdsactiveSheetChanged != kdsactiveSheetChanged2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSActiveSheetChanged kdsactiveSheetChanged = this.abKDSActiveSheetChanged;
-				KDSActiveSheetChanged kdsactiveSheetChanged2;
+				KDSActiveSheetChanged current = this.abKDSActiveSheetChanged;
+				KDSActiveSheetChanged snapshot;
 				do
 				{
-					kdsactiveSheetChanged2 = kdsactiveSheetChanged;
-					KDSActiveSheetChanged value2 = (KDSActiveSheetChanged)Delegate.Remove(kdsactiveSheetChanged2, value);
-					kdsactiveSheetChanged = Interlocked.CompareExchange<KDSActiveSheetChanged>(ref this.abKDSActiveSheetChanged, value2, kdsactiveSheetChanged2);
+					snapshot = current;
+					KDSActiveSheetChanged updated = (KDSActiveSheetChanged)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSActiveSheetChanged, updated, snapshot);
 				}
-				while (kdsactiveSheetChanged != kdsactiveSheetChanged2);
+				while (current != snapshot);
 			}
 		}
 
@@ -451,27 +451,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSActiveSheetPropertyChanged kdsactiveSheetPropertyChanged = this.abKDSKDSActiveSheetPropertyChanged;
-				KDSActiveSheetPropertyChanged kdsactiveSheetPropertyChanged2;
+				KDSActiveSheetPropertyChanged current = this.abKDSKDSActiveSheetPropertyChanged;
+				KDSActiveSheetPropertyChanged snapshot;
 				do
 				{
-					kdsactiveSheetPropertyChanged2 = kdsactiveSheetPropertyChanged;
-					KDSActiveSheetPropertyChanged value2 = (KDSActiveSheetPropertyChanged)Delegate.Combine(kdsactiveSheetPropertyChanged2, value);
-					kdsactiveSheetPropertyChanged = Interlocked.CompareExchange<KDSActiveSheetPropertyChanged>(ref this.abKDSKDSActiveSheetPropertyChanged, value2, kdsactiveSheetPropertyChanged2);
+					snapshot = current;
+					KDSActiveSheetPropertyChanged updated = (KDSActiveSheetPropertyChanged)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSKDSActiveSheetPropertyChanged, updated, snapshot);
 				}
-				while (kdsactiveSheetPropertyChanged != kdsactiveSheetPropertyChanged2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSActiveSheetPropertyChanged kdsactiveSheetPropertyChanged = this.abKDSKDSActiveSheetPropertyChanged;
-				KDSActiveSheetPropertyChanged kdsactiveSheetPropertyChanged2;
+				KDSActiveSheetPropertyChanged current = this.abKDSKDSActiveSheetPropertyChanged;
+				KDSActiveSheetPropertyChanged snapshot;
 				do
 				{
-					kdsactiveSheetPropertyChanged2 = kdsactiveSheetPropertyChanged;
-					KDSActiveSheetPropertyChanged value2 = (KDSActiveSheetPropertyChanged)Delegate.Remove(kdsactiveSheetPropertyChanged2, value);
-					kdsactiveSheetPropertyChanged = Interlocked.CompareExchange<KDSActiveSheetPropertyChanged>(ref this.abKDSKDSActiveSheetPropertyChanged, value2, kdsactiveSheetPropertyChanged2);
+					snapshot = current;
+					KDSActiveSheetPropertyChanged updated = (KDSActiveSheetPropertyChanged)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSKDSActiveSheetPropertyChanged, updated, snapshot);
 				}
-				while (kdsactiveSheetPropertyChanged != kdsactiveSheetPropertyChanged2);
+				while (current != snapshot);
 			}
 		}
 
@@ -479,27 +479,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSRowDragMoveCompleted kdsrowDragMoveCompleted = this.abKDSRowDragMoveCompleted;
-				KDSRowDragMoveCompleted kdsrowDragMoveCompleted2;
+				KDSRowDragMoveCompleted current = this.abKDSRowDragMoveCompleted;
+				KDSRowDragMoveCompleted snapshot;
 				do
 				{
-					kdsrowDragMoveCompleted2 = kdsrowDragMoveCompleted;
-					KDSRowDragMoveCompleted value2 = (KDSRowDragMoveCompleted)Delegate.Combine(kdsrowDragMoveCompleted2, value);
-					kdsrowDragMoveCompleted = Interlocked.CompareExchange<KDSRowDragMoveCompleted>(ref this.abKDSRowDragMoveCompleted, value2, kdsrowDragMoveCompleted2);
+					snapshot = current;
+					KDSRowDragMoveCompleted updated = (KDSRowDragMoveCompleted)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSRowDragMoveCompleted, updated, snapshot);
 				}
-				while (kdsrowDragMoveCompleted != kdsrowDragMoveCompleted2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSRowDragMoveCompleted kdsrowDragMoveCompleted = this.abKDSRowDragMoveCompleted;
-				KDSRowDragMoveCompleted kdsrowDragMoveCompleted2;
+				KDSRowDragMoveCompleted current = this.abKDSRowDragMoveCompleted;
+				KDSRowDragMoveCompleted snapshot;
 				do
 				{
-					kdsrowDragMoveCompleted2 = kdsrowDragMoveCompleted;
-					KDSRowDragMoveCompleted value2 = (KDSRowDragMoveCompleted)Delegate.Remove(kdsrowDragMoveCompleted2, value);
-					kdsrowDragMoveCompleted = Interlocked.CompareExchange<KDSRowDragMoveCompleted>(ref this.abKDSRowDragMoveCompleted, value2, kdsrowDragMoveCompleted2);
+					snapshot = current;
+					KDSRowDragMoveCompleted updated = (KDSRowDragMoveCompleted)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSRowDragMoveCompleted, updated, snapshot);
 				}
-				while (kdsrowDragMoveCompleted != kdsrowDragMoveCompleted2);
+				while (current != snapshot);
 			}
 		}
 
@@ -507,27 +507,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSColumnDragMoveCompleted kdscolumnDragMoveCompleted = this.abKDSColumnDragMoveCompleted;
-				KDSColumnDragMoveCompleted kdscolumnDragMoveCompleted2;
+				KDSColumnDragMoveCompleted current = this.abKDSColumnDragMoveCompleted;
+				KDSColumnDragMoveCompleted snapshot;
 				do
 				{
-					kdscolumnDragMoveCompleted2 = kdscolumnDragMoveCompleted;
-					KDSColumnDragMoveCompleted value2 = (KDSColumnDragMoveCompleted)Delegate.Combine(kdscolumnDragMoveCompleted2, value);
-					kdscolumnDragMoveCompleted = Interlocked.CompareExchange<KDSColumnDragMoveCompleted>(ref this.abKDSColumnDragMoveCompleted, value2, kdscolumnDragMoveCompleted2);
+					snapshot = current;
+					KDSColumnDragMoveCompleted updated = (KDSColumnDragMoveCompleted)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSColumnDragMoveCompleted, updated, snapshot);
 				}
-				while (kdscolumnDragMoveCompleted != kdscolumnDragMoveCompleted2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSColumnDragMoveCompleted kdscolumnDragMoveCompleted = this.abKDSColumnDragMoveCompleted;
-				KDSColumnDragMoveCompleted kdscolumnDragMoveCompleted2;
+				KDSColumnDragMoveCompleted current = this.abKDSColumnDragMoveCompleted;
+				KDSColumnDragMoveCompleted snapshot;
 				do
 				{
-					kdscolumnDragMoveCompleted2 = kdscolumnDragMoveCompleted;
-					KDSColumnDragMoveCompleted value2 = (KDSColumnDragMoveCompleted)Delegate.Remove(kdscolumnDragMoveCompleted2, value);
-					kdscolumnDragMoveCompleted = Interlocked.CompareExchange<KDSColumnDragMoveCompleted>(ref this.abKDSColumnDragMoveCompleted, value2, kdscolumnDragMoveCompleted2);
+					snapshot = current;
+					KDSColumnDragMoveCompleted updated = (KDSColumnDragMoveCompleted)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSColumnDragMoveCompleted, updated, snapshot);
 				}
-				while (kdscolumnDragMoveCompleted != kdscolumnDragMoveCompleted2);
+				while (current != snapshot);
 			}
 		}
 
@@ -535,27 +535,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSEditModeStarting kdseditModeStarting = this.abKDSEditModeStarting;
-				KDSEditModeStarting kdseditModeStarting2;
+				KDSEditModeStarting current = this.abKDSEditModeStarting;
+				KDSEditModeStarting snapshot;
 				do
 				{
-					kdseditModeStarting2 = kdseditModeStarting;
-					KDSEditModeStarting value2 = (KDSEditModeStarting)Delegate.Combine(kdseditModeStarting2, value);
-					kdseditModeStarting = Interlocked.CompareExchange<KDSEditModeStarting>(ref this.abKDSEditModeStarting, value2, kdseditModeStarting2);
+					snapshot = current;
+					KDSEditModeStarting updated = (KDSEditModeStarting)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSEditModeStarting, updated, snapshot);
 				}
-				while (kdseditModeStarting != kdseditModeStarting2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSEditModeStarting kdseditModeStarting = this.abKDSEditModeStarting;
-				KDSEditModeStarting kdseditModeStarting2;
+				KDSEditModeStarting current = this.abKDSEditModeStarting;
+				KDSEditModeStarting snapshot;
 				do
 				{
-					kdseditModeStarting2 = kdseditModeStarting;
-					KDSEditModeStarting value2 = (KDSEditModeStarting)Delegate.Remove(kdseditModeStarting2, value);
-					kdseditModeStarting = Interlocked.CompareExchange<KDSEditModeStarting>(ref this.abKDSEditModeStarting, value2, kdseditModeStarting2);
+					snapshot = current;
+					KDSEditModeStarting updated = (KDSEditModeStarting)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSEditModeStarting, updated, snapshot);
 				}
-				while (kdseditModeStarting != kdseditModeStarting2);
+				while (current != snapshot);
 			}
 		}
 
@@ -563,27 +563,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSDragDropBlock kdsdragDropBlock = this.abKDSDragDropBlock;
-				KDSDragDropBlock kdsdragDropBlock2;
+				KDSDragDropBlock current = this.abKDSDragDropBlock;
+				KDSDragDropBlock snapshot;
 				do
 				{
-					kdsdragDropBlock2 = kdsdragDropBlock;
-					KDSDragDropBlock value2 = (KDSDragDropBlock)Delegate.Combine(kdsdragDropBlock2, value);
-					kdsdragDropBlock = Interlocked.CompareExchange<KDSDragDropBlock>(ref this.abKDSDragDropBlock, value2, kdsdragDropBlock2);
+					snapshot = current;
+					KDSDragDropBlock updated = (KDSDragDropBlock)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSDragDropBlock, updated, snapshot);
 				}
-				while (kdsdragDropBlock != kdsdragDropBlock2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSDragDropBlock kdsdragDropBlock = this.abKDSDragDropBlock;
-				KDSDragDropBlock kdsdragDropBlock2;
+				KDSDragDropBlock current = this.abKDSDragDropBlock;
+				KDSDragDropBlock snapshot;
 				do
 				{
-					kdsdragDropBlock2 = kdsdragDropBlock;
-					KDSDragDropBlock value2 = (KDSDragDropBlock)Delegate.Remove(kdsdragDropBlock2, value);
-					kdsdragDropBlock = Interlocked.CompareExchange<KDSDragDropBlock>(ref this.abKDSDragDropBlock, value2, kdsdragDropBlock2);
+					snapshot = current;
+					KDSDragDropBlock updated = (KDSDragDropBlock)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSDragDropBlock, updated, snapshot);
 				}
-				while (kdsdragDropBlock != kdsdragDropBlock2);
+				while (current != snapshot);
 			}
 		}
 
@@ -591,27 +591,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSSelectionChanging kdsselectionChanging = this.abKDSSelectionChanging;
-				KDSSelectionChanging kdsselectionChanging2;
+				KDSSelectionChanging current = this.abKDSSelectionChanging;
+				KDSSelectionChanging snapshot;
 				do
 				{
-					kdsselectionChanging2 = kdsselectionChanging;
-					KDSSelectionChanging value2 = (KDSSelectionChanging)Delegate.Combine(kdsselectionChanging2, value);
-					kdsselectionChanging = Interlocked.CompareExchange<KDSSelectionChanging>(ref this.abKDSSelectionChanging, value2, kdsselectionChanging2);
+					snapshot = current;
+					KDSSelectionChanging updated = (KDSSelectionChanging)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSSelectionChanging, updated, snapshot);
 				}
-				while (kdsselectionChanging != kdsselectionChanging2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSSelectionChanging kdsselectionChanging = this.abKDSSelectionChanging;
-				KDSSelectionChanging kdsselectionChanging2;
+				KDSSelectionChanging current = this.abKDSSelectionChanging;
+				KDSSelectionChanging snapshot;
 				do
 				{
-					kdsselectionChanging2 = kdsselectionChanging;
-					KDSSelectionChanging value2 = (KDSSelectionChanging)Delegate.Remove(kdsselectionChanging2, value);
-					kdsselectionChanging = Interlocked.CompareExchange<KDSSelectionChanging>(ref this.abKDSSelectionChanging, value2, kdsselectionChanging2);
+					snapshot = current;
+					KDSSelectionChanging updated = (KDSSelectionChanging)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSSelectionChanging, updated, snapshot);
 				}
-				while (kdsselectionChanging != kdsselectionChanging2);
+				while (current != snapshot);
 			}
 		}
 
@@ -619,27 +619,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSRangeDoubleClicked kdsrangeDoubleClicked = this.abKDSRangeDoubleClicked;
-				KDSRangeDoubleClicked kdsrangeDoubleClicked2;
+				KDSRangeDoubleClicked current = this.abKDSRangeDoubleClicked;
+				KDSRangeDoubleClicked snapshot;
 				do
 				{
-					kdsrangeDoubleClicked2 = kdsrangeDoubleClicked;
-					KDSRangeDoubleClicked value2 = (KDSRangeDoubleClicked)Delegate.Combine(kdsrangeDoubleClicked2, value);
-					kdsrangeDoubleClicked = Interlocked.CompareExchange<KDSRangeDoubleClicked>(ref this.abKDSRangeDoubleClicked, value2, kdsrangeDoubleClicked2);
+					snapshot = current;
+					KDSRangeDoubleClicked updated = (KDSRangeDoubleClicked)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSRangeDoubleClicked, updated, snapshot);
 				}
-				while (kdsrangeDoubleClicked != kdsrangeDoubleClicked2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSRangeDoubleClicked kdsrangeDoubleClicked = this.abKDSRangeDoubleClicked;
-				KDSRangeDoubleClicked kdsrangeDoubleClicked2;
+				KDSRangeDoubleClicked current = this.abKDSRangeDoubleClicked;
+				KDSRangeDoubleClicked snapshot;
 				do
 				{
-					kdsrangeDoubleClicked2 = kdsrangeDoubleClicked;
-					KDSRangeDoubleClicked value2 = (KDSRangeDoubleClicked)Delegate.Remove(kdsrangeDoubleClicked2, value);
-					kdsrangeDoubleClicked = Interlocked.CompareExchange<KDSRangeDoubleClicked>(ref this.abKDSRangeDoubleClicked, value2, kdsrangeDoubleClicked2);
+					snapshot = current;
+					KDSRangeDoubleClicked updated = (KDSRangeDoubleClicked)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSRangeDoubleClicked, updated, snapshot);
 				}
-				while (kdsrangeDoubleClicked != kdsrangeDoubleClicked2);
+				while (current != snapshot);
 			}
 		}
 
@@ -647,27 +647,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSLeaveCell kdsleaveCell = this.abKDSLeaveCell;
-				KDSLeaveCell kdsleaveCell2;
+				KDSLeaveCell current = this.abKDSLeaveCell;
+				KDSLeaveCell snapshot;
 				do
 				{
-					kdsleaveCell2 = kdsleaveCell;
-					KDSLeaveCell value2 = (KDSLeaveCell)Delegate.Combine(kdsleaveCell2, value);
-					kdsleaveCell = Interlocked.CompareExchange<KDSLeaveCell>(ref this.abKDSLeaveCell, value2, kdsleaveCell2);
+					snapshot = current;
+					KDSLeaveCell updated = (KDSLeaveCell)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSLeaveCell, updated, snapshot);
 				}
-				while (kdsleaveCell != kdsleaveCell2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSLeaveCell kdsleaveCell = this.abKDSLeaveCell;
-				KDSLeaveCell kdsleaveCell2;
+				KDSLeaveCell current = this.abKDSLeaveCell;
+				KDSLeaveCell snapshot;
 				do
 				{
-					kdsleaveCell2 = kdsleaveCell;
-					KDSLeaveCell value2 = (KDSLeaveCell)Delegate.Remove(kdsleaveCell2, value);
-					kdsleaveCell = Interlocked.CompareExchange<KDSLeaveCell>(ref this.abKDSLeaveCell, value2, kdsleaveCell2);
+					snapshot = current;
+					KDSLeaveCell updated = (KDSLeaveCell)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSLeaveCell, updated, snapshot);
 				}
-				while (kdsleaveCell != kdsleaveCell2);
+				while (current != snapshot);
 			}
 		}
 
@@ -675,27 +675,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSEnterCell kdsenterCell = this.abKDSEnterCell;
-				KDSEnterCell kdsenterCell2;
+				KDSEnterCell current = this.abKDSEnterCell;
+				KDSEnterCell snapshot;
 				do
 				{
-					kdsenterCell2 = kdsenterCell;
-					KDSEnterCell value2 = (KDSEnterCell)Delegate.Combine(kdsenterCell2, value);
-					kdsenterCell = Interlocked.CompareExchange<KDSEnterCell>(ref this.abKDSEnterCell, value2, kdsenterCell2);
+					snapshot = current;
+					KDSEnterCell updated = (KDSEnterCell)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSEnterCell, updated, snapshot);
 				}
-				while (kdsenterCell != kdsenterCell2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSEnterCell kdsenterCell = this.abKDSEnterCell;
-				KDSEnterCell kdsenterCell2;
+				KDSEnterCell current = this.abKDSEnterCell;
+				KDSEnterCell snapshot;
 				do
 				{
-					kdsenterCell2 = kdsenterCell;
-					KDSEnterCell value2 = (KDSEnterCell)Delegate.Remove(kdsenterCell2, value);
-					kdsenterCell = Interlocked.CompareExchange<KDSEnterCell>(ref this.abKDSEnterCell, value2, kdsenterCell2);
+					snapshot = current;
+					KDSEnterCell updated = (KDSEnterCell)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSEnterCell, updated, snapshot);
 				}
-				while (kdsenterCell != kdsenterCell2);
+				while (current != snapshot);
 			}
 		}
 
@@ -703,27 +703,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSMouseHover kdsmouseHover = this.abKDSMouseHover;
-				KDSMouseHover kdsmouseHover2;
+				KDSMouseHover current = this.abKDSMouseHover;
+				KDSMouseHover snapshot;
 				do
 				{
-					kdsmouseHover2 = kdsmouseHover;
-					KDSMouseHover value2 = (KDSMouseHover)Delegate.Combine(kdsmouseHover2, value);
-					kdsmouseHover = Interlocked.CompareExchange<KDSMouseHover>(ref this.abKDSMouseHover, value2, kdsmouseHover2);
+					snapshot = current;
+					KDSMouseHover updated = (KDSMouseHover)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSMouseHover, updated, snapshot);
 				}
-				while (kdsmouseHover != kdsmouseHover2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSMouseHover kdsmouseHover = this.abKDSMouseHover;
-				KDSMouseHover kdsmouseHover2;
+				KDSMouseHover current = this.abKDSMouseHover;
+				KDSMouseHover snapshot;
 				do
 				{
-					kdsmouseHover2 = kdsmouseHover;
-					KDSMouseHover value2 = (KDSMouseHover)Delegate.Remove(kdsmouseHover2, value);
-					kdsmouseHover = Interlocked.CompareExchange<KDSMouseHover>(ref this.abKDSMouseHover, value2, kdsmouseHover2);
+					snapshot = current;
+					KDSMouseHover updated = (KDSMouseHover)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSMouseHover, updated, snapshot);
 				}
-				while (kdsmouseHover != kdsmouseHover2);
+				while (current != snapshot);
 			}
 		}
 
@@ -731,27 +731,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSDragFillBlock kdsdragFillBlock = this.abKDSDragFillBlock;
-				KDSDragFillBlock kdsdragFillBlock2;
+				KDSDragFillBlock current = this.abKDSDragFillBlock;
+				KDSDragFillBlock snapshot;
 				do
 				{
-					kdsdragFillBlock2 = kdsdragFillBlock;
-					KDSDragFillBlock value2 = (KDSDragFillBlock)Delegate.Combine(kdsdragFillBlock2, value);
-					kdsdragFillBlock = Interlocked.CompareExchange<KDSDragFillBlock>(ref this.abKDSDragFillBlock, value2, kdsdragFillBlock2);
+					snapshot = current;
+					KDSDragFillBlock updated = (KDSDragFillBlock)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSDragFillBlock, updated, snapshot);
 				}
-				while (kdsdragFillBlock != kdsdragFillBlock2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSDragFillBlock kdsdragFillBlock = this.abKDSDragFillBlock;
-				KDSDragFillBlock kdsdragFillBlock2;
+				KDSDragFillBlock current = this.abKDSDragFillBlock;
+				KDSDragFillBlock snapshot;
 				do
 				{
-					kdsdragFillBlock2 = kdsdragFillBlock;
-					KDSDragFillBlock value2 = (KDSDragFillBlock)Delegate.Remove(kdsdragFillBlock2, value);
-					kdsdragFillBlock = Interlocked.CompareExchange<KDSDragFillBlock>(ref this.abKDSDragFillBlock, value2, kdsdragFillBlock2);
+					snapshot = current;
+					KDSDragFillBlock updated = (KDSDragFillBlock)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSDragFillBlock, updated, snapshot);
 				}
-				while (kdsdragFillBlock != kdsdragFillBlock2);
+				while (current != snapshot);
 			}
 		}
 
@@ -759,27 +759,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSDragFillBlockCompleted kdsdragFillBlockCompleted = this.abKDSDragFillBlockCompleted;
-				KDSDragFillBlockCompleted kdsdragFillBlockCompleted2;
+				KDSDragFillBlockCompleted current = this.abKDSDragFillBlockCompleted;
+				KDSDragFillBlockCompleted snapshot;
 				do
 				{
-					kdsdragFillBlockCompleted2 = kdsdragFillBlockCompleted;
-					KDSDragFillBlockCompleted value2 = (KDSDragFillBlockCompleted)Delegate.Combine(kdsdragFillBlockCompleted2, value);
-					kdsdragFillBlockCompleted = Interlocked.CompareExchange<KDSDragFillBlockCompleted>(ref this.abKDSDragFillBlockCompleted, value2, kdsdragFillBlockCompleted2);
+					snapshot = current;
+					KDSDragFillBlockCompleted updated = (KDSDragFillBlockCompleted)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSDragFillBlockCompleted, updated, snapshot);
 				}
-				while (kdsdragFillBlockCompleted != kdsdragFillBlockCompleted2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSDragFillBlockCompleted kdsdragFillBlockCompleted = this.abKDSDragFillBlockCompleted;
-				KDSDragFillBlockCompleted kdsdragFillBlockCompleted2;
+				KDSDragFillBlockCompleted current = this.abKDSDragFillBlockCompleted;
+				KDSDragFillBlockCompleted snapshot;
 				do
 				{
-					kdsdragFillBlockCompleted2 = kdsdragFillBlockCompleted;
-					KDSDragFillBlockCompleted value2 = (KDSDragFillBlockCompleted)Delegate.Remove(kdsdragFillBlockCompleted2, value);
-					kdsdragFillBlockCompleted = Interlocked.CompareExchange<KDSDragFillBlockCompleted>(ref this.abKDSDragFillBlockCompleted, value2, kdsdragFillBlockCompleted2);
+					snapshot = current;
+					KDSDragFillBlockCompleted updated = (KDSDragFillBlockCompleted)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSDragFillBlockCompleted, updated, snapshot);
 				}
-				while (kdsdragFillBlockCompleted != kdsdragFillBlockCompleted2);
+				while (current != snapshot);
 			}
 		}
 
@@ -787,27 +787,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSCellDataChanged kdscellDataChanged = this.abKDSCellDataChanged;
-				KDSCellDataChanged kdscellDataChanged2;
+				KDSCellDataChanged current = this.abKDSCellDataChanged;
+				KDSCellDataChanged snapshot;
 				do
 				{
-					kdscellDataChanged2 = kdscellDataChanged;
-					KDSCellDataChanged value2 = (KDSCellDataChanged)Delegate.Combine(kdscellDataChanged2, value);
-					kdscellDataChanged = Interlocked.CompareExchange<KDSCellDataChanged>(ref this.abKDSCellDataChanged, value2, kdscellDataChanged2);
+					snapshot = current;
+					KDSCellDataChanged updated = (KDSCellDataChanged)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSCellDataChanged, updated, snapshot);
 				}
-				while (kdscellDataChanged != kdscellDataChanged2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSCellDataChanged kdscellDataChanged = this.abKDSCellDataChanged;
-				KDSCellDataChanged kdscellDataChanged2;
+				KDSCellDataChanged current = this.abKDSCellDataChanged;
+				KDSCellDataChanged snapshot;
 				do
 				{
-					kdscellDataChanged2 = kdscellDataChanged;
-					KDSCellDataChanged value2 = (KDSCellDataChanged)Delegate.Remove(kdscellDataChanged2, value);
-					kdscellDataChanged = Interlocked.CompareExchange<KDSCellDataChanged>(ref this.abKDSCellDataChanged, value2, kdscellDataChanged2);
+					snapshot = current;
+					KDSCellDataChanged updated = (KDSCellDataChanged)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSCellDataChanged, updated, snapshot);
 				}
-				while (kdscellDataChanged != kdscellDataChanged2);
+				while (current != snapshot);
 			}
 		}
 
@@ -815,27 +815,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSEditingCellInRealtion kdseditingCellInRealtion = this.abKDSEditingCellInRealtion;
-				KDSEditingCellInRealtion kdseditingCellInRealtion2;
+				KDSEditingCellInRealtion current = this.abKDSEditingCellInRealtion;
+				KDSEditingCellInRealtion snapshot;
 				do
 				{
-					kdseditingCellInRealtion2 = kdseditingCellInRealtion;
-					KDSEditingCellInRealtion value2 = (KDSEditingCellInRealtion)Delegate.Combine(kdseditingCellInRealtion2, value);
-					kdseditingCellInRealtion = Interlocked.CompareExchange<KDSEditingCellInRealtion>(ref this.abKDSEditingCellInRealtion, value2, kdseditingCellInRealtion2);
+					snapshot = current;
+					KDSEditingCellInRealtion updated = (KDSEditingCellInRealtion)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSEditingCellInRealtion, updated, snapshot);
 				}
-				while (kdseditingCellInRealtion != kdseditingCellInRealtion2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSEditingCellInRealtion kdseditingCellInRealtion = this.abKDSEditingCellInRealtion;
-				KDSEditingCellInRealtion kdseditingCellInRealtion2;
+				KDSEditingCellInRealtion current = this.abKDSEditingCellInRealtion;
+				KDSEditingCellInRealtion snapshot;
 				do
 				{
-					kdseditingCellInRealtion2 = kdseditingCellInRealtion;
-					KDSEditingCellInRealtion value2 = (KDSEditingCellInRealtion)Delegate.Remove(kdseditingCellInRealtion2, value);
-					kdseditingCellInRealtion = Interlocked.CompareExchange<KDSEditingCellInRealtion>(ref this.abKDSEditingCellInRealtion, value2, kdseditingCellInRealtion2);
+					snapshot = current;
+					KDSEditingCellInRealtion updated = (KDSEditingCellInRealtion)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSEditingCellInRealtion, updated, snapshot);
 				}
-				while (kdseditingCellInRealtion != kdseditingCellInRealtion2);
+				while (current != snapshot);
 			}
 		}
 
@@ -843,27 +843,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				KDSStopEditCellInRelation kdsstopEditCellInRelation = this.abKDSStopEditCellInRelation;
-				KDSStopEditCellInRelation kdsstopEditCellInRelation2;
+				KDSStopEditCellInRelation current = this.abKDSStopEditCellInRelation;
+				KDSStopEditCellInRelation snapshot;
 				do
 				{
-					kdsstopEditCellInRelation2 = kdsstopEditCellInRelation;
-					KDSStopEditCellInRelation value2 = (KDSStopEditCellInRelation)Delegate.Combine(kdsstopEditCellInRelation2, value);
-					kdsstopEditCellInRelation = Interlocked.CompareExchange<KDSStopEditCellInRelation>(ref this.abKDSStopEditCellInRelation, value2, kdsstopEditCellInRelation2);
+					snapshot = current;
+					KDSStopEditCellInRelation updated = (KDSStopEditCellInRelation)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSStopEditCellInRelation, updated, snapshot);
 				}
-				while (kdsstopEditCellInRelation != kdsstopEditCellInRelation2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				KDSStopEditCellInRelation kdsstopEditCellInRelation = this.abKDSStopEditCellInRelation;
-				KDSStopEditCellInRelation kdsstopEditCellInRelation2;
+				KDSStopEditCellInRelation current = this.abKDSStopEditCellInRelation;
+				KDSStopEditCellInRelation snapshot;
 				do
 				{
-					kdsstopEditCellInRelation2 = kdsstopEditCellInRelation;
-					KDSStopEditCellInRelation value2 = (KDSStopEditCellInRelation)Delegate.Remove(kdsstopEditCellInRelation2, value);
-					kdsstopEditCellInRelation = Interlocked.CompareExchange<KDSStopEditCellInRelation>(ref this.abKDSStopEditCellInRelation, value2, kdsstopEditCellInRelation2);
+					snapshot = current;
+					KDSStopEditCellInRelation updated = (KDSStopEditCellInRelation)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSStopEditCellInRelation, updated, snapshot);
 				}
-				while (kdsstopEditCellInRelation != kdsstopEditCellInRelation2);
+				while (current != snapshot);
 			}
 		}
 
@@ -871,27 +871,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				ReportCtlEventHandler reportCtlEventHandler = this.abKDSSheetInsertedHandler;
-				ReportCtlEventHandler reportCtlEventHandler2;
+				ReportCtlEventHandler current = this.abKDSSheetInsertedHandler;
+				ReportCtlEventHandler snapshot;
 				do
 				{
-					reportCtlEventHandler2 = reportCtlEventHandler;
-					ReportCtlEventHandler value2 = (ReportCtlEventHandler)Delegate.Combine(reportCtlEventHandler2, value);
-					reportCtlEventHandler = Interlocked.CompareExchange<ReportCtlEventHandler>(ref this.abKDSSheetInsertedHandler, value2, reportCtlEventHandler2);
+					snapshot = current;
+					ReportCtlEventHandler updated = (ReportCtlEventHandler)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSSheetInsertedHandler, updated, snapshot);
 				}
-				while (reportCtlEventHandler != reportCtlEventHandler2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				ReportCtlEventHandler reportCtlEventHandler = this.abKDSSheetInsertedHandler;
-				ReportCtlEventHandler reportCtlEventHandler2;
+				ReportCtlEventHandler current = this.abKDSSheetInsertedHandler;
+				ReportCtlEventHandler snapshot;
 				do
 				{
-					reportCtlEventHandler2 = reportCtlEventHandler;
-					ReportCtlEventHandler value2 = (ReportCtlEventHandler)Delegate.Remove(reportCtlEventHandler2, value);
-					reportCtlEventHandler = Interlocked.CompareExchange<ReportCtlEventHandler>(ref this.abKDSSheetInsertedHandler, value2, reportCtlEventHandler2);
+					snapshot = current;
+					ReportCtlEventHandler updated = (ReportCtlEventHandler)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSSheetInsertedHandler, updated, snapshot);
 				}
-				while (reportCtlEventHandler != reportCtlEventHandler2);
+				while (current != snapshot);
 			}
 		}
 
@@ -899,27 +899,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				ReportCtlEventHandler reportCtlEventHandler = this.abKDSSheetInsertingHandler;
-				ReportCtlEventHandler reportCtlEventHandler2;
+				ReportCtlEventHandler current = this.abKDSSheetInsertingHandler;
+				ReportCtlEventHandler snapshot;
 				do
 				{
-					reportCtlEventHandler2 = reportCtlEventHandler;
-					ReportCtlEventHandler value2 = (ReportCtlEventHandler)Delegate.Combine(reportCtlEventHandler2, value);
-					reportCtlEventHandler = Interlocked.CompareExchange<ReportCtlEventHandler>(ref this.abKDSSheetInsertingHandler, value2, reportCtlEventHandler2);
+					snapshot = current;
+					ReportCtlEventHandler updated = (ReportCtlEventHandler)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSSheetInsertingHandler, updated, snapshot);
 				}
-				while (reportCtlEventHandler != reportCtlEventHandler2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				ReportCtlEventHandler reportCtlEventHandler = this.abKDSSheetInsertingHandler;
-				ReportCtlEventHandler reportCtlEventHandler2;
+				ReportCtlEventHandler current = this.abKDSSheetInsertingHandler;
+				ReportCtlEventHandler snapshot;
 				do
 				{
-					reportCtlEventHandler2 = reportCtlEventHandler;
-					ReportCtlEventHandler value2 = (ReportCtlEventHandler)Delegate.Remove(reportCtlEventHandler2, value);
-					reportCtlEventHandler = Interlocked.CompareExchange<ReportCtlEventHandler>(ref this.abKDSSheetInsertingHandler, value2, reportCtlEventHandler2);
+					snapshot = current;
+					ReportCtlEventHandler updated = (ReportCtlEventHandler)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSSheetInsertingHandler, updated, snapshot);
 				}
-				while (reportCtlEventHandler != reportCtlEventHandler2);
+				while (current != snapshot);
 			}
 		}
 
@@ -927,27 +927,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				ReportCtlEventHandler reportCtlEventHandler = this.abKDSSheetDeletedHandler;
-				ReportCtlEventHandler reportCtlEventHandler2;
+				ReportCtlEventHandler current = this.abKDSSheetDeletedHandler;
+				ReportCtlEventHandler snapshot;
 				do
 				{
-					reportCtlEventHandler2 = reportCtlEventHandler;
-					ReportCtlEventHandler value2 = (ReportCtlEventHandler)Delegate.Combine(reportCtlEventHandler2, value);
-					reportCtlEventHandler = Interlocked.CompareExchange<ReportCtlEventHandler>(ref this.abKDSSheetDeletedHandler, value2, reportCtlEventHandler2);
+					snapshot = current;
+					ReportCtlEventHandler updated = (ReportCtlEventHandler)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSSheetDeletedHandler, updated, snapshot);
 				}
-				while (reportCtlEventHandler != reportCtlEventHandler2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				ReportCtlEventHandler reportCtlEventHandler = this.abKDSSheetDeletedHandler;
-				ReportCtlEventHandler reportCtlEventHandler2;
+				ReportCtlEventHandler current = this.abKDSSheetDeletedHandler;
+				ReportCtlEventHandler snapshot;
 				do
 				{
-					reportCtlEventHandler2 = reportCtlEventHandler;
-					ReportCtlEventHandler value2 = (ReportCtlEventHandler)Delegate.Remove(reportCtlEventHandler2, value);
-					reportCtlEventHandler = Interlocked.CompareExchange<ReportCtlEventHandler>(ref this.abKDSSheetDeletedHandler, value2, reportCtlEventHandler2);
+					snapshot = current;
+					ReportCtlEventHandler updated = (ReportCtlEventHandler)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSSheetDeletedHandler, updated, snapshot);
 				}
-				while (reportCtlEventHandler != reportCtlEventHandler2);
+				while (current != snapshot);
 			}
 		}
 
@@ -955,27 +955,27 @@ namespace Kingdee.BOS.WinForm.KDS20Lib
 		{
 			add
 			{
-				ReportCtlEventHandler reportCtlEventHandler = this.abKDSSheetDeletingHandler;
-				ReportCtlEventHandler reportCtlEventHandler2;
+				ReportCtlEventHandler current = this.abKDSSheetDeletingHandler;
+				ReportCtlEventHandler snapshot;
 				do
 				{
-					reportCtlEventHandler2 = reportCtlEventHandler;
-					ReportCtlEventHandler value2 = (ReportCtlEventHandler)Delegate.Combine(reportCtlEventHandler2, value);
-					reportCtlEventHandler = Interlocked.CompareExchange<ReportCtlEventHandler>(ref this.abKDSSheetDeletingHandler, value2, reportCtlEventHandler2);
+					snapshot = current;
+					ReportCtlEventHandler updated = (ReportCtlEventHandler)Delegate.Combine(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSSheetDeletingHandler, updated, snapshot);
 				}
-				while (reportCtlEventHandler != reportCtlEventHandler2);
+				while (current != snapshot);
 			}
 			remove
 			{
-				ReportCtlEventHandler reportCtlEventHandler = this.abKDSSheetDeletingHandler;
-				ReportCtlEventHandler reportCtlEventHandler2;
+				ReportCtlEventHandler current = this.abKDSSheetDeletingHandler;
+				ReportCtlEventHandler snapshot;
 				do
 				{
-					reportCtlEventHandler2 = reportCtlEventHandler;
-					ReportCtlEventHandler value2 = (ReportCtlEventHandler)Delegate.Remove(reportCtlEventHandler2, value);
-					reportCtlEventHandler = Interlocked.CompareExchange<ReportCtlEventHandler>(ref this.abKDSSheetDeletingHandler, value2, reportCtlEventHandler2);
+					snapshot = current;
+					ReportCtlEventHandler updated = (ReportCtlEventHandler)Delegate.Remove(snapshot, value);
+					current = Interlocked.CompareExchange(ref this.abKDSSheetDeletingHandler, updated, snapshot);
 				}
-				while (reportCtlEventHandler != reportCtlEventHandler2);
+				while (current != snapshot);
 			}
 		}
 
