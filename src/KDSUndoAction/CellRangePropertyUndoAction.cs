@@ -294,10 +294,10 @@ namespace Kingdee.BOS.WinForm.KDS20Lib.KDSUndoAction
                         {
                             return;
                         }
-                        // Value is set before Formula, since setting a value takes a formula away;
-                        // a recorded formula is then the one left in the cell.
-                        this.activeSheetView.Cells[row, column].Value = tuple.Item2;
+                        // Formula is set before Value so a recorded constant value is the one left
+                        // in the cell.
                         this.activeSheetView.Cells[row, column].Formula = tuple.Item1;
+                        this.activeSheetView.Cells[row, column].Value = tuple.Item2;
                         return;
                     }
                 case CellPropertyUndoType.Locked:

@@ -84,6 +84,24 @@ namespace KDS20Lib.Tests
         }
 
         [Fact]
+        public void FormulaEntryUndoEmptiesACellThatWasEmpty()
+        {
+            OnSheet(0, 0, 1, 2, (book, sheet) =>
+            {
+                book.CalculationMode = KDSEnums.CalculationMode.Automatic;
+                sheet.SetFormula(0, 0, "1+1");
+                Dictionary<string, object> formulas = new Dictionary<string, object>();
+                formulas["0:0"] = new Tuple<string, object>("2*3", 6);
+                formulas["0:1"] = new Tuple<string, object>("4*5", 20);
+                book.PerformCellRangeFormulaUndoAction(formulas, false);
+                book.Undo();
+                Assert.Equal("1+1", sheet.GetFormula(0, 0));
+                Assert.True(string.IsNullOrEmpty(sheet.GetFormula(0, 1)));
+                Assert.Null(sheet.GetValue(0, 1));
+            });
+        }
+
+        [Fact]
         public void ClearAll()
         {
             OnSheet(0, 0, 1, 1, (book, sheet) =>
